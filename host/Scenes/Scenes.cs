@@ -1,0 +1,35 @@
+// The host's scene builders: each scene name the game loads, and the prefabs its scripts instantiate.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public static partial class Scenes
+{
+    // Prefab assets by name, for Instantiate fields and Resources.Load.
+    public static readonly Dictionary<string, GameObject> Prefabs = new Dictionary<string, GameObject>();
+
+    public static void RegisterAll()
+    {
+        Prefabs.Clear();
+        Engine.RegisterScene("Splash", Splash);
+        Engine.RegisterScene("Menu", Menu);
+    }
+
+    // A scene object: parented first, then its components (their Awake runs once the builder is done).
+    public static GameObject Obj(string name, Transform parent = null, params Type[] components)
+    {
+        GameObject go = new GameObject(name);
+        if (parent != null) go.transform.SetParent(parent, false);
+        foreach (Type t in components) go.AddComponent(t);
+        return go;
+    }
+
+    // A prefab asset: never runs itself; Instantiate copies it. Children: Obj(name, prefab.transform, ...).
+    public static GameObject Prefab(string name, params Type[] components)
+    {
+        GameObject go = Engine.NewAsset(name);
+        foreach (Type t in components) go.AddComponent(t);
+        Prefabs[name] = go;
+        return go;
+    }
+}

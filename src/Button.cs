@@ -1,0 +1,113 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.Events;
+
+/// <summary>
+/// A menu entry. Its Menu moves the selection and sends it confirm (GetPressed) and left/right
+/// (ChangeValue); the label shows through a Text child, localised from textKey or set plainly.
+/// The selected button's label is led by "> ".
+/// </summary>
+public class Button : MonoBehaviour
+{
+    public string textKey;
+    public bool selectable = true;
+    public Color bclr = Color.white;
+    public UnityEvent onPressed = new UnityEvent();
+    public ButtonEvent onValueChanged;
+    public int VALUE;
+
+    public delegate void ButtonEvent();
+
+    Text text;
+    string label = string.Empty;
+    bool selected;
+
+    Text TEXT
+    {
+        get
+        {
+            if(text == null)
+            {
+                text = GetComponentInChildren<Text>();
+            }
+            return text;
+        }
+    }
+
+    void Start()
+    {
+        SetTextLocalized();
+    }
+
+    void Update()
+    {
+        // Unselected labels are dimmed.
+        Color c = bclr;
+        if(!selected)
+        {
+            c.a *= 0.5f;
+        }
+        TEXT.color = c;
+    }
+
+    public void SetText(string s)
+    {
+        label = s;
+        ShowLabel();
+    }
+
+    /// <summary>
+    /// The label becomes the localised textKey plus the suffix. A button without a textKey keeps the
+    /// text set for it, unless forced.
+    /// </summary>
+    public void SetTextLocalized(string suffix = "", bool force = false)
+    {
+        if(string.IsNullOrEmpty(textKey) && !force)
+        {
+            return;
+        }
+        SetText(Language.Get(textKey) + suffix);
+    }
+
+    public void SetSelected(bool v)
+    {
+        if(selected != v)
+        {
+            selected = v;
+            ShowLabel();
+        }
+    }
+
+    /// <summary>
+    /// Confirm on this button: fires onPressed. A button that is not selectable refuses.
+    /// </summary>
+    public bool GetPressed()
+    {
+        if(!selectable)
+        {
+            return false;
+        }
+        onPressed.Invoke();
+        return true;
+    }
+
+    /// <summary>
+    /// Left/right on this button: VALUE holds the step, then onValueChanged fires. A button with
+    /// nothing listening refuses.
+    /// </summary>
+    public bool ChangeValue(int v)
+    {
+        if(!selectable || onValueChanged == null)
+        {
+            return false;
+        }
+        VALUE = v;
+        onValueChanged();
+        return true;
+    }
+
+    void ShowLabel()
+    {
+        TEXT.text = selected ? "> " + label : label;
+    }
+}

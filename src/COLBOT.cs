@@ -1,0 +1,26 @@
+using UnityEngine;
+
+/// <summary>
+/// Colour helpers.
+/// </summary>
+public static class COLBOT
+{
+    /// <summary>
+    /// The colour of hue (wrapping around 0..1), saturation sat and brightness exp, with alpha.
+    /// </summary>
+    public static Color GENCOLOR(float hue, float sat, float exp, float alpha)
+    {
+        float h = (hue - Mathf.FloorToInt(hue)) * 6f;
+        int i = (int)h % 6;
+        float f = h - (int)h;
+        float p = exp * (1f - sat);
+        float q = exp * (1f - sat * f);
+        float t = exp * (1f - sat * (1f - f));
+        if (i == 0) return new Color(exp, t, p, alpha);
+        if (i == 1) return new Color(q, exp, p, alpha);
+        if (i == 2) return new Color(p, exp, t, alpha);
+        if (i == 3) return new Color(p, q, exp, alpha);
+        if (i == 4) return new Color(t, p, exp, alpha);
+        return new Color(exp, p, q, alpha);
+    }
+}

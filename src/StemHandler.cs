@@ -1,0 +1,55 @@
+using UnityEngine;
+
+/// <summary>
+/// Plays the music stems through one looping AudioSource on an object kept across scenes. A stem
+/// is the clip "stem_" + its index. Ducking lowers the music for a moment; it swells back by itself.
+/// </summary>
+public class StemHandler : MonoBehaviour
+{
+    static StemHandler inst;
+    AudioSource source;
+    float duck;
+
+    static StemHandler INST
+    {
+        get
+        {
+            if (inst == null)
+            {
+                GameObject go = new GameObject("StemHandler");
+                DontDestroyOnLoad(go);
+                inst = go.AddComponent<StemHandler>();
+                inst.source = go.AddComponent<AudioSource>();
+                inst.source.loop = true;
+            }
+            return inst;
+        }
+    }
+
+    void Update()
+    {
+        duck = Mathf.Lerp(duck, 0f, 2f * Time.unscaledDeltaTime);
+        source.volume = 1f - duck;
+    }
+
+    /// <summary>
+    /// Starts stem index; the stem already playing goes on untouched.
+    /// </summary>
+    public static void Activate(int index)
+    {
+        AudioSource s = INST.source;
+        string name = "stem_" + index;
+        if (s.isPlaying && s.clip != null && s.clip.name == name)
+            return;
+        s.clip = Resources.Load<AudioClip>(name);
+        s.Play();
+    }
+
+    /// <summary>
+    /// Drops the music volume by amount (0..1) at once.
+    /// </summary>
+    public static void Duck(float amount)
+    {
+        INST.duck = amount;
+    }
+}

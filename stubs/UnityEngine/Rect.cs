@@ -1,0 +1,13 @@
+// Plain stand-in of the Unity engine's Rect: position and size of a 2D rectangle.
+namespace UnityEngine
+{
+    public struct Rect
+    {
+        public float x;
+        public float y;
+        public float width;
+        public float height;
+
+        public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
+    }
+}
