@@ -89,7 +89,7 @@ public class LeaderboardBrain : MonoBehaviour
     public void FindDailyLeaderboard()
     {
 	    // Each daily seed gets its own board, so a new seed starts a fresh table.
-	    FindLeaderboard(DAILY + "_" + DailyBrain.Seed());
+	    FindLeaderboard(DAILY + "_" + DailyBrain.Seed(0, true));
     }
 
     private void FindLeaderboard(string name)

@@ -200,7 +200,7 @@ public class LeaderboardHandler : MonoBehaviour
         	if (i % 16 == 0) dets+= ", ";
         	if (details[i] != 666) dets += (details[i] + " ");
         }
-		Debug.Log("Uploading score: " + score + "( " + details[(int)StateSaver.UserStatParams.TIME] + "seconds ) to 'global_highscore', h: "+ details[(int)StateSaver.ScoreDetailsParams.HEAD] + ", g: " + details[(int)StateSaver.ScoreDetailsParams.GUN] + ", b: " + details[(int)StateSaver.ScoreDetailsParams.BACKPACK] + ", li: "+ details[(int)StateSaver.ScoreDetailsParams.BACKPACK]);
+		Debug.Log("Uploading score: " + score + "( " + details[(int)ScoreDeet.TIME] + "seconds ) to 'global_highscore', h: "+ details[(int)ScoreDeet.HEAD] + ", g: " + details[(int)ScoreDeet.GUN] + ", b: " + details[(int)ScoreDeet.BACK] + ", li: "+ details[(int)ScoreDeet.BACK]);
 		SteamAPICall_t uploadResult =
 			SteamUserStats.UploadLeaderboardScore(lb, ELeaderboardUploadScoreMethod.k_ELeaderboardUploadScoreMethodKeepBest, score, details, 64);
 		ul_results.Set(uploadResult, OnUploaded);

@@ -22,4 +22,9 @@ public class LevelSettings : MonoBehaviour
         // The int Range leaves out its maximum, so each of the three sets can come.
         tileSet = (TileSet)Random.Range(0, 3);
     }
+
+    public static void SetTileSet(TileSet t)
+    {
+        tileSet = t;
+    }
 }

@@ -19,4 +19,9 @@ public class RanDir : MonoBehaviour
             target = Random.insideUnitCircle;
         DIR = Vector2.Lerp(DIR, target, speed * dt);
     }
+
+    public void SetSpeed(float s)
+    {
+        speed = s;
+    }
 }

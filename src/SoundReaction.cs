@@ -10,6 +10,8 @@ public class SoundReaction : MonoBehaviour
     List<AudioSource> sources = new List<AudioSource>();
     RanDir rd;
     float level;
+    bool everything;
+    bool paused;
 
     void Start()
     {
@@ -19,7 +21,9 @@ public class SoundReaction : MonoBehaviour
     void Update()
     {
         level = 0f;
-        foreach (AudioSource s in sources)
+        if (paused)
+            return;
+        foreach (AudioSource s in everything ? new List<AudioSource>(FindObjectsOfType<AudioSource>()) : sources)
         {
             if (s != null && s.isPlaying && s.volume > level)
                 level = s.volume;
@@ -31,8 +35,34 @@ public class SoundReaction : MonoBehaviour
         sources.Add(source);
     }
 
+    // Listens to every source playing in the scene, found anew each frame.
+    public void ListenToEverything()
+    {
+        everything = true;
+    }
+
+    // While paused the level stays at zero.
+    public void Pause()
+    {
+        paused = true;
+    }
+
+    public void Resume()
+    {
+        paused = false;
+    }
+
+    // A wave in unscaled time, speed radians a second, swelling with the level.
+    public float Sine(float speed)
+    {
+        return Mathf.Sin(Time.unscaledTime * speed) * (1f + level);
+    }
+
+    // The RanDir may come after this component, so it is looked up again until found.
     public Vector2 Shaking()
     {
+        if (rd == null)
+            rd = GetComponent<RanDir>();
         return rd.DIR * level;
     }
 }

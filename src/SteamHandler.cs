@@ -93,10 +93,10 @@ public class SteamHandler : MonoBehaviour {
                             print("have entries from daily leaderboard");
                             foreach (LeaderboardEntry e in brain.ENTRIES) {
                                 if (e.myScore) {
-                                    print("comparing " + e.dailyseed + " to " + DailyBrain.Seed());
+                                    print("comparing " + e.dailyseed + " to " + DailyBrain.Seed(0, true));
                                     // The daily counts as done when the player's stored entry
                                     // carries today's seed.
-                                    if (e.dailyseed == DailyBrain.Seed()) {
+                                    if (e.dailyseed == DailyBrain.Seed(0, true)) {
                                         print("can't do daily again");
                                         doneDaily = true;
                                     }
