@@ -8,7 +8,7 @@ public static class COLBOT
     /// <summary>
     /// The colour of hue (wrapping around 0..1), saturation sat and brightness exp, with alpha.
     /// </summary>
-    public static Color GENCOLOR(float hue, float sat, float exp, float alpha)
+    public static Color GENCOLOR(float hue, float sat, float exp, float alpha = 1f)
     {
         float h = (hue - Mathf.FloorToInt(hue)) * 6f;
         int i = (int)h % 6;
@@ -22,5 +22,21 @@ public static class COLBOT
         if (i == 3) return new Color(p, q, exp, alpha);
         if (i == 4) return new Color(t, p, exp, alpha);
         return new Color(exp, p, q, alpha);
+    }
+
+    /// <summary>
+    /// How bright a colour is, 0..1: the mean of its channels.
+    /// </summary>
+    public static float ColorIntensity(Color c)
+    {
+        return (c.r + c.g + c.b) / 3f;
+    }
+
+    /// <summary>
+    /// a moved the fraction t of the way toward b.
+    /// </summary>
+    public static Color BlendColors(Color a, Color b, float t)
+    {
+        return Color.Lerp(a, b, t);
     }
 }

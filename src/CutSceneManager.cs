@@ -1,6 +1,7 @@
 using UnityEngine;
 
 public class CutSceneManager : MonoBehaviour {
+	public static float OPACITY;
 	/// <summary>
 	/// Empty placeholder with no behaviour.
 	/// </summary>

@@ -97,4 +97,91 @@ public class GameControls : MonoBehaviour
         int hh = seconds / 3600;
         return (hh > 0 ? hh.ToString("00") + ":" : string.Empty) + m.ToString("00") + ":" + ss.ToString("00");
     }
+
+    /// <summary>
+    /// True when pos lies on the player: within asp of the edge of its body.
+    /// </summary>
+    public static bool OnPlayer(Vector2 pos, float asp)
+    {
+        if (player == null)
+            return false;
+        return (pos - player.POSITION).magnitude < player.plat.circ.radius + asp;
+    }
+
+    public static bool OnPlayer(GameObject go, float asp)
+    {
+        return OnPlayer(go.transform.position, asp);
+    }
+
+    /// <summary>
+    /// The player closest to pos and nearer than dist, which is set to its distance; null when
+    /// there is none. Dead players count only with includeDead.
+    /// </summary>
+    public static Player ClosestPlayer(Vector2 pos, ref float dist, bool includeDead)
+    {
+        Player closest = null;
+        foreach (Player p in FindObjectsOfType<Player>())
+        {
+            if (p.life.DEAD && !includeDead)
+                continue;
+            float d = (p.POSITION - pos).magnitude;
+            if (d < dist)
+            {
+                dist = d;
+                closest = p;
+            }
+        }
+        return closest;
+    }
+
+    /// <summary>
+    /// The point nearest pos that lies outside the level's surfaces with room around it, looked
+    /// for on rings a quarter unit apart, up to 10 units away; pos itself when none is found.
+    /// </summary>
+    public static Vector2 ClosestInsidePosition(Vector2 pos, float room)
+    {
+        if (HasRoom(pos, room))
+            return pos;
+        for (float r = 0.25f; r <= 10; r += 0.25f)
+        {
+            for (int i = 0; i < 16; i++)
+            {
+                float a = i * Mathf.PI / 8;
+                Vector2 p = pos + new Vector2(Mathf.Cos(a), Mathf.Sin(a)) * r;
+                if (HasRoom(p, room))
+                    return p;
+            }
+        }
+        return pos;
+    }
+
+    // No surface at p or within room of it; a ray that starts inside a surface hits it.
+    static bool HasRoom(Vector2 p, float room)
+    {
+        int mask = GameSettings.SETTINGS.surfacemask;
+        for (int i = 0; i < 8; i++)
+        {
+            float a = i * Mathf.PI / 4;
+            if (Physics2D.Raycast(p, new Vector2(Mathf.Cos(a), Mathf.Sin(a)), room, mask))
+                return false;
+        }
+        return true;
+    }
+
+    public static void MovePlayer(Vector2 pos)
+    {
+        player.POSITION = pos;
+        player.plat.VELOCITY = Vector2.zero;
+    }
+
+    /// <summary>
+    /// Puts the player at pos to fall from there; inside moves pos out of the surfaces first, and
+    /// wrecked lays the player down.
+    /// </summary>
+    public static void DropPlayer(Vector2 pos, bool inside, bool wrecked)
+    {
+        MovePlayer(inside ? ClosestInsidePosition(pos, 0.5f) : pos);
+        if (wrecked)
+            player.GetWrecked(0, true);
+    }
 }

@@ -1,10 +1,172 @@
 using UnityEngine;
 
 /// <summary>
-/// The player; its life and whether it lies wrecked are read by the sound bank.
+/// The player: a body (plat) that walks and jumps, its life, and the head and backpack it carries.
+/// A hit knocks it down (WRECKED) and costs the worn head a point of its life; a hit while down
+/// kills. A wrecked player that may get up stands up on jump (OnYourFeet).
 /// </summary>
 public class Player : MonoBehaviour
 {
     public LifeShit life;
     public bool WRECKED;
+    public SCON scon;
+    public PlatformerBrain plat;
+    public PlayerControls controls;
+    public SoundEffectsBank sfx;
+    public PlayerHead head;
+    public Backpack backpack;
+    public bool controllable = true;
+    public bool notWrecked;
+    public bool pickedSomethingUp;
+    public bool ankhed;
+    public bool GODBOXACTIVATED;
+    public bool SHARKFINACTIVATED;
+
+    Cooldown hurtCD = new Cooldown(1);
+
+    /// <summary>
+    /// The player has the ankh, which brings it back once after dying.
+    /// </summary>
+    public static bool ANKHED
+    {
+        get { return GameControls.player != null && GameControls.player.ankhed; }
+    }
+    public Vector2 POSITION
+    {
+        get { return plat.POSITION; }
+        set { plat.POSITION = value; }
+    }
+    public bool HASHEAD
+    {
+        get { return head != null; }
+    }
+    public bool HASBACKPACK
+    {
+        get { return backpack != null; }
+    }
+    public bool ISDUCKING
+    {
+        get { return plat.ducking && !WRECKED; }
+    }
+    /// <summary>
+    /// True for the rest of the frame in which something was picked up.
+    /// </summary>
+    public bool JUSTPICKEDSOMETHING
+    {
+        get { return pickedSomethingUp; }
+    }
+    /// <summary>
+    /// Swapping for an item of a kind already carried needs the reload button.
+    /// </summary>
+    public bool ALLOWPICKUP
+    {
+        get { return PlayerControls.ReloadOnDown(); }
+    }
+
+    void Awake()
+    {
+        GameControls.player = this;
+        life = GetComponent<LifeShit>();
+        plat = GetComponent<PlatformerBrain>();
+        controls = GetComponent<PlayerControls>();
+        sfx = GetComponent<SoundEffectsBank>();
+        scon = GetComponentInChildren<SCON>();
+        hurtCD.Stop();
+    }
+
+    void Update()
+    {
+        // The shotgun sets notWrecked while it holds the player still itself.
+        if (!notWrecked)
+            plat.canmove = controllable && !WRECKED && !life.DEAD;
+        if (WRECKED && !life.DEAD && controllable && plat.GROUNDED && PlayerControls.JumpOnDown())
+        {
+            if (controls.canGetUp)
+                OnYourFeet();
+            else
+                plat.AirJump(0.3f, true);
+        }
+        scon.SetScaleFully(plat.LOOKDIR, 1);
+        hurtCD.Count();
+    }
+
+    void LateUpdate()
+    {
+        pickedSomethingUp = false;
+    }
+
+    /// <summary>
+    /// Makes the player ready for a new level: standing, still, and in control.
+    /// </summary>
+    public void DefaultSetup(int index)
+    {
+        if (index == 0)
+            GameControls.player = this;
+        plat.VELOCITY = Vector2.zero;
+        controllable = true;
+        notWrecked = false;
+        pickedSomethingUp = false;
+        sfx.PlayerSpawn();
+    }
+
+    /// <summary>
+    /// A hit from dir. Ignored while dead or for a second after the last hit; an invincible player
+    /// only raises its life's OnHurtButInvincible.
+    /// </summary>
+    public void Hurt(Vector2 dir)
+    {
+        if (life.DEAD || !hurtCD.DONE)
+            return;
+        if (life.invincible)
+        {
+            life.Hurt(dir);
+            return;
+        }
+        hurtCD.Reset(-1);
+        if (WRECKED)
+        {
+            life.Hurt(dir);
+            if (life.DEAD)
+                sfx.PlayerDeath();
+            return;
+        }
+        if (HASHEAD)
+            head.life.Hurt(dir);
+        GetWrecked(dir.x, false);
+    }
+
+    /// <summary>
+    /// Knocks the player down, thrown sideways by dir (-1 to 1) and up; silent leaves out the sound
+    /// and the throw.
+    /// </summary>
+    public void GetWrecked(float dir, bool silent)
+    {
+        WRECKED = true;
+        plat.canmove = false;
+        if (!silent)
+        {
+            plat.VELOCITY = new Vector2(Mathf.Clamp(dir, -1, 1) * 6, 8);
+            sfx.PlayerHurt();
+        }
+    }
+
+    /// <summary>
+    /// Stands the player back up after being wrecked or brought back to life.
+    /// </summary>
+    public void OnYourFeet()
+    {
+        WRECKED = false;
+        scon.SetRotationFully(Vector2.up);
+        sfx.PlayerGetBackUp();
+    }
+
+    public void LoseHead()
+    {
+        head = null;
+    }
+
+    public void LoseBackpack()
+    {
+        backpack = null;
+    }
 }

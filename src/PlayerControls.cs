@@ -2,11 +2,14 @@ using Rewired;
 using UnityEngine;
 
 /// <summary>
-/// The player's input, read through Rewired's player 0.
+/// The player's input, read through Rewired's player 0. The component on the player holds its own
+/// part: canGetUp lets a wrecked player stand up.
 /// </summary>
-public static class PlayerControls
+public class PlayerControls : MonoBehaviour
 {
     public static bool allowInput = true;
+    public bool canGetUp = true;
+    int index;
 
     public static Rewired.Player rewire
     {
@@ -61,5 +64,43 @@ public static class PlayerControls
     public static bool ReloadOnDown(bool checkAllowInput = true)
     {
         return (!checkAllowInput || allowInput) && rewire.GetButtonDown("Reload");
+    }
+
+    /// <summary>
+    /// Jump held, while input is allowed.
+    /// </summary>
+    public static bool Jump()
+    {
+        return allowInput && rewire.GetButton("Jump");
+    }
+
+    public static bool JumpOnDown()
+    {
+        return allowInput && rewire.GetButtonDown("Jump");
+    }
+
+    /// <summary>
+    /// Shoot held, while input is allowed.
+    /// </summary>
+    public static bool ShootPressed()
+    {
+        return allowInput && rewire.GetButton("Shoot");
+    }
+
+    /// <summary>
+    /// Shakes the player's pads: both motors at strength for time seconds.
+    /// </summary>
+    public static void Rumble(float time, float strength = 1f)
+    {
+        rewire.SetVibration(0, strength, time);
+        rewire.SetVibration(1, strength, time);
+    }
+
+    /// <summary>
+    /// Which player this is; StateSaver hands -1 to its one player.
+    /// </summary>
+    public void SetIndex(int i)
+    {
+        index = i;
     }
 }

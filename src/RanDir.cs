@@ -24,4 +24,17 @@ public class RanDir : MonoBehaviour
     {
         speed = s;
     }
+
+    /// <summary>
+    /// DIR scaled by x across and y up (by x both ways when y is left out).
+    /// </summary>
+    public Vector2 Dir(float x, float y)
+    {
+        return new Vector2(DIR.x * x, DIR.y * y);
+    }
+
+    public Vector2 Dir(float x)
+    {
+        return DIR * x;
+    }
 }

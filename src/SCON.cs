@@ -1,16 +1,40 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Drives a sprite's SpriteRenderer: its scale eases back toward 1 after SetScale, and its colour
-/// is taken from flicker each frame when it has one.
+/// Drives a sprite's SpriteRenderer: its scale eases back after SetScale toward the one SetScaleFully
+/// set (1 at first), its turn eases toward the SetRotationTarget, its animation steps through the
+/// sheet's frames that AddAnimation named, and its colour is taken from flicker each frame when it
+/// has one.
 /// </summary>
 public class SCON : MonoBehaviour
 {
     public FlickeringColor flicker;
 
     SpriteRenderer ren;
-    Vector2 scale = Vector2.one;
+    public Vector2 scale = Vector2.one;
+    public bool LOOPING = true;
     Vector2 scaleTarget = Vector2.one;
+    float scaleSpeed = -1f;
+    string sheet;
+    Dictionary<string, int[]> animations = new Dictionary<string, int[]>();
+    int[] anim;
+    float frame;
+    Vector2 rotation = Vector2.up;
+    Vector2 rotationTarget = Vector2.up;
+    float rotationSpeed;
+
+    public Vector2 Scale
+    {
+        get { return scale; }
+    }
+    /// <summary>
+    /// Which way the sprite's up points; (0, 1) is upright.
+    /// </summary>
+    public Vector2 ROTATION
+    {
+        get { return rotation; }
+    }
 
     void Awake()
     {
@@ -19,10 +43,34 @@ public class SCON : MonoBehaviour
             ren = gameObject.AddComponent<SpriteRenderer>();
     }
 
+    /// <summary>
+    /// The sorting order of the sprite.
+    /// </summary>
+    public int SortingLayer
+    {
+        get { return ren.sortingOrder; }
+    }
+    /// <summary>
+    /// True on the last frame of the animation playing.
+    /// </summary>
+    public bool ONLASTFRAME
+    {
+        get { return anim != null && (int)frame >= anim[1] - 1; }
+    }
+
     void Update()
     {
-        scale = Vector2.Lerp(scale, scaleTarget, 12f * Time.deltaTime);
+        // Animations run at 12 frames a second; one that does not loop stops on its last frame.
+        if (anim != null)
+        {
+            frame += 12f * Time.deltaTime;
+            if (frame >= anim[1])
+                frame = LOOPING ? frame % anim[1] : anim[1] - 1;
+        }
+        scale = Vector2.Lerp(scale, scaleTarget, scaleSpeed < 0 ? 12f * Time.deltaTime : scaleSpeed);
         transform.localScale = new Vector3(scale.x, scale.y, 1f);
+        rotation = Vector2.Lerp(rotation, rotationTarget, rotationSpeed).normalized;
+        transform.localRotation = Quaternion.Euler(0f, 0f, Mathf.Atan2(rotation.y, rotation.x) * Mathf.Rad2Deg - 90f);
         if (flicker != null)
             ren.color = flicker.GenColor();
     }
@@ -30,5 +78,90 @@ public class SCON : MonoBehaviour
     public void SetScale(float x, float y)
     {
         scale = new Vector2(x, y);
+    }
+
+    /// <summary>
+    /// Sets the scale and the scale it eases back to; a negative x mirrors the sprite.
+    /// </summary>
+    public void SetScaleFully(float x, float y)
+    {
+        scale = scaleTarget = new Vector2(x, y);
+    }
+
+    /// <summary>
+    /// Sets the scale the sprite eases to, the fraction speed of the way each frame (the usual pace
+    /// when negative).
+    /// </summary>
+    public void SetScaleTarget(float x, float y, float speed = -1f)
+    {
+        scaleTarget = new Vector2(x, y);
+        scaleSpeed = speed;
+    }
+
+    /// <summary>
+    /// The sprite sheet the frames come from and the sprite's sorting order.
+    /// </summary>
+    public void SetupScon(string sheet, int order = 0, int layers = 1)
+    {
+        this.sheet = sheet;
+        ren.sortingOrder = order;
+    }
+
+    public void SetSortingLayers(int order, int layers = 1)
+    {
+        ren.sortingOrder = order;
+    }
+
+    /// <summary>
+    /// Names count frames of the sheet from start; the first animation added, or one named idle,
+    /// plays at once.
+    /// </summary>
+    public void AddAnimation(string name, int start, int count, bool loop = true)
+    {
+        animations[name] = new int[] { start, count, loop ? 1 : 0 };
+        if (anim == null || name == "idle")
+            LoadAnimation(name);
+    }
+
+    /// <summary>
+    /// Plays the named animation from its first frame, unless it is playing already.
+    /// </summary>
+    public void LoadAnimation(string name)
+    {
+        if (anim == animations[name])
+            return;
+        anim = animations[name];
+        LOOPING = anim[2] == 1;
+        frame = 0;
+    }
+
+    public Color GetColor(int layer = 0)
+    {
+        return ren.color;
+    }
+
+    /// <summary>
+    /// Turns the sprite's up toward dir, the fraction speed of the way each frame.
+    /// </summary>
+    public void SetRotationTarget(Vector2 dir, float speed)
+    {
+        if (dir != Vector2.zero)
+            rotationTarget = dir.normalized;
+        rotationSpeed = speed;
+    }
+
+    public void SetRotationFully(Vector2 dir)
+    {
+        if (dir == Vector2.zero)
+            return;
+        rotation = rotationTarget = dir.normalized;
+    }
+
+    /// <summary>
+    /// Places the sprite at p from its parent.
+    /// </summary>
+    public void SetSpritePositions(Vector2 p)
+    {
+        transform.localPosition = p;
     }
 }

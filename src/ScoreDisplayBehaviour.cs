@@ -147,7 +147,7 @@ public class ScoreDisplayBehaviour : MonoBehaviour
         col  = COLBOT.BlendColors(col, bg, 0.3f);
         // The text fades out as the scene transition or the cutscene grows more opaque, whichever
         // is higher.
-        col.a = 1-Mathf.Max(SceneTransition.OPACITY,CutsceneManager.OPACITY);
+        col.a = 1-Mathf.Max(SceneTransition.OPACITY,CutSceneManager.OPACITY);
         text.color = col;
     }
     

@@ -7,7 +7,7 @@ using UnityEngine;
  {
      public Transform carryTrans;
      public GameObject subject;
-     Merchant merch;
+     SpiritMerchant merch;
      public int cost = 3;
      public SCON scon;
      public bool itemBought;
@@ -136,7 +136,7 @@ using UnityEngine;
                 {
                     if(merch == null)
                     {
-                        merch = FindObjectOfType<Merchant>();
+                        merch = FindObjectOfType<SpiritMerchant>();
                     }
                     else
                     {

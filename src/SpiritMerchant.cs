@@ -21,6 +21,7 @@ public class SpiritMerchant : MonoBehaviour {
 	int lookdir;
 	bool sold;
 	int spiritType;
+	int shownCost = -1;
 
 	void Start()
 	{
@@ -227,6 +228,23 @@ public class SpiritMerchant : MonoBehaviour {
 				PlayerItemSpawner.SpawnFairy(splo, "CarryFairy");
 			}
 		}
+	}
+	/// <summary>
+	/// Called every frame the player stands at an altar; the price is told once, again only when it
+	/// changes or after a sale.
+	/// </summary>
+	public void ShowCost(int cost)
+	{
+		if(cost == shownCost)return;
+		shownCost = cost;
+		sfx.MerchantTellPrice();
+		print("merchant asks " + cost + " runes");
+	}
+	public void OnSell()
+	{
+		shownCost = -1;
+		sfx.MerchantGetRune();
+		ParticleBank.SPAWN.SpeechBubble(scon, SpeechSubjectBubble.SpeechBubbleType.happy);
 	}
 	public void OnCantAfford()
 	{

@@ -46,6 +46,25 @@ public class StemHandler : MonoBehaviour
     }
 
     /// <summary>
+    /// The player lives again: the stem plays on, at full volume.
+    /// </summary>
+    public static void PlayerBackAlive()
+    {
+        INST.duck = 0f;
+        if (!inst.source.isPlaying)
+            inst.source.Play();
+    }
+
+    /// <summary>
+    /// Plays stem index from its start, so the music lines up again.
+    /// </summary>
+    public static void RealignStems(int index)
+    {
+        Activate(index);
+        inst.source.time = 0f;
+    }
+
+    /// <summary>
     /// Drops the music volume by amount (0..1) at once.
     /// </summary>
     public static void Duck(float amount)

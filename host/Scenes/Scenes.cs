@@ -13,6 +13,7 @@ public static partial class Scenes
         Prefabs.Clear();
         Engine.RegisterScene("Splash", Splash);
         Engine.RegisterScene("Menu", Menu);
+        Engine.RegisterScene("ground", Ground);
     }
 
     // A scene object: parented first, then its components (their Awake runs once the builder is done).

@@ -36,6 +36,11 @@ namespace Rewired
             return (Held(Keys(actionName + "+")) ? 1f : 0f) - (Held(Keys(actionName + "-")) ? 1f : 0f);
         }
 
+        // Vibrates a motor of the player's joysticks for duration seconds; no joystick is attached here.
+        public void SetVibration(int motorIndex, float motorLevel, float duration)
+        {
+        }
+
         KeyCode[] Keys(string actionName)
         {
             KeyCode[] keys;
