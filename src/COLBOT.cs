@@ -39,4 +39,27 @@ public static class COLBOT
     {
         return Color.Lerp(a, b, t);
     }
+
+    /// <summary>
+    /// a moved the fraction t of the way toward b, with the given alpha.
+    /// </summary>
+    public static Color BlendColors(Color a, Color b, float t, float alpha)
+    {
+        Color c = Color.Lerp(a, b, t);
+        c.a = alpha;
+        return c;
+    }
+
+    /// <summary>
+    /// a moved the fraction t of the way toward b, and kept as bright as a was.
+    /// </summary>
+    public static Color BlendColorsBalanced(Color a, Color b, float t)
+    {
+        Color c = Color.Lerp(a, b, t);
+        float i = ColorIntensity(c);
+        if (i > 0)
+            c = new Color(c.r, c.g, c.b) * (ColorIntensity(a) / i);
+        c.a = a.a;
+        return c;
+    }
 }

@@ -43,12 +43,18 @@ public class EnemyBrain : MonoBehaviour
         col = GetComponent<Collider2D>();
     }
 
+    void Start()
+    {
+        life.OnDeath += OnDeath;
+    }
+
     /// <summary>
     /// One hit away from the player; called by name (Invoke) when a boss falls.
     /// </summary>
     public void Hurt()
     {
         Vector2 dir = (POSITION - (Vector2)GameControls.player.transform.position).normalized;
+        life.Hurt(dir);
     }
 
     public void Push(Vector2 force)
@@ -60,5 +66,10 @@ public class EnemyBrain : MonoBehaviour
     public float DistanceToPlayer()
     {
         return (POSITION - (Vector2)GameControls.player.transform.position).magnitude;
+    }
+
+    void OnDeath()
+    {
+        Destroy(gameObject);
     }
 }

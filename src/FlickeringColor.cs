@@ -10,11 +10,45 @@ public class FlickeringColor : MonoBehaviour
     public float sat = 0.7f, exp = 1f, alpha = 1f;
     public GameColors myColor;
     public bool coloredalways;
+    public float backgroundblend;
+
+    public void SetAlpha(float a)
+    {
+        alpha = a;
+    }
+
+    /// <summary>
+    /// Puts a fresh colour on the sprite now instead of at its next update.
+    /// </summary>
+    public void UpdateColors()
+    {
+        GetComponent<SpriteRenderer>().color = GenColor();
+    }
+
+    /// <summary>
+    /// A colour of this flicker, as GenColor gives.
+    /// </summary>
+    public Color COLOR
+    {
+        get { return GenColor(); }
+    }
 
     public Color GenColor()
     {
         // The team hue of myColor from the colour scheme; with no scheme present it is 0.
         float hue = ColorSchemeManager.HUE(myColor);
-        return COLBOT.GENCOLOR(hue + Random.Range(-0.05f, 0.05f), sat, exp, alpha);
+        Color c = COLBOT.GENCOLOR(hue + Random.Range(-0.05f, 0.05f), sat, exp, alpha);
+        if (backgroundblend > 0)
+            c = COLBOT.BlendColors(c, Camera.main.backgroundColor, backgroundblend, alpha);
+        return c;
+    }
+
+    /// <summary>
+    /// Moves the colours the fraction blend of the way toward the camera's background; layer -1
+    /// means every layer.
+    /// </summary>
+    public void SetBackgroundBlend(float blend, int layer = -1)
+    {
+        backgroundblend = blend;
     }
 }

@@ -111,7 +111,7 @@ public class FriendLandIntro : MonoBehaviour
 
         if (carryPlayer)
         {
-            if (!CutsceneManager.HIDDEN)
+            if (!CutSceneManager.HIDDEN)
             {
                 Player p = GameControls.player;
                 // Captures the spot on the first cutscene frame and then pins the player there
@@ -133,9 +133,9 @@ public class FriendLandIntro : MonoBehaviour
         }
         else
         {
-            cambrain.activated = CutsceneManager.HIDDEN;
+            cambrain.activated = CutSceneManager.HIDDEN;
             CAM.inst.activated = cambrain.activated;
-            if (!CutsceneManager.HIDDEN)
+            if (!CutSceneManager.HIDDEN)
             {
                 Vector3 newpos = new Vector3(-10, 3, -10);
                 Camera.main.transform.position = newpos;

@@ -17,6 +17,8 @@ public class GameControls : MonoBehaviour
     void Awake()
     {
         god = this;
+        // A cinematic ends with its scene.
+        CINEMATIC = false;
         // A scene starts in its own pause state: paused only where it is set, as in the menu scene.
         if(pauseOnStart)
         {
@@ -43,6 +45,15 @@ public class GameControls : MonoBehaviour
         PAUSED = false;
         gameispaused = false;
         Time.timeScale = 1;
+    }
+
+    /// <summary>
+    /// The game plays out on its own (a door swallowing the player): game time may stop while
+    /// sprites go on animating.
+    /// </summary>
+    public static void StartCinematic()
+    {
+        CINEMATIC = true;
     }
 
     /// <summary>
@@ -183,5 +194,47 @@ public class GameControls : MonoBehaviour
         MovePlayer(inside ? ClosestInsidePosition(pos, 0.5f) : pos);
         if (wrecked)
             player.GetWrecked(0, true);
+    }
+
+    /// <summary>
+    /// True when the player wears a backpack of type t.
+    /// </summary>
+    public static bool BackpackIsActive(Backpack.Type t)
+    {
+        return player.HASBACKPACK && player.backpack.mType == t;
+    }
+
+    /// <summary>
+    /// Marks p with a cross of half size size in the editor's scene view for time seconds.
+    /// </summary>
+    public static void DrawCross(Vector2 p, Color c, float size = 0.1f, float time = 0f)
+    {
+        Debug.DrawRay(p - new Vector2(size, size), new Vector2(size, size) * 2, c, time);
+        Debug.DrawRay(p - new Vector2(size, -size), new Vector2(size, -size) * 2, c, time);
+    }
+
+    /// <summary>
+    /// Shows the jump button in the input prompt's bubble by the player for this frame; force
+    /// shows it even in a cinematic.
+    /// </summary>
+    public static void ShowInputPromptJump(Vector2 pos, bool force = false)
+    {
+        InputPrompt prompt = FindObjectOfType<InputPrompt>();
+        prompt.Show(pos, force);
+        prompt.A();
+    }
+
+    public static void ShowInputPromptShoot(Vector2 pos, bool force = false)
+    {
+        InputPrompt prompt = FindObjectOfType<InputPrompt>();
+        prompt.Show(pos, force);
+        prompt.X();
+    }
+
+    public static void ShowInputPromptReload(Vector2 pos, bool force = false)
+    {
+        InputPrompt prompt = FindObjectOfType<InputPrompt>();
+        prompt.Show(pos, force);
+        prompt.B();
     }
 }

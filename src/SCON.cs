@@ -23,6 +23,16 @@ public class SCON : MonoBehaviour
     Vector2 rotation = Vector2.up;
     Vector2 rotationTarget = Vector2.up;
     float rotationSpeed;
+    string animname;
+    bool unscaledTime;
+
+    /// <summary>
+    /// The name of the animation playing.
+    /// </summary>
+    public string ANIMNAME
+    {
+        get { return animname; }
+    }
 
     public Vector2 Scale
     {
@@ -58,12 +68,21 @@ public class SCON : MonoBehaviour
         get { return anim != null && (int)frame >= anim[1] - 1; }
     }
 
+    /// <summary>
+    /// The sheet frame showing now.
+    /// </summary>
+    public int FRAMEINDEX
+    {
+        get { return anim == null ? 0 : anim[0] + (int)frame; }
+    }
+
     void Update()
     {
-        // Animations run at 12 frames a second; one that does not loop stops on its last frame.
+        // Animations run at 12 frames a second, on real time during a cinematic (a door stops game
+        // time while its opening plays); one that does not loop stops on its last frame.
         if (anim != null)
         {
-            frame += 12f * Time.deltaTime;
+            frame += 12f * (unscaledTime || GameControls.CINEMATIC ? Time.unscaledDeltaTime : Time.deltaTime);
             if (frame >= anim[1])
                 frame = LOOPING ? frame % anim[1] : anim[1] - 1;
         }
@@ -75,9 +94,22 @@ public class SCON : MonoBehaviour
             ren.color = flicker.GenColor();
     }
 
-    public void SetScale(float x, float y)
+    /// <summary>
+    /// Squashes the sprite to x, y at once; it eases back. layer -1 means every layer of the
+    /// sprite, and this sprite has one.
+    /// </summary>
+    public void SetScale(float x, float y, int layer = -1)
     {
         scale = new Vector2(x, y);
+    }
+
+    /// <summary>
+    /// Turns the sprite at once to dir turned by degrees; it eases back toward its target.
+    /// </summary>
+    public void SetRotation(Vector2 dir, int degrees)
+    {
+        float a = Mathf.Atan2(dir.y, dir.x) + degrees * Mathf.Deg2Rad;
+        rotation = new Vector2(Mathf.Cos(a), Mathf.Sin(a));
     }
 
     /// <summary>
@@ -107,6 +139,14 @@ public class SCON : MonoBehaviour
         ren.sortingOrder = order;
     }
 
+    /// <summary>
+    /// The sprite sheet the frames come from.
+    /// </summary>
+    public void LoadSprites(string sheet)
+    {
+        this.sheet = sheet;
+    }
+
     public void SetSortingLayers(int order, int layers = 1)
     {
         ren.sortingOrder = order;
@@ -131,8 +171,34 @@ public class SCON : MonoBehaviour
         if (anim == animations[name])
             return;
         anim = animations[name];
+        animname = name;
         LOOPING = anim[2] == 1;
         frame = 0;
+    }
+
+    /// <summary>
+    /// Plays the named animation, looping or stopping on its last frame as loop says.
+    /// </summary>
+    public void LoadAnimation(string name, bool loop)
+    {
+        LoadAnimation(name);
+        LOOPING = loop;
+    }
+
+    /// <summary>
+    /// Runs the animation on real time, so it goes on while the game is paused.
+    /// </summary>
+    public void SetDeltaTimeUnscaled(bool unscaled)
+    {
+        unscaledTime = unscaled;
+    }
+
+    /// <summary>
+    /// Colours the sprite; a flicker, when it has one, colours it again each frame.
+    /// </summary>
+    public void SetColors(Color c)
+    {
+        ren.color = c;
     }
 
     public Color GetColor(int layer = 0)
@@ -143,7 +209,7 @@ public class SCON : MonoBehaviour
     /// <summary>
     /// Turns the sprite's up toward dir, the fraction speed of the way each frame.
     /// </summary>
-    public void SetRotationTarget(Vector2 dir, float speed)
+    public void SetRotationTarget(Vector2 dir, float speed = 0.2f)
     {
         if (dir != Vector2.zero)
             rotationTarget = dir.normalized;
@@ -160,7 +226,7 @@ public class SCON : MonoBehaviour
     /// <summary>
     /// Places the sprite at p from its parent.
     /// </summary>
-    public void SetSpritePositions(Vector2 p)
+    public void SetSpritePositions(Vector2 p, int layer = -1)
     {
         transform.localPosition = p;
     }

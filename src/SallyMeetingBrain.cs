@@ -170,7 +170,7 @@ public class SallyMeetingBrain : MonoBehaviour {
 	    face.LoadEmotion();
 	    TalkAfter(1f);
 
-        if(levelscript.levelType == FriendLand.LevelType.Normal) {
+        if(levelscript.levelType == FriendLand.LevelType.Cave) {
             StemHandler.RewindMusic();
             StemHandler.Activate(1);
         }
@@ -284,7 +284,7 @@ public class SallyMeetingBrain : MonoBehaviour {
     /// </summary>
     WhaleFace.SallyEmotions MeetReaction() {
 	int r = 0;
-    if(levelscript.levelType == FriendLand.LevelType.Normal) {
+    if(levelscript.levelType == FriendLand.LevelType.Cave) {
 	    r = Random.Range(0, 3);
 	    if (r == 0) return WhaleFace.SallyEmotions.surprised;
 	    if (r == 1) return WhaleFace.SallyEmotions.idle;
@@ -304,7 +304,7 @@ public class SallyMeetingBrain : MonoBehaviour {
 
     WhaleFace.SallyEmotions HugReaction() {
 	int r = 0;
-    if (levelscript.levelType == FriendLand.LevelType.Normal) {
+    if (levelscript.levelType == FriendLand.LevelType.Cave) {
 	    r = Random.Range(0, 4);
 	    if (r == 0) return WhaleFace.SallyEmotions.idle;
 	    if (r == 1) return WhaleFace.SallyEmotions.surprised;

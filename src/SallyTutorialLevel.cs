@@ -98,7 +98,7 @@ public class SallyTutorialLevel : MonoBehaviour
             skullhead = null;
         }
 
-        if(ButtHoleEntry.STUCKINABUTT && !CutsceneManager.CUTSCENE)
+        if(ButtHoleEntry.STUCKINABUTT && !CutSceneManager.CUTSCENE)
         {
             if (inbuttholetimer > 7)
             {

@@ -14,6 +14,8 @@ public static partial class Scenes
         Engine.RegisterScene("Splash", Splash);
         Engine.RegisterScene("Menu", Menu);
         Engine.RegisterScene("ground", Ground);
+        Engine.RegisterScene("Credits", Credits);
+        Engine.RegisterScene("enemies", Enemies);
     }
 
     // A scene object: parented first, then its components (their Awake runs once the builder is done).

@@ -8,6 +8,7 @@ namespace UnityEngine
         public static void LogWarning(object message) { Engine.Trace("warning " + Text(message)); }
         public static void LogError(object message) { Engine.Trace("error " + Text(message)); }
         public static void DrawRay(Vector3 start, Vector3 dir) { }
+        public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
 
         static string Text(object message) { return message == null ? "Null" : message.ToString(); }
     }

@@ -1,0 +1,154 @@
+// The story scenes: "Credits" (the credits lines rolling up the screen, each a CreditsText with its
+// ButtonWobble, then the menu), and the parts the story levels share: SpeakingBrain's caption canvas,
+// the input prompt bubble and the tutorial prompt. A host-side tracer writes what the story shows
+// that is not text: the prompts, the speech bubbles, Sally's face and the player getting up.
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+
+public static partial class Scenes
+{
+    static void Credits()
+    {
+        StoryCamera();
+        GameObject canvas = Obj("Canvas", null, typeof(RectTransform), typeof(Canvas));
+        CreditsRoll roll = Obj("CreditsRoll", null, typeof(CreditsRoll)).GetComponent<CreditsRoll>();
+        foreach (string line in CreditLines)
+        {
+            GameObject t = Obj(line.TrimStart('#'), canvas.transform, typeof(RectTransform), typeof(Text), typeof(ButtonWobble), typeof(CreditsText));
+            t.GetComponent<RectTransform>().sizeDelta = new Vector2(800f, 48f);
+            roll.lines.Add(t.GetComponent<CreditsText>());
+        }
+    }
+
+    // Titles are marked with #.
+    static readonly string[] CreditLines = { "#credits", "#code", "the team", "#art", "the team", "#music", "the team", "#sound", "the team", "#thanks for playing" };
+
+    static Camera StoryCamera()
+    {
+        GameObject cam = Obj("Main Camera", null, typeof(Camera));
+        cam.tag = "MainCamera";
+        cam.transform.position = new Vector3(0f, 0f, -10f);
+        Camera c = cam.GetComponent<Camera>();
+        c.backgroundColor = new Color(0.1f, 0.09f, 0.12f, 1f);
+        return c;
+    }
+
+    // Gives each line its place, a line a second apart from the bottom of the screen, and moves
+    // their shared time on; once the last line is above the screen the menu loads.
+    class CreditsRoll : MonoBehaviour
+    {
+        public List<CreditsText> lines = new List<CreditsText>();
+        float time;
+
+        void Start()
+        {
+            for (int i = 0; i < lines.Count; i++)
+                lines[i].Setup(i, new Vector2(Screen.width * 0.5f, 0f), Language.Get(CreditLines[i].TrimStart('#')), CreditLines[i].StartsWith("#"));
+        }
+
+        void Update()
+        {
+            time += Time.deltaTime;
+            foreach (CreditsText l in lines) l.SetTime(time);
+            if (lines[lines.Count - 1].Ypos > Screen.height + 64f) SceneManager.LoadScene("menu");
+        }
+    }
+
+    // SpeakingBrain on its canvas, with the caption prefab it instantiates.
+    public static SpeakingBrain Speech()
+    {
+        GameObject pre;
+        if (!Prefabs.TryGetValue("talk_pre", out pre))
+        {
+            pre = Prefab("talk_pre", typeof(RectTransform), typeof(Text), typeof(Shadow), typeof(SpeakingInstanceBrain));
+            pre.layer = 5;
+            pre.GetComponent<RectTransform>().sizeDelta = new Vector2(300f, 40f);
+        }
+        SpeakingBrain brain = Obj("SpeechCanvas", null, typeof(RectTransform), typeof(Canvas), typeof(SpeakingBrain)).GetComponent<SpeakingBrain>();
+        brain.talk_pre = pre;
+        return brain;
+    }
+
+    // The input prompt bubble (its button sprite a child) and the tutorial prompt, a logo whose
+    // letters are grouped by what they show.
+    public static InputTutorialPrompt Prompts()
+    {
+        GameObject prompt = Obj("InputPrompt", null, typeof(InputPrompt));
+        Obj("Button", prompt.transform, typeof(SpriteRenderer), typeof(SCON));
+
+        GameObject tutorial = Obj("TutorialPrompt", null, typeof(LogoContainer), typeof(InputTutorialPrompt));
+        LogoContainer lc = tutorial.GetComponent<LogoContainer>();
+        lc.makeSounds = false;
+        lc.y = 0.8f;
+        InputTutorialPrompt tut = tutorial.GetComponent<InputTutorialPrompt>();
+        string[] groups = { "jump", "shoot", "reload", "movement", "misc" };
+        for (int g = 0; g < groups.Length; g++)
+        {
+            List<LogoLetter> list = (List<LogoLetter>)typeof(InputTutorialPrompt).GetField(groups[g], BindingFlags.Instance | BindingFlags.NonPublic).GetValue(tut);
+            for (int k = 0; k < 2; k++)
+            {
+                GameObject l = Obj(groups[g] + k, tutorial.transform, typeof(SpriteRenderer), typeof(LogoLetter));
+                l.transform.localPosition = new Vector3(g * 2f + k - 4f, 0f, 0f);
+                list.Add(l.GetComponent<LogoLetter>());
+            }
+        }
+        Obj("StoryTracer", null, typeof(StoryTracer));
+        return tut;
+    }
+
+    // Traces, as they change: the tutorial prompt's lit group, the input prompt's button, each new
+    // speech bubble, each Sally face and the player going down or getting up.
+    class StoryTracer : MonoBehaviour
+    {
+        string tutorial, prompt, wrecked;
+        Dictionary<WhaleFace, string> faces = new Dictionary<WhaleFace, string>();
+        HashSet<int> bubbles = new HashSet<int>();
+
+        void LateUpdate()
+        {
+            InputTutorialPrompt tut = FindObjectOfType<InputTutorialPrompt>();
+            string t = "hidden";
+            if (tut != null && tut.transform.localScale.x > 0.5f)
+                foreach (LogoLetter l in tut.GetComponentsInChildren<LogoLetter>())
+                    if (l.flicker.alpha >= 1f) t = l.name.TrimEnd('0', '1');
+            Report("tutorial prompt", ref tutorial, t);
+
+            InputPrompt ip = FindObjectOfType<InputPrompt>();
+            if (ip != null)
+                Report("input prompt", ref prompt, InputPrompt.SHOWING ? ip.GetComponentInChildren<SCON>().ANIMNAME ?? "none" : "hidden");
+
+            foreach (SpeechSubjectBubble b in FindObjectsOfType<SpeechSubjectBubble>())
+                if (bubbles.Add(b.GetInstanceID()))
+                    Engine.Trace("bubble " + (b.subject != null ? b.subject.name : b.type.ToString())
+                        + (b.speaker != null ? " from " + Root(b.speaker.transform).name : ""));
+
+            foreach (WhaleFace f in FindObjectsOfType<WhaleFace>())
+            {
+                string was;
+                faces.TryGetValue(f, out was);
+                string now = f.GetComponentInChildren<SCON>().ANIMNAME;
+                if (now != was) Engine.Trace("Sally's face " + now);
+                faces[f] = now;
+            }
+
+            if (GameControls.player != null)
+                Report("player", ref wrecked, GameControls.player.WRECKED ? "down" : "up");
+        }
+
+        static Transform Root(Transform t)
+        {
+            while (t.parent != null) t = t.parent;
+            return t;
+        }
+
+        static void Report(string what, ref string was, string now)
+        {
+            if (now == was) return;
+            was = now;
+            Engine.Trace(what + " " + now);
+        }
+    }
+}
