@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Where the player enters a level; the camera leans from it toward the exit. The player starts
-/// held in it (STUCKINABUTT) and drops out at its first move or jump.
+/// Where the player enters a level; the camera leans from it toward the exit. From the moment it
+/// is made it holds the player inside, unseen (STUCKINABUTT); at the player's first move or jump
+/// it drops the player out, whole again.
 /// </summary>
 public class ButtHoleEntry : MonoBehaviour
 {
@@ -10,10 +11,13 @@ public class ButtHoleEntry : MonoBehaviour
 
     SoundEffectsBank sfx;
 
-    void Start()
+    // Made in its door's Start, before the level's first Update, so no exit door ever finds the
+    // player where the last level left it.
+    void Awake()
     {
         sfx = GetComponent<SoundEffectsBank>();
         STUCKINABUTT = true;
+        Hold();
     }
 
     void Update()
@@ -22,12 +26,13 @@ public class ButtHoleEntry : MonoBehaviour
         {
             return;
         }
-        Player player = GameControls.player;
-        player.POSITION = transform.position;
-        player.plat.VELOCITY = Vector2.zero;
+        Hold();
         if (PlayerControls.StickInput() != Vector2.zero || PlayerControls.JumpOnDown())
         {
             STUCKINABUTT = false;
+            Player player = GameControls.player;
+            player.transform.localScale = Vector3.one;
+            player.plat.circ.isTrigger = false;
             sfx.DoorwayPoop();
         }
     }
@@ -35,5 +40,14 @@ public class ButtHoleEntry : MonoBehaviour
     void OnDestroy()
     {
         STUCKINABUTT = false;
+    }
+
+    // Just under the mouth of the butt, which hangs from the ceiling.
+    void Hold()
+    {
+        Player player = GameControls.player;
+        player.POSITION = (Vector2)transform.position + Vector2.down * 0.5f;
+        player.plat.VELOCITY = Vector2.zero;
+        player.transform.localScale = Vector3.zero;
     }
 }

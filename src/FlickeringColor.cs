@@ -10,6 +10,9 @@ public class FlickeringColor : MonoBehaviour
     public float sat = 0.7f, exp = 1f, alpha = 1f;
     public GameColors myColor;
     public bool coloredalways;
+    // Flicker on unscaled time, and on while paused; the jitter here is fresh at each call, so it
+    // flickers the same either way.
+    public bool unscaledbytime, unscaledbypause;
     public float backgroundblend;
 
     public void SetAlpha(float a)

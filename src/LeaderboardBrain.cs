@@ -184,7 +184,7 @@ public class LeaderboardBrain : MonoBehaviour
 			e.backpack = (Backpack.Type)details[2];
 			e.time = details[3];
 			e.levelindex = details[4];
-			e.retries = details[5];
+			e.kills = details[5];
 			e.enemycount = details[6];
 			e.retries = details[7];
 			e.rank = entry.m_nGlobalRank;

@@ -89,7 +89,7 @@ public class LeaderboardHandler : MonoBehaviour
 			e.backpack = (Backpack.Type)details[2];
 			e.time = details[3];
 			e.levelindex = details[4];
-			e.retries = details[5];
+			e.kills = details[5];
 			e.enemycount = details[6];
 			e.retries = details[7];
 			e.rank = entry.m_nGlobalRank;
@@ -200,7 +200,7 @@ public class LeaderboardHandler : MonoBehaviour
         	if (i % 16 == 0) dets+= ", ";
         	if (details[i] != 666) dets += (details[i] + " ");
         }
-		Debug.Log("Uploading score: " + score + "( " + details[(int)ScoreDeet.TIME] + "seconds ) to 'global_highscore', h: "+ details[(int)ScoreDeet.HEAD] + ", g: " + details[(int)ScoreDeet.GUN] + ", b: " + details[(int)ScoreDeet.BACK] + ", li: "+ details[(int)ScoreDeet.BACK]);
+		Debug.Log("Uploading score: " + score + "( " + details[(int)ScoreDeet.TIME] + "seconds ) to 'global_highscore', h: "+ details[(int)ScoreDeet.HEAD] + ", g: " + details[(int)ScoreDeet.GUN] + ", b: " + details[(int)ScoreDeet.BACK] + ", li: "+ details[(int)ScoreDeet.LEVELINDEX]);
 		SteamAPICall_t uploadResult =
 			SteamUserStats.UploadLeaderboardScore(lb, ELeaderboardUploadScoreMethod.k_ELeaderboardUploadScoreMethodKeepBest, score, details, 64);
 		ul_results.Set(uploadResult, OnUploaded);

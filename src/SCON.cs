@@ -25,6 +25,7 @@ public class SCON : MonoBehaviour
     float rotationSpeed;
     string animname;
     bool unscaledTime;
+    bool whenPaused;
 
     /// <summary>
     /// The name of the animation playing.
@@ -82,7 +83,7 @@ public class SCON : MonoBehaviour
         // time while its opening plays); one that does not loop stops on its last frame.
         if (anim != null)
         {
-            frame += 12f * (unscaledTime || GameControls.CINEMATIC ? Time.unscaledDeltaTime : Time.deltaTime);
+            frame += 12f * (unscaledTime || (whenPaused && GameControls.PAUSED) || GameControls.CINEMATIC ? Time.unscaledDeltaTime : Time.deltaTime);
             if (frame >= anim[1])
                 frame = LOOPING ? frame % anim[1] : anim[1] - 1;
         }
@@ -140,6 +141,15 @@ public class SCON : MonoBehaviour
     }
 
     /// <summary>
+    /// As above, for a sheet cut in cells of cellsize pixels at pixelsPerUnit; no pixels are drawn
+    /// here, so only the sheet and the order are kept.
+    /// </summary>
+    public void SetupScon(string sheet, int order, int layers, int cellsize, int pixelsPerUnit)
+    {
+        SetupScon(sheet, order, layers);
+    }
+
+    /// <summary>
     /// The sprite sheet the frames come from.
     /// </summary>
     public void LoadSprites(string sheet)
@@ -183,6 +193,14 @@ public class SCON : MonoBehaviour
     {
         LoadAnimation(name);
         LOOPING = loop;
+    }
+
+    /// <summary>
+    /// Keeps the animation going while the game is paused (game time stands then): on unscaled time.
+    /// </summary>
+    public void UpdateWhenPaused(bool b)
+    {
+        whenPaused = b;
     }
 
     /// <summary>

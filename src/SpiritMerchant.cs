@@ -238,7 +238,6 @@ public class SpiritMerchant : MonoBehaviour {
 		if(cost == shownCost)return;
 		shownCost = cost;
 		sfx.MerchantTellPrice();
-		print("merchant asks " + cost + " runes");
 	}
 	public void OnSell()
 	{

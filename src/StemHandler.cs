@@ -9,6 +9,7 @@ public class StemHandler : MonoBehaviour
     static StemHandler inst;
     AudioSource source;
     float duck;
+    int silence;
 
     static StemHandler INST
     {
@@ -30,6 +31,8 @@ public class StemHandler : MonoBehaviour
     {
         duck = Mathf.Lerp(duck, 0f, 2f * Time.unscaledDeltaTime);
         source.volume = 1f - duck;
+        if (silence > 0 && --silence == 0)
+            source.UnPause();
     }
 
     /// <summary>
@@ -70,5 +73,23 @@ public class StemHandler : MonoBehaviour
     public static void Duck(float amount)
     {
         INST.duck = amount;
+    }
+
+    /// <summary>
+    /// Silences the music for frames frames, or until the next Activate with -1.
+    /// </summary>
+    public static void Nothing(int frames = -1)
+    {
+        INST.source.Pause();
+        inst.silence = frames;
+    }
+
+    /// <summary>
+    /// The player died: the music stops until PlayerBackAlive.
+    /// </summary>
+    public static void PlayerDeath()
+    {
+        INST.source.Pause();
+        inst.silence = 0;
     }
 }
