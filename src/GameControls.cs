@@ -10,6 +10,8 @@ public class GameControls : MonoBehaviour
     public static GameControls god;
     public static bool PAUSED;
     public static bool CINEMATIC;
+    // God mode (a debug key): the player does not die.
+    public static bool godmode;
     public bool canpause = true;
     public bool gameispaused;
     public bool pauseOnStart;

@@ -7,7 +7,9 @@ using UnityEngine;
 public class StemHandler : MonoBehaviour
 {
     static StemHandler inst;
-    AudioSource source;
+    AudioSource source, ambience;
+    bool adjustToPlayer = true;
+    float lowpass = 22000f, distortion = -1f;
     float duck;
     int silence;
 
@@ -82,6 +84,65 @@ public class StemHandler : MonoBehaviour
     {
         INST.source.Pause();
         inst.silence = frames;
+    }
+
+    /// <summary>
+    /// The boss is dead: its music ends.
+    /// </summary>
+    public static void BossDeath()
+    {
+        INST.source.Stop();
+        inst.silence = 0;
+    }
+
+    /// <summary>
+    /// Starts the music again from its beginning.
+    /// </summary>
+    public static void RewindMusic()
+    {
+        INST.source.time = 0f;
+    }
+
+    /// <summary>
+    /// The ambience loop under the music, on or off.
+    /// </summary>
+    public static void Ambience(bool on)
+    {
+        AudioSource a = INST.ambience;
+        if (a == null)
+        {
+            a = inst.ambience = inst.gameObject.AddComponent<AudioSource>();
+            a.loop = true;
+            a.clip = Resources.Load<AudioClip>("ambience");
+        }
+        if (on)
+            a.Play();
+        else
+            a.Stop();
+    }
+
+    /// <summary>
+    /// Whether the music follows how the player is doing; the filters below carry it out.
+    /// </summary>
+    public static void AdjustToPlayer(bool adjust)
+    {
+        INST.adjustToPlayer = adjust;
+    }
+
+    /// <summary>
+    /// The music's low-pass cutoff in Hz (22000 lets everything through).
+    /// </summary>
+    public static void LowPass(float cutoff)
+    {
+        INST.lowpass = cutoff;
+    }
+
+    /// <summary>
+    /// The music's distortion level, 0 to 1; -1 turns it off.
+    /// </summary>
+    public static void Distortion(float level)
+    {
+        INST.distortion = level;
     }
 
     /// <summary>
