@@ -39,11 +39,11 @@ public static class DPrtcls
     }
 
     /// <summary>
-    /// Takes its colour from the sprite's flicker, white when it has none.
+    /// In the sprite's colour.
     /// </summary>
     public static void Spawn(Type t, Vector2 pos, SCON scon, Vector2 dir = default(Vector2))
     {
-        Spawn(t, pos, scon.flicker != null ? scon.flicker.GenColor() : Color.white, dir);
+        Spawn(t, pos, scon.GetColor(), dir);
     }
 
     /// <summary>

@@ -34,6 +34,7 @@ public class IndependentFlickerColor : MonoBehaviour
 
     public Color GenColor()
     {
-        return COLBOT.GENCOLOR(Random.Range(-0.05f, 0.05f), sat, exp, 1f);
+        // The team hue of myColor, as a sprite's flicker has it.
+        return COLBOT.GENCOLOR(ColorSchemeManager.HUE(myColor) + Random.Range(-0.05f, 0.05f), sat, exp, 1f);
     }
 }

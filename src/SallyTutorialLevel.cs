@@ -72,8 +72,7 @@ public class SallyTutorialLevel : MonoBehaviour
         }
         if(p.HASBACKPACK)
         {
-            // This branch checks the backpack but calls LoseGun.
-            p.LoseGun();
+            p.LoseBackpack();
         }
         if(!p.HASHEAD)
         {
