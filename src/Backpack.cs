@@ -8,4 +8,29 @@ public class Backpack : MonoBehaviour
     public enum Type { nothing, ball, normal, invincibility, fastShot, ankh, explosion }
 
     public Type mType = Type.normal;
+    public CarryItem item;
+
+    void Awake()
+    {
+        item = GetComponent<CarryItem>();
+    }
+
+    void Start()
+    {
+        item.OnPickup += Worn;
+        item.OnDrop += TakenOff;
+        item.OnHurtDrop += TakenOff;
+    }
+
+    void Worn()
+    {
+        item.player.backpack = this;
+        item.player.sfx.BackpackPickup(mType);
+    }
+
+    void TakenOff()
+    {
+        item.player.LoseBackpack();
+        item.player.sfx.BackpackDrop();
+    }
 }

@@ -5,7 +5,7 @@ using UnityEngine.Events;
 /// <summary>
 /// A menu entry. Its Menu moves the selection and sends it confirm (GetPressed) and left/right
 /// (ChangeValue); the label shows through a Text child, localised from textKey or set plainly.
-/// The selected button's label is led by "> ".
+/// The selected button's label is led by "> "; labels fade with the menu's alpha.
 /// </summary>
 public class Button : MonoBehaviour
 {
@@ -18,6 +18,7 @@ public class Button : MonoBehaviour
 
     public delegate void ButtonEvent();
 
+    Menu menu;
     Text text;
     string label = string.Empty;
     bool selected;
@@ -41,13 +42,22 @@ public class Button : MonoBehaviour
 
     void Update()
     {
-        // Unselected labels are dimmed.
+        // Unselected labels are dimmed; the whole label follows the menu's alpha.
         Color c = bclr;
         if(!selected)
         {
             c.a *= 0.5f;
         }
+        if(menu != null)
+        {
+            c.a *= menu.alpha;
+        }
         TEXT.color = c;
+    }
+
+    public void SetMenu(Menu m)
+    {
+        menu = m;
     }
 
     public void SetText(string s)

@@ -14,6 +14,7 @@ public class FlickeringColor : MonoBehaviour
     // flickers the same either way.
     public bool unscaledbytime, unscaledbypause;
     public float backgroundblend;
+    public float hueoffset;
 
     public void SetAlpha(float a)
     {
@@ -39,11 +40,25 @@ public class FlickeringColor : MonoBehaviour
     public Color GenColor()
     {
         // The team hue of myColor from the colour scheme; with no scheme present it is 0.
-        float hue = ColorSchemeManager.HUE(myColor);
+        float hue = ColorSchemeManager.HUE(myColor) + hueoffset;
         Color c = COLBOT.GENCOLOR(hue + Random.Range(-0.05f, 0.05f), sat, exp, alpha);
         if (backgroundblend > 0)
             c = COLBOT.BlendColors(c, Camera.main.backgroundColor, backgroundblend, alpha);
         return c;
+    }
+
+    public Color GenColor(int layer)
+    {
+        return GenColor();
+    }
+
+    /// <summary>
+    /// Takes on the other flicker's modifiers: its alpha and its blend toward the background.
+    /// </summary>
+    public void GetModifierColorFrom(FlickeringColor other)
+    {
+        alpha = other.alpha;
+        backgroundblend = other.backgroundblend;
     }
 
     /// <summary>

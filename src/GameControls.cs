@@ -12,9 +12,15 @@ public class GameControls : MonoBehaviour
     public static bool CINEMATIC;
     // God mode (a debug key): the player does not die.
     public static bool godmode;
+
+    public static bool ISDAILY
+    {
+        get { return CurrentLevelCounter.LevelContains("daily"); }
+    }
     public bool canpause = true;
     public bool gameispaused;
     public bool pauseOnStart;
+    public bool newGameOnStart;
 
     void Awake()
     {
@@ -33,6 +39,18 @@ public class GameControls : MonoBehaviour
     }
 
     /// <summary>
+    /// A level begins for the run's players; in LevelLoader a new game begins.
+    /// </summary>
+    void Start()
+    {
+        StateSaver.NewLevel();
+        if(newGameOnStart)
+        {
+            NewGame();
+        }
+    }
+
+    /// <summary>
     /// Stops game time (menus run on unscaled time) and raises the paused flags.
     /// </summary>
     public void PauseGame()
@@ -47,6 +65,39 @@ public class GameControls : MonoBehaviour
         PAUSED = false;
         gameispaused = false;
         Time.timeScale = 1;
+    }
+
+    /// <summary>
+    /// A new run from the first level, its stats cleared.
+    /// </summary>
+    public void NewGame()
+    {
+        CurrentLevelCounter.StartNewGame("none", true);
+    }
+
+    /// <summary>
+    /// "none" is the run's next level; any other name loads that level.
+    /// </summary>
+    public void LoadLevel(string level)
+    {
+        if(level == "none")
+        {
+            LoadLevel();
+        }
+        else
+        {
+            CurrentLevelCounter.LoadSpecialLevel(level);
+        }
+    }
+
+    public void LoadLevel()
+    {
+        CurrentLevelCounter.NextLevel();
+    }
+
+    public void RestartLevel()
+    {
+        SceneTransition.To(CurrentLevelCounter.LEVELNAME);
     }
 
     /// <summary>

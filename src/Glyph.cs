@@ -8,6 +8,7 @@ public class Glyph : MonoBehaviour
 {
     public bool showLevelIndex;
     public bool playedSound = true;
+    public Loot loot;
 
     SCON scon;
     FlickeringColor flicker;
@@ -20,6 +21,7 @@ public class Glyph : MonoBehaviour
 
     void Awake()
     {
+        loot = GetComponent<Loot>();
         GameObject sprite = new GameObject("sprite");
         sprite.transform.SetParent(transform, false);
         scon = sprite.AddComponent<AnimationBrain>().scon;

@@ -8,6 +8,8 @@ public class LevelSettings : MonoBehaviour
 {
     public static LevelSettings SETTINGS;
     public bool blackAndWhite;
+    // The lowest ground of the level; what falls far below it is gone.
+    public float levelfloor;
 
     public enum TileSet { Paint, Cryst, Bones }
     static TileSet tileSet;

@@ -63,6 +63,44 @@ public class Player : MonoBehaviour
         get { return PlayerControls.ReloadOnDown(); }
     }
 
+    public Gun gun;
+
+    public delegate void PlayerItemEvent(GameObject item);
+    public event PlayerItemEvent onGunPickup;
+    public event PlayerItemEvent onGunDrop;
+
+    public bool HASGUN
+    {
+        get { return gun != null; }
+    }
+    public bool HASNOTHING
+    {
+        get { return !HASHEAD && !HASGUN && !HASBACKPACK; }
+    }
+
+    public void GetGun(Gun g)
+    {
+        gun = g;
+        if (onGunPickup != null)
+            onGunPickup(g.gameObject);
+    }
+
+    public void LoseGun()
+    {
+        GameObject g = gun != null ? gun.gameObject : null;
+        gun = null;
+        if (onGunDrop != null)
+            onGunDrop(g);
+    }
+
+    /// <summary>
+    /// The gun clicked empty: the player sweats.
+    /// </summary>
+    public void OnEmptyGun()
+    {
+        DPrtcls.Spawn(DPrtcls.Type.sweat, POSITION + Vector2.up * 0.5f, scon, Vector2.up);
+    }
+
     void Awake()
     {
         GameControls.player = this;
@@ -143,6 +181,13 @@ public class Player : MonoBehaviour
     {
         WRECKED = true;
         plat.canmove = false;
+        // Everything carried falls off; the head and the backpack too.
+        if (HASGUN)
+            gun.item.Drop(true, dir);
+        if (HASBACKPACK)
+            backpack.item.Drop(true, dir);
+        if (HASHEAD)
+            head.item.Drop(true, dir);
         if (!silent)
         {
             plat.VELOCITY = new Vector2(Mathf.Clamp(dir, -1, 1) * 6, 8);

@@ -12,6 +12,8 @@ public class PlayerHead : MonoBehaviour
     public HeadType mType = HeadType.regular;
     public LifeShit life;
     public SCON scon;
+    public CarryItem item;
+    public HUDAmmo hud;
     int frame;
 
     void Awake()
@@ -20,11 +22,28 @@ public class PlayerHead : MonoBehaviour
         if (life == null)
             life = gameObject.AddComponent<LifeShit>();
         scon = GetComponentInChildren<SCON>();
+        item = GetComponent<CarryItem>();
+        hud = gameObject.AddComponent<HUDAmmo>();
     }
 
     void Start()
     {
         life.OnDeath += Break;
+        item.OnPickup += Worn;
+        item.OnDrop += TakenOff;
+        item.OnHurtDrop += TakenOff;
+    }
+
+    void Worn()
+    {
+        item.player.head = this;
+        item.player.sfx.HeadPickup(mType);
+    }
+
+    void TakenOff()
+    {
+        item.player.LoseHead();
+        item.player.sfx.HeadDrop(mType);
     }
 
     void OnDestroy()

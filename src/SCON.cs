@@ -13,17 +13,17 @@ public class SCON : MonoBehaviour
 
     SpriteRenderer ren;
     public Vector2 scale = Vector2.one;
-    public bool LOOPING = true;
+    public Vector2 scalebase = Vector2.one;
     Vector2 scaleTarget = Vector2.one;
     float scaleSpeed = -1f;
     string sheet;
-    Dictionary<string, int[]> animations = new Dictionary<string, int[]>();
-    int[] anim;
+    Dictionary<string, Animation> animations = new Dictionary<string, Animation>();
+    Animation anim;
+    public Animator ANIM = new Animator();
     float frame;
     Vector2 rotation = Vector2.up;
     Vector2 rotationTarget = Vector2.up;
     float rotationSpeed;
-    string animname;
     bool unscaledTime;
     bool whenPaused;
 
@@ -32,7 +32,37 @@ public class SCON : MonoBehaviour
     /// </summary>
     public string ANIMNAME
     {
-        get { return animname; }
+        get { return anim == null ? null : anim.name; }
+    }
+
+    /// <summary>
+    /// One animation: count frames of the sheet from start; looped turns true once it has played
+    /// through.
+    /// </summary>
+    public class Animation
+    {
+        public string name;
+        public int start, count;
+        public bool shouldloop, looped;
+    }
+
+    public class Animator
+    {
+        public Animation curanim;
+    }
+
+    /// <summary>
+    /// Whether the animation playing starts again after its last frame.
+    /// </summary>
+    public bool LOOPING
+    {
+        get { return anim == null || anim.shouldloop; }
+        set { if (anim != null) anim.shouldloop = value; }
+    }
+
+    public FlickeringColor FLICKER
+    {
+        get { return flicker; }
     }
 
     public Vector2 Scale
@@ -66,7 +96,7 @@ public class SCON : MonoBehaviour
     /// </summary>
     public bool ONLASTFRAME
     {
-        get { return anim != null && (int)frame >= anim[1] - 1; }
+        get { return anim != null && (int)frame >= anim.count - 1; }
     }
 
     /// <summary>
@@ -74,7 +104,7 @@ public class SCON : MonoBehaviour
     /// </summary>
     public int FRAMEINDEX
     {
-        get { return anim == null ? 0 : anim[0] + (int)frame; }
+        get { return anim == null ? 0 : anim.start + (int)frame; }
     }
 
     void Update()
@@ -84,11 +114,14 @@ public class SCON : MonoBehaviour
         if (anim != null)
         {
             frame += 12f * (unscaledTime || (whenPaused && GameControls.PAUSED) || GameControls.CINEMATIC ? Time.unscaledDeltaTime : Time.deltaTime);
-            if (frame >= anim[1])
-                frame = LOOPING ? frame % anim[1] : anim[1] - 1;
+            if (frame >= anim.count)
+            {
+                anim.looped = true;
+                frame = anim.shouldloop ? frame % anim.count : anim.count - 1;
+            }
         }
         scale = Vector2.Lerp(scale, scaleTarget, scaleSpeed < 0 ? 12f * Time.deltaTime : scaleSpeed);
-        transform.localScale = new Vector3(scale.x, scale.y, 1f);
+        transform.localScale = new Vector3(scale.x * scalebase.x, scale.y * scalebase.y, 1f);
         rotation = Vector2.Lerp(rotation, rotationTarget, rotationSpeed).normalized;
         transform.localRotation = Quaternion.Euler(0f, 0f, Mathf.Atan2(rotation.y, rotation.x) * Mathf.Rad2Deg - 90f);
         if (flicker != null)
@@ -168,7 +201,7 @@ public class SCON : MonoBehaviour
     /// </summary>
     public void AddAnimation(string name, int start, int count, bool loop = true)
     {
-        animations[name] = new int[] { start, count, loop ? 1 : 0 };
+        animations[name] = new Animation { name = name, start = start, count = count, shouldloop = loop };
         if (anim == null || name == "idle")
             LoadAnimation(name);
     }
@@ -180,9 +213,8 @@ public class SCON : MonoBehaviour
     {
         if (anim == animations[name])
             return;
-        anim = animations[name];
-        animname = name;
-        LOOPING = anim[2] == 1;
+        anim = ANIM.curanim = animations[name];
+        anim.looped = false;
         frame = 0;
     }
 
@@ -234,6 +266,14 @@ public class SCON : MonoBehaviour
         rotationSpeed = speed;
     }
 
+    /// <summary>
+    /// Turns the sprite at once to the angle, in radians.
+    /// </summary>
+    public void SetRotationAngle(float angle)
+    {
+        SetRotationFully(new Vector2(Mathf.Cos(angle), Mathf.Sin(angle)));
+    }
+
     public void SetRotationFully(Vector2 dir)
     {
         if (dir == Vector2.zero)
@@ -247,5 +287,10 @@ public class SCON : MonoBehaviour
     public void SetSpritePositions(Vector2 p, int layer = -1)
     {
         transform.localPosition = p;
+    }
+
+    public Vector2 SpritePosition(int layer)
+    {
+        return transform.localPosition;
     }
 }

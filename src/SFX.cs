@@ -9,6 +9,8 @@ using UnityEngine;
 public class SFX : MonoBehaviour
 {
     public AudioSource SOURCE;
+    // The latest sound this one played.
+    public SFX LAST;
 
     // Voice priority as the engine's AudioSource.priority has it (0 the highest, 256 the lowest;
     // the lowest are dropped first when too many voices play). Nothing is mixed here, so it is kept.
@@ -33,7 +35,7 @@ public class SFX : MonoBehaviour
         s.SOURCE.Play();
         if (!loop)
             Destroy(go, c.length / pitch);
-        return s;
+        return LAST = s;
     }
 
     /// <summary>

@@ -8,6 +8,7 @@ using System.Collections.Generic;
 public class SoundReaction : MonoBehaviour
 {
     List<AudioSource> sources = new List<AudioSource>();
+    List<SoundEffectsBank> banks = new List<SoundEffectsBank>();
     RanDir rd;
     float level;
     bool everything;
@@ -28,11 +29,23 @@ public class SoundReaction : MonoBehaviour
             if (s != null && s.isPlaying && s.volume > level)
                 level = s.volume;
         }
+        foreach (SoundEffectsBank b in banks)
+        {
+            SFX last = b != null ? b.sfx.LAST : null;
+            if (last != null && last.SOURCE.isPlaying && last.SOURCE.volume > level)
+                level = last.SOURCE.volume;
+        }
     }
 
     public void ListenTo(AudioSource source)
     {
         sources.Add(source);
+    }
+
+    // Listens to the latest sound the bank played, whichever it is.
+    public void ListenTo(SoundEffectsBank bank)
+    {
+        banks.Add(bank);
     }
 
     // Listens to every source playing in the scene, found anew each frame.

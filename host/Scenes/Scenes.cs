@@ -16,6 +16,11 @@ public static partial class Scenes
         Engine.RegisterScene("ground", Ground);
         Engine.RegisterScene("Credits", Credits);
         Engine.RegisterScene("enemies", Enemies);
+        RegisterLevels();
+        RegisterLevelScripts();
+        RegisterBosses();
+        RegisterGuns();
+        Engine.RegisterScene("Highscore", Highscore);
     }
 
     // A scene object: parented first, then its components (their Awake runs once the builder is done).

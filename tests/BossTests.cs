@@ -1,0 +1,83 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class BossTests
+{
+    static Runner Load(string scene, int frames)
+    {
+        Runner r = new Runner(TestSetup.NewDataDir(), 5);
+        r.Load(scene);
+        r.Step(frames);
+        return r;
+    }
+
+    static void Kill(LifeShit life)
+    {
+        while (!life.DEAD)
+            life.Hurt(Vector2.right);
+    }
+
+    [Fact]
+    public void CaveBossDoorOpensOnlyWithTheBossesDeadAndThePlayerUp()
+    {
+        Runner r = Load("CaveBossLevel", 120);
+        CaveBoss[] bosses = Object.FindObjectsOfType<CaveBoss>();
+        WorldSnakeDoorway door = Object.FindObjectsOfType<WorldSnakeDoorway>().Single(d => !d.isbutt);
+        Assert.Equal(3, bosses.Length);
+        Kill(bosses[0].enemy.life);
+        Kill(bosses[1].enemy.life);
+        r.Step(2);
+        Assert.Equal(0.5f, Time.timeScale);
+        Assert.False(door.allowEntry);
+        Kill(bosses[2].enemy.life);
+        r.Step(2);
+        Assert.True(door.allowEntry);
+        Assert.True(r.Traced("bosses 0, snakes 0 (0 chasing, 0 staying above), exit open"));
+        GameControls.player.GetWrecked(0f, true);
+        r.Step(1);
+        Assert.False(door.allowEntry);
+    }
+
+    [Fact]
+    public void SnakesChaseOncePastTheEdgeAndTheLevelEndsWithThemDead()
+    {
+        Runner r = Load("DownWorldBoss", 60);
+        ChaserSnake[] snakes = Object.FindObjectsOfType<ChaserSnake>();
+        Assert.Equal(3, snakes.Length);
+        Assert.DoesNotContain(snakes, s => s.chaseStarted);
+        Vector2 start = snakes[0].transform.position;
+        r.Step(240, KeyCode.RightArrow);
+        Assert.All(snakes, s => Assert.True(s.chaseStarted && s.stayAbove));
+        Assert.NotEqual(start, (Vector2)snakes[0].transform.position);
+        GameControls.player.POSITION = new Vector2(GameControls.player.POSITION.x, r.Find<LevelChunks>().LevelFloor + 1f);
+        r.Step(1);
+        Assert.DoesNotContain(snakes, s => s.stayAbove);
+        int enemies = Object.FindObjectsOfType<EnemyBrain>().Length;
+        Assert.True(enemies > 0);
+        foreach (ChaserSnake s in snakes)
+            Kill(s.GetComponent<LifeShit>());
+        r.Step(60);
+        Assert.Empty(Object.FindObjectsOfType<EnemyBrain>());
+        Assert.Equal(0.729f, Time.timeScale, 3);
+    }
+
+    [Fact]
+    public void AFallingPlayerBouncesOffAFloatingFlowerBallAndItPops()
+    {
+        Runner r = Load("flowers", 2);
+        FlowerBall ball = Object.FindObjectsOfType<FlowerBall>().OrderBy(b => b.transform.position.x).First();
+        Vector2 start = ball.transform.position;
+        ball.delay = 4.5f;
+        r.Step(60);
+        Player p = GameControls.player;
+        p.POSITION = (Vector2)ball.transform.position + Vector2.up * 3f;
+        int frames = 0;
+        while (p.plat.VELOCITY.y <= 0f && frames++ < 120)
+            r.Step(1);
+        Assert.True(p.plat.VELOCITY.y > 10f);
+        Assert.True(p.plat.CANDOUBLEJUMP);
+        Assert.Equal(start, (Vector2)ball.transform.position);
+        Assert.True(r.Traced("flower ball pops"));
+    }
+}

@@ -1,0 +1,145 @@
+using UnityEngine;
+using Xunit;
+
+public class FlowTests
+{
+    // A run started as the menu's start button starts it, stepped until its first level stands.
+    static Runner NewRun()
+    {
+        Runner r = new Runner(TestSetup.NewDataDir());
+        r.Load("LevelLoader");
+        r.Step(60);
+        return r;
+    }
+
+    static WorldSnakeDoorway Exit()
+    {
+        foreach (WorldSnakeDoorway d in Object.FindObjectsOfType<WorldSnakeDoorway>())
+            if (!d.isbutt && d.leveltoload == "none") return d;
+        return null;
+    }
+
+    // Out of the entry, set down two steps left of the door, then walking right into it until
+    // the scene changes or the frames run out.
+    static void WalkInto(Runner r, WorldSnakeDoorway door, int frames = 60 * 4)
+    {
+        string from = r.Scene;
+        r.Step(2, KeyCode.RightArrow);
+        GameControls.MovePlayer((Vector2)door.transform.position + Vector2.left * 2);
+        for (int i = 0; i < frames && r.Scene == from; i++)
+            r.Step(1, KeyCode.RightArrow);
+    }
+
+    [Fact]
+    public void StartGameInTheMenuLoadsTheFirstLevel()
+    {
+        Runner r = new Runner(TestSetup.NewDataDir());
+        r.Load("menu");
+        r.Step(30);
+        r.Step(1, KeyCode.Return);
+        r.Step(120);
+        Assert.Equal("CaveIntro", r.Scene);
+        Assert.NotNull(GameControls.player);
+    }
+
+    // The door asks for the next level each frame until it loads: the run moves on once.
+    [Fact]
+    public void WalkingIntoTheExitDoorLoadsTheNextLevelWithThePlayer()
+    {
+        Runner r = NewRun();
+        Player p = GameControls.player;
+        WalkInto(r, Exit());
+        Assert.Equal("Corridor", r.Scene);
+        Assert.Equal(0, CurrentLevelCounter.DIFFICULTY);
+        r.Step(60);
+        Assert.Same(p, GameControls.player);
+        Assert.True(r.Traced("player swallowed"));
+        Assert.True(ButtHoleEntry.STUCKINABUTT);
+    }
+
+    // CaveBossLevel keeps its door shut until its bosses die; FloorIsLava's door hands the
+    // difficulty it raised on to the next level.
+    [Fact]
+    public void AShutDoorWaitsAndADoorThatKeepsDifficultyHandsItOn()
+    {
+        Runner r = NewRun();
+        WorldSnakeDoorway exit = Exit();
+        exit.allowEntry = false;
+        exit.resetDif = false;
+        CurrentLevelCounter.DIFFICULTY = 7;
+        WalkInto(r, exit, 120);
+        Assert.Equal("CaveIntro", r.Scene);
+        exit.allowEntry = true;
+        WalkInto(r, exit);
+        Assert.Equal("Corridor", r.Scene);
+        Assert.Equal(7, CurrentLevelCounter.DIFFICULTY);
+    }
+
+    [Fact]
+    public void CancelPausesAndThePauseMenusBackResumes()
+    {
+        Runner r = NewRun();
+        r.Step(1, KeyCode.Escape);
+        Assert.True(GameControls.PAUSED);
+        Assert.Equal(0f, Time.timeScale);
+        r.Step(1);
+        r.Step(1, KeyCode.Return);
+        Assert.False(GameControls.PAUSED);
+        Assert.Equal(1f, Time.timeScale);
+    }
+
+    [Fact]
+    public void ExitToMenuEndsTheRunInTheMenuScene()
+    {
+        Runner r = NewRun();
+        r.Step(1, KeyCode.Escape);
+        r.Step(1);
+        r.Step(1, KeyCode.DownArrow);
+        r.Step(1, KeyCode.Return);
+        r.Step(60);
+        Assert.Equal("Menu", r.Scene);
+        Assert.Null(Object.FindObjectOfType<Player>());
+    }
+
+    // The run's order: the cave levels count DIFFICULTY up, limbo leads back into the level died
+    // in, and a retry starts the world over.
+    [Fact]
+    public void TheRunsOrderAndDifficulty()
+    {
+        Runner r = NewRun();
+        foreach (string level in new[] { "Corridor", "Cave", "Cave", "Cave" })
+        {
+            GameControls.god.LoadLevel("none");
+            r.Step(60);
+            Assert.Equal(level, r.Scene);
+        }
+        Assert.Equal(3, CurrentLevelCounter.DIFFICULTY);
+        CurrentLevelCounter.GoToDeath();
+        r.Step(60);
+        Assert.Equal("LimboMerchant", r.Scene);
+        GameControls.god.LoadLevel("none");
+        r.Step(60);
+        Assert.Equal("Cave", r.Scene);
+        Assert.Equal(3, CurrentLevelCounter.DIFFICULTY);
+        GameControls.god.LoadLevel("none");
+        r.Step(60);
+        Assert.Equal("FloorIsLava", r.Scene);
+        CurrentLevelCounter.RetryWorld(CurrentLevelCounter.LEVELNAME);
+        r.Step(60);
+        Assert.Equal("CaveIntro", r.Scene);
+        Assert.Equal(0, CurrentLevelCounter.DIFFICULTY);
+    }
+
+    // A showcase restart names its world; a name no world holds starts the first.
+    [Fact]
+    public void ANewGameInANamedWorldStartsThere()
+    {
+        Runner r = NewRun();
+        CurrentLevelCounter.StartNewGame("DownWorld", true);
+        r.Step(60);
+        Assert.Equal("DownWorldIntro", r.Scene);
+        CurrentLevelCounter.StartNewGame("whatever bruv", true);
+        r.Step(60);
+        Assert.Equal("CaveIntro", r.Scene);
+    }
+}

@@ -1,0 +1,71 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class HighscoreTests
+{
+    static Runner Open()
+    {
+        Runner r = new Runner(TestSetup.NewDataDir());
+        r.Load("Highscore");
+        r.Step(10);
+        return r;
+    }
+
+    static string Label(Runner r, string button)
+    {
+        return r.Find("Canvas/Buttons/" + button + "/Text").GetComponent<Text>().text;
+    }
+
+    [Fact]
+    public void ButtonsSwitchTheBoardAndCycleTheSorting()
+    {
+        Runner r = Open();
+        Assert.Equal("> All time", Label(r, "Board"));
+        Assert.Equal("displaying : your score", Label(r, "Sorting"));
+
+        r.Step(2, KeyCode.Return);
+        r.Step(2);
+        Assert.Equal("> Daily", Label(r, "Board"));
+        Assert.Equal("daily_highscore", r.Find<HighscoreMenu>().lbname);
+        r.Step(2, KeyCode.Return);
+        r.Step(2);
+        Assert.Equal("> All time", Label(r, "Board"));
+
+        r.Step(2, KeyCode.DownArrow);
+        foreach (string mode in new[] { "friend list", "top list", "your score" })
+        {
+            r.Step(2, KeyCode.Return);
+            r.Step(2);
+            Assert.Equal("> displaying : " + mode, Label(r, "Sorting"));
+        }
+        Assert.True(r.Traced("Canvas/HighscoreText(Clone): loading"));
+    }
+
+    [Fact]
+    public void WithoutSteamNoBoardIsFoundAndOnlyTheLabelsShow()
+    {
+        Runner r = Open();
+        r.Step(120);
+        Assert.True(SteamHandler.OFFLINE);
+        LeaderboardBrain brain = StateSaver.LBBRAIN;
+        Assert.False(brain.HASLEADERBOARD);
+        Assert.Null(r.Find<HighscoreText>());
+        Assert.False(r.Traced("loading") || r.Traced("no entries") || r.Traced("something went wrong"));
+    }
+
+    [Fact]
+    public void UploadIsRefusedWhileCheating()
+    {
+        Runner r = new Runner(TestSetup.NewDataDir(), 0, true);
+        r.Load("Highscore");
+        Scenes.Obj("DebugControls", null, typeof(DebugControls));
+        r.Step(2);
+        r.Step(2, KeyCode.Tab, KeyCode.L);
+        Assert.True(DebugControls.CHEATING);
+        typeof(SteamHandler).GetField("offlineonly", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(r.Find<SteamHandler>(), false);
+        StateSaver.LBBRAIN.UploadScore(100, LeaderboardBrain.GLOBAL);
+        r.Step(2);
+        Assert.True(r.Traced("not uploading cheater scores... :)"));
+    }
+}
