@@ -48,16 +48,16 @@ public class DressingSpawner : MonoBehaviour
 
     /// <summary>
     /// The entry: a door snake turned into a butt, hanging lift under the ceiling found up to reach
-    /// above pos (at pos when there is none); the player drops in from it.
+    /// above pos (reach above pos when there is none); it holds the player until the player moves.
     /// </summary>
     public void SpawnButthole(Vector2 pos, float lift, float reach)
     {
         RaycastHit2D hit = Physics2D.Raycast(pos, Vector2.up, reach, GameSettings.SETTINGS.surfacemask);
         if (hit)
             pos = hit.point + Vector2.down * lift;
+        else
+            pos += Vector2.up * reach;
         Spawn(door, pos).GetComponent<WorldSnakeDoorway>().TurnIntoButt();
-        if (GameControls.player != null)
-            GameControls.DropPlayer(pos + Vector2.down * 0.5f, true, false);
     }
 
     public void SpawnCritter(Vector2 pos, CritterBehaviour.CritterType type)

@@ -46,6 +46,7 @@ public class EnemyBrain : MonoBehaviour
     void Start()
     {
         life.OnDeath += OnDeath;
+        StateSaver.AddEnemy();
     }
 
     /// <summary>
@@ -70,6 +71,7 @@ public class EnemyBrain : MonoBehaviour
 
     void OnDeath()
     {
+        StateSaver.AddKill(gameObject, points);
         Destroy(gameObject);
     }
 }

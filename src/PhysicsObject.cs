@@ -79,6 +79,13 @@ public class PhysicsObject : MonoBehaviour
             reach += circle.radius;
         RaycastHit2D hit = Physics2D.Raycast(POSITION, Vector2.down, reach, GameSettings.SETTINGS.surfacemask);
         grounded = hit && hit.normal.y > 0.5f;
+        // On the ground, friction (the engine's default, 0.4 of its weight) slows its sliding to a
+        // stop.
+        if (grounded)
+        {
+            float slow = 0.4f * -Physics2D.gravity.y * body.gravityScale * Time.deltaTime;
+            VELOCITY = new Vector2(Mathf.Abs(VELOCITY.x) > slow ? VELOCITY.x - Mathf.Sign(VELOCITY.x) * slow : 0f, VELOCITY.y);
+        }
         if (setAirRotation && !grounded && scon != null && VELOCITY.magnitude > 1)
         {
             scon.SetRotationTarget(VELOCITY, 0.2f);

@@ -112,6 +112,15 @@ public class Player : MonoBehaviour
         hurtCD.Stop();
     }
 
+    void Start()
+    {
+        // The sprite's animations that others play on it: idle, and the death's (DeathEffect).
+        scon.AddAnimation("idle", 0, 6);
+        scon.AddAnimation("dead", 6, 1);
+        scon.AddAnimation("deaddrop", 7, 4, false);
+        scon.AddAnimation("deadfalling", 11, 2);
+    }
+
     void Update()
     {
         // The shotgun sets notWrecked while it holds the player still itself.

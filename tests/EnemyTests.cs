@@ -32,10 +32,12 @@ public class EnemyTests
         Assert.Equal(6, StateSaver.COMBO.CURRENT);
         Assert.Equal(2, StateSaver.COMBO.TIER);
         Assert.True(r.Traced("text Canvas/StreakSkull/Text: x6"));
-        r.Step(60 * 3);
+        // Two seconds after the last kill it runs on; by five it has ended.
+        r.Step(60);
         Assert.Equal(6, StateSaver.COMBO.CURRENT);
-        r.Step(60 * 2);
+        r.Step(60 * 3);
         Assert.Equal(0, StateSaver.COMBO.CURRENT);
+        Assert.Contains(r.Trace, l => l.EndsWith("text Canvas/StreakSkull/Text: "));
     }
 
     [Fact]
@@ -72,7 +74,7 @@ public class EnemyTests
         Assert.Contains("deathcounter", r.SavedKeys());
         r.Step(3);
         Assert.Equal(0f, Time.timeScale);
-        r.Step(60 * 4);
+        r.Step(60 * 3);
         Assert.Equal(1f, Time.timeScale);
     }
 }

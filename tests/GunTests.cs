@@ -95,6 +95,25 @@ public class GunTests
         Assert.Equal(3, gun.AMMO);
     }
 
+    // With a gun carried, another at the feet is refused (the reload prompt shows) until the reload
+    // key: then they swap, and the dropped one comes to rest by the player.
+    [Fact]
+    public void AnotherGunIsTakenOnTheReloadKeyAndTheCarriedOneIsDropped()
+    {
+        Runner r = Carry("rifle");
+        Gun rifle = GameControls.player.gun;
+        Object.Instantiate(Scenes.Prefabs["shotgun"]).transform.position = new Vector3(-1f, 0.3f, 0f);
+        r.Step(40);
+        Assert.Same(rifle, GameControls.player.gun);
+        Assert.True(InputPrompt.RELOADSHOWING);
+
+        r.Step(1, KeyCode.C);
+        Assert.Equal("shotgun", GameControls.player.gun.name);
+        r.Step(120);
+        Assert.False(rifle.item.ONPLAYER);
+        Assert.InRange(rifle.transform.position.x, -2f, 2f);
+    }
+
     [Fact]
     public void BulletStopsAtAWallAndHurtsTheEnemyInItsPath()
     {
@@ -126,10 +145,10 @@ public class GunTests
     public void LightningGoesToTheNearestEnemyInSight()
     {
         Runner r = Carry("lightninggun");
-        // Hidden: nearest, but behind a block. Seen: the next nearest, level with the shot. The
-        // scene's own enemy lies farther, on the ground.
+        // Hidden: nearest, but behind a ledge all the way to where Seen is the nearer. Seen: the
+        // next nearest, level with the shot. The scene's own enemy lies farther, on the ground.
         EnemyBrain hidden = FloatingEnemy(new Vector2(2.5f, 5.5f));
-        Block(new Vector2(1.4f, 4.4f), new Vector2(0.6f, 0.6f));
+        Block(new Vector2(2.5f, 4.4f), new Vector2(4f, 0.6f));
         EnemyBrain seen = FloatingEnemy(new Vector2(6f, 3.2f));
         List<EnemyBrain> all = new List<EnemyBrain>(Object.FindObjectsOfType<EnemyBrain>());
 

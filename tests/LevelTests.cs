@@ -36,26 +36,25 @@ public class LevelTests
     }
 
     [Fact]
-    public void PlayerDropsFromTheEntryAndStandsOnTheGround()
+    public void PlayerDropsFromTheEntryOntoTheGround()
     {
-        Runner r = Level("Corridor", 1);
+        Runner r = Level("Cave", 1);
         Player p = GameControls.player;
         Assert.True(ButtHoleEntry.STUCKINABUTT);
         r.Step(2, KeyCode.RightArrow);
         r.Step(120);
         Assert.False(ButtHoleEntry.STUCKINABUTT);
         Assert.True(p.plat.GROUNDED);
-        LevelChunks lc = r.Find<LevelChunks>();
-        // Standing on a ground cell: its centre is half a unit above the floor, the player's 0.4.
-        Assert.Contains(lc.GroundPositions(), c => Mathf.Abs(c.x - p.POSITION.x) <= 0.5f && Mathf.Abs(c.y - p.POSITION.y) < 0.5f);
+        // On a ground cell: its centre is half a unit above the floor, the player's 0.4.
+        List<Vector2> ground = r.Find<LevelChunks>().GroundPositions();
+        Assert.Contains(ground, c => Mathf.Abs(c.x - p.POSITION.x) <= 0.5f && Mathf.Abs(c.y - p.POSITION.y) < 0.5f);
     }
 
     [Fact]
     public void CaveGrowsWithDifficultyAndCapsTheFirstAtSixEnemies()
     {
         Runner r = Level("Cave", 1);
-        int width1 = r.Find<LevelChunks>().LevelWidth;
-        Assert.InRange(width1, 15, 29);
+        Assert.InRange(r.Find<LevelChunks>().LevelWidth, 15, 29);
         Assert.InRange(Object.FindObjectsOfType<EnemyBrain>().Length, 0, 6);
         r = Level("Cave", 3);
         Assert.InRange(r.Find<LevelChunks>().LevelWidth, 45, 59);
@@ -64,26 +63,25 @@ public class LevelTests
     [Fact]
     public void FloorIsLavaRaisesDifficultyAndKeepsItThroughItsDoor()
     {
-        Runner r = Level("FloorIsLava", 2);
+        Level("FloorIsLava", 2);
         Assert.Equal(3, CurrentLevelCounter.DIFFICULTY);
         WorldSnakeDoorway exit = Object.FindObjectsOfType<WorldSnakeDoorway>().First(d => !d.isbutt);
         Assert.False(exit.resetDif);
     }
 
     [Fact]
-    public void CaveSecretDropsOneRewardPerClearedRoom()
+    public void CaveSecretDropsOneRewardWhenARoomIsCleared()
     {
         Runner r = Level("CaveSecret", 1);
-        int before = Object.FindObjectsOfType<EnemyBrain>().Length;
-        // Kill every enemy in the first room's columns (x 7 to 12), then count what lies there.
-        foreach (EnemyBrain e in Object.FindObjectsOfType<EnemyBrain>())
-            if (e.POSITION.x < 13f)
+        // The first room's enemies stand in columns 7 to 12; its reward comes down in column 11.
+        List<EnemyBrain> first = Object.FindObjectsOfType<EnemyBrain>().Where(e => e.POSITION.x < 13f).ToList();
+        Assert.NotEmpty(first);
+        Assert.Empty(Object.FindObjectsOfType<CarryItem>());
+        foreach (EnemyBrain e in first)
+            if (e != null)
                 Object.Destroy(e.gameObject);
-        r.Step(3);
-        Assert.True(Object.FindObjectsOfType<EnemyBrain>().Length < before);
-        int rewards = Object.FindObjectsOfType<CarryItem>().Count(c => Mathf.Abs(c.transform.position.x - 11.5f) < 1f);
-        Assert.Equal(1, rewards);
         r.Step(30);
-        Assert.Equal(1, Object.FindObjectsOfType<CarryItem>().Count(c => Mathf.Abs(c.transform.position.x - 11.5f) < 3f));
+        CarryItem reward = Assert.Single(Object.FindObjectsOfType<CarryItem>());
+        Assert.InRange(reward.transform.position.x, 10f, 13f);
     }
 }

@@ -1,9 +1,13 @@
 // The prefab "Enemy": a plain enemy: body, round collider on EnemyLayer, life (one hit),
 // PhysicsObject, EnemyBrain and a child sprite with a blank picture.
-// Scene "enemies": the plain ground with the player, the colour scheme, eight plain enemies in a
-// row to the player's right (woken by the EnemyOffscreenManager once on screen) and spikes to the
-// left. A host-side tracer writes the enemies left whenever that changes.
+// Scene "enemies": the plain ground with the player (and its DeathEffect), the run's StateSaver
+// (with the colour scheme and its ComboCounter), the item spawner, a dressing spawner with the loot (a
+// fifth kill drops a rune), a rifle at the player's feet, eight plain enemies in a row to the
+// player's right (woken by the EnemyOffscreenManager once on screen), spikes to the left and the
+// HUD's streak skull. A host-side tracer gives the run 3 runes and writes its kills, combo, score
+// and runes, the time scale and black and white whenever one changes.
 using UnityEngine;
+using UnityEngine.UI;
 
 public static partial class Scenes
 {
@@ -25,20 +29,41 @@ public static partial class Scenes
 
     static void Enemies()
     {
-        Obj("ColorScheme", null, typeof(ColorSchemeManager));
         Obj("GameControls", null, typeof(GameControls));
+        // The run's tracker keeps its combo and the colour scheme with it across levels.
+        GameObject saver = Obj("StateSaver", null, typeof(ColorSchemeManager), typeof(ComboCounter), typeof(StateSaver));
+        saver.GetComponent<StateSaver>().spawnPlayer = false;
         Ground();
+        Player player = Object.FindObjectOfType<Player>();
+        if (player.GetComponent<DeathEffect>() == null)
+            player.gameObject.AddComponent<DeathEffect>();
+        // The rifle's unlock goes through the item spawner; the heads' and backpacks' slots stay empty.
+        PlayerItemSpawner items = Obj("PlayerItemSpawner", null, typeof(PlayerItemSpawner)).GetComponent<PlayerItemSpawner>();
+        GunPrefabs();
+        for (int i = 0; i < 6; i++)
+            items.lockedguns.Add(Prefabs[GunNames[i]]);
+        for (int i = 0; i < 7; i++)
+            items.lockedheads.Add(null);
+        for (int i = 0; i < 6; i++)
+            items.lockedbackpacks.Add(null);
+        DressLoot(Obj("Dressing", null, typeof(DressingSpawner)).GetComponent<DressingSpawner>());
+        // A loose item is thrown off forward at its start: the rifle starts a unit behind the player.
+        Object.Instantiate(Prefabs["rifle"]).transform.position = new Vector3(-1f, 0.3f, 0f);
 
         for (int i = 0; i < 8; i++)
         {
             GameObject e = Object.Instantiate(EnemyPrefab());
             e.name = "Enemy" + i;
-            e.transform.position = new Vector3(4f + i * 1.5f, 0.4f, 0f);
+            e.transform.position = new Vector3(3f + i * 0.8f, 0.4f, 0f);
         }
         Obj("EnemyOffscreenManager", null, typeof(EnemyOffscreenManager));
 
         GameObject spikes = Obj("Spikes", null, typeof(Spikes));
         spikes.transform.position = new Vector3(-10f, 0.5f, 0f);
+
+        GameObject canvas = Obj("Canvas", null, typeof(RectTransform), typeof(Canvas));
+        GameObject skull = Obj("StreakSkull", canvas.transform, typeof(RectTransform), typeof(HUDStreakSkull));
+        Obj("Text", skull.transform, typeof(RectTransform), typeof(Text));
 
         Obj("StatsTracer", null, typeof(StatsTracer));
     }
@@ -55,14 +80,24 @@ public static partial class Scenes
         }
     }
 
-    // Traces the enemies left whenever that changes.
+    // Gives the run 3 runes at its start (a kill scores only with runes), then traces kills, combo,
+    // score, runes, the time scale and black and white whenever one changes.
     class StatsTracer : MonoBehaviour
     {
         string last;
 
+        void Start()
+        {
+            StateSaver.RUNECOUNT = 3;
+        }
+
         void LateUpdate()
         {
-            string line = "enemies " + Object.FindObjectsOfType<EnemyBrain>().Length;
+            StateSaver s = StateSaver.inst;
+            string line = "kills " + s.killcount + "/" + s.enemycount + ", combo " + StateSaver.COMBO.CURRENT
+                + " tier " + StateSaver.COMBO.TIER + ", score " + StateSaver.SCORE_INT + ", runes "
+                + StateSaver.RUNECOUNT + ", timeScale " + Time.timeScale.ToString("0.0")
+                + (LevelSettings.SETTINGS.blackAndWhite ? ", black and white" : "");
             if (line != last)
                 Engine.Trace(line);
             last = line;

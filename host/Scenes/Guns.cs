@@ -2,10 +2,11 @@
 // out (rifle, shotgun, lasergun, lightninggun, rocketgun, scythe) plus the bouncer: a loose physics
 // item (PhysicsObject, CarryItem, a light) with Gun and the gun's own script, and a child sprite with
 // its flickering colour. "bullet" is the bullet they all fire (Gun.pre_bullet): Bullet, hitting what
-// lies on EnemyLayer, a light and a child sprite. Scene "guns": the plain ground with the player, the
-// item spawner, a rifle at the player's feet (the gun NAME in "guns-NAME") and an enemy ahead; a
-// host-side tracer writes the gun the player carries, each bullet fired and each change of an
-// enemy's life.
+// lies on EnemyLayer, a light and a child sprite; "explosion" is the level's blast. Scene "guns":
+// the colour scheme, GameControls, the plain ground with the player, the run's tracker (StateSaver),
+// the item spawner, a rifle at the player's feet (the gun NAME in "guns-NAME"), an enemy ahead, the
+// input prompt and the level's spawner (for the blasts); a host-side tracer writes the gun the
+// player carries, each bullet fired, each blast and each change of an enemy's life.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -16,6 +17,7 @@ public static partial class Scenes
 
     static void GunPrefabs()
     {
+        if (Prefabs.ContainsKey("bullet")) return;
         GameObject bullet = Prefab("bullet", typeof(Bullet), typeof(LightCreator));
         bullet.GetComponent<Bullet>().enemymask = 1 << EnemyLayer;
         Sprite(bullet, "bullet");
@@ -25,6 +27,26 @@ public static partial class Scenes
             GameObject g = Prefab(GunNames[i], typeof(PhysicsObject), typeof(CarryItem), typeof(LightCreator), typeof(Gun), GunScripts[i]);
             g.GetComponent<Gun>().pre_bullet = bullet;
             Sprite(g, GunNames[i]);
+        }
+    }
+
+    // The level's explosion (DressingSpawner.explosion, the grenade's blast): a blank picture that
+    // lives half a second.
+    public static GameObject ExplosionPrefab()
+    {
+        GameObject e;
+        if (Prefabs.TryGetValue("explosion", out e)) return e;
+        e = Prefab("explosion", typeof(SpriteRenderer), typeof(Blast));
+        e.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("explosion");
+        return e;
+    }
+
+    class Blast : MonoBehaviour
+    {
+        void Start()
+        {
+            Engine.Trace("explosion at " + V2(transform.position));
+            Destroy(gameObject, 0.5f);
         }
     }
 
@@ -48,7 +70,11 @@ public static partial class Scenes
 
     static void Guns(string name)
     {
+        Obj("ColorScheme", null, typeof(ColorSchemeManager));
+        Obj("GameControls", null, typeof(GameControls));
         Ground();
+        // The run's tracker counts the shots and reloads; the ground has made the player already.
+        Obj("StateSaver", null, typeof(ComboCounter), typeof(StateSaver)).GetComponent<StateSaver>().spawnPlayer = false;
 
         // The guns' unlocks go through the item spawner: its gun list holds the six guns in its
         // order; the heads' and backpacks' slots stay empty here.
@@ -68,6 +94,13 @@ public static partial class Scenes
         GameObject enemy = Object.Instantiate(EnemyPrefab());
         enemy.name = "Enemy";
         enemy.transform.position = new Vector3(8f, 0.4f, 0f);
+
+        // The reload prompt a refused swap shows (its button sprite a child).
+        GameObject prompt = Obj("InputPrompt", null, typeof(InputPrompt));
+        Obj("Button", prompt.transform, typeof(SpriteRenderer), typeof(SCON));
+
+        // The grenade's blast comes from the level's spawner.
+        Obj("DressingSpawner", null, typeof(DressingSpawner)).GetComponent<DressingSpawner>().explosion = ExplosionPrefab();
 
         Obj("GunTracer", null, typeof(GunTracer));
     }
@@ -91,7 +124,7 @@ public static partial class Scenes
             foreach (Bullet b in FindObjectsOfType<Bullet>())
             {
                 if (seen.Add(b))
-                    Engine.Trace("bullet from " + Fmt(b.position) + " flying " + Fmt(b.velocity));
+                    Engine.Trace("bullet from " + V2(b.position) + " flying " + V2(b.velocity));
             }
             foreach (EnemyBrain e in FindObjectsOfType<EnemyBrain>())
             {
@@ -103,10 +136,10 @@ public static partial class Scenes
                 }
             }
         }
+    }
 
-        static string Fmt(Vector2 v)
-        {
-            return v.x.ToString("0.00") + " " + v.y.ToString("0.00");
-        }
+    static string V2(Vector2 v)
+    {
+        return v.x.ToString("0.00") + " " + v.y.ToString("0.00");
     }
 }

@@ -21,8 +21,8 @@ public static partial class Scenes
         god.pauseOnStart = true;
 
         GameObject canvas = Obj("Canvas", null, typeof(RectTransform), typeof(Canvas));
-        Transform buttons = MenuObj("Buttons", canvas.transform);
-        buttons.gameObject.AddComponent<global::Menu>().active = true;
+        global::Menu buttons = MenuObj("Buttons", canvas.transform);
+        buttons.active = true;
 
         HighscoreMenu hm = Obj("HighscoreMenu", canvas.transform, typeof(HighscoreMenu)).GetComponent<HighscoreMenu>();
         hm.lbNameButton = MenuButton(buttons, null, "Board");

@@ -38,13 +38,15 @@ public static partial class Scenes
         GameControls god = Obj("GameControls", null, typeof(GameControls)).GetComponent<GameControls>();
 
         GameObject canvas = Obj("Canvas", null, typeof(RectTransform), typeof(Canvas));
-        Transform pause = MenuObj("Pause", canvas.transform);
+        Menu pause = MenuObj("Pause", canvas.transform);
         // Active from the start, as a menu that pauses its scene is: it listens for Cancel.
-        pause.gameObject.AddComponent<Menu>().active = true;
+        pause.active = true;
         MenuButton(pause, "back").onPressed.AddListener(god.ResumeGame);
         MenuButton(pause, "exit to menu").onPressed.AddListener(MenuFunctions.EXITTOMENU);
 
-        Obj("StateSaver", null, typeof(StateSaver)).GetComponent<StateSaver>().pre_player = PrePlayer();
+        // Kept with the run: its colour scheme and its combo go on from level to level.
+        GameObject saver = Obj("StateSaver", null, typeof(ColorSchemeManager), typeof(ComboCounter), typeof(StateSaver));
+        saver.GetComponent<StateSaver>().pre_player = PrePlayer();
         Obj("FlowTracer", null, typeof(FlowTracer));
         ScoreParts();
         return Obj("Level", null, script);

@@ -3,8 +3,9 @@
 // scene (Level) whose level object holds the level kit beside the script (LevelChunks,
 // LevelBuilder, DressingSpawner, LevelGenHelper, RoomDecorator), the dressing's prefabs (blank
 // art: each enemy kind is a plain enemy under its own name), Hellven's water and EditorTile's
-// tile. A host-side tracer writes, once the level is built, its size, ground, doors and what was
-// put where; the player's tracer (MotionTracer) follows.
+// tile. Loaded by name outside a run (DIFFICULTY 0), a level plays at difficulty 1. A host-side
+// tracer writes, once the level is built, its size, ground, doors and what was put where; the
+// player's tracer (MotionTracer) follows.
 using System;
 using UnityEngine;
 
@@ -41,9 +42,13 @@ public static partial class Scenes
     // The common level scene with the level kit and the script on its level object.
     public static GameObject GeneratedLevel(Type script)
     {
+        // Loaded by name outside a run, a level plays as its world's first.
+        if (CurrentLevelCounter.DIFFICULTY == 0)
+            CurrentLevelCounter.DIFFICULTY = 1;
         GameObject level = Level(typeof(LevelChunks), typeof(LevelBuilder), typeof(DressingSpawner),
             typeof(LevelGenHelper), typeof(RoomDecorator), script);
         Dress(level.GetComponent<DressingSpawner>());
+        ItemSpawner();
         RoomDecorator rd = level.GetComponent<RoomDecorator>();
         rd.headTomb = PreAltar("headtomb");
         rd.gunAltar = PreAltar("gunaltar");
@@ -68,6 +73,9 @@ public static partial class Scenes
     static void Dress(DressingSpawner d)
     {
         d.door = DoorPrefab();
+        DressLoot(d);
+        d.flowerball = FlowerBallPrefab();
+        d.explosion = ExplosionPrefab();
         d.goblin = EnemyKind("goblin", true);
         d.mole = EnemyKind("mole", true);
         d.devilball = EnemyKind("devilball", true);

@@ -116,6 +116,43 @@ public static partial class Scenes
         d.merchant = PreMerchant();
     }
 
+    // The heads in the item spawner's order (its flags teddyhead, the skull that is always there,
+    // brickhead, gunhead, flamehead, antface, shithead); the heads without a script of their own
+    // have their kind set here.
+    static readonly string[] HeadNames = { "teddyhead", "skullhead", "brickhead", "gunhead", "ghosthead", "anthead", "shithead" };
+    static readonly Type[] HeadScripts = { null, typeof(SkullHead), typeof(BrickHead), typeof(GunHead), typeof(GhostHead), typeof(AntHead), null };
+    static readonly PlayerHead.HeadType[] HeadTypes = { PlayerHead.HeadType.teddy, PlayerHead.HeadType.regular,
+        PlayerHead.HeadType.brick, PlayerHead.HeadType.gun, PlayerHead.HeadType.ghost, PlayerHead.HeadType.ant, PlayerHead.HeadType.shit };
+    // The backpacks in its order (backpack, lilchick, sharkfin, godbox, ball, ankh).
+    static readonly string[] BackpackNames = { "backpack", "lilchick", "sharkfin", "godbox", "ball", "ankh" };
+    static readonly Backpack.Type[] BackpackTypes = { Backpack.Type.normal, Backpack.Type.explosion, Backpack.Type.fastShot,
+        Backpack.Type.invincibility, Backpack.Type.ball, Backpack.Type.ankh };
+
+    // A loose carried item (head or backpack) with its parts.
+    static GameObject GearPrefab(string name, params Type[] parts)
+    {
+        GameObject g;
+        if (Prefabs.TryGetValue(name, out g)) return g;
+        g = Prefab(name, typeof(PhysicsObject), typeof(CarryItem), typeof(LightCreator));
+        foreach (Type t in parts) if (t != null) g.AddComponent(t);
+        Sprite(g, name);
+        return g;
+    }
+
+    public static GameObject PreHead(int i)
+    {
+        GameObject g = GearPrefab(HeadNames[i], typeof(LifeShit), typeof(PlayerHead), HeadScripts[i]);
+        g.GetComponent<PlayerHead>().mType = HeadTypes[i];
+        return g;
+    }
+
+    public static GameObject PreBackpack(int i)
+    {
+        GameObject g = GearPrefab(BackpackNames[i], typeof(Backpack));
+        g.GetComponent<Backpack>().mType = BackpackTypes[i];
+        return g;
+    }
+
     // The item spawner of a scene, its locked lists in the order its unlock flags name them.
     public static PlayerItemSpawner ItemSpawner()
     {
@@ -123,9 +160,89 @@ public static partial class Scenes
         GunPrefabs();
         for (int i = 0; i < 6; i++)
             items.lockedguns.Add(Prefabs[GunNames[i]]);
-        // TODO heads and backpacks
+        for (int i = 0; i < HeadNames.Length; i++)
+            items.lockedheads.Add(PreHead(i));
+        for (int i = 0; i < BackpackNames.Length; i++)
+            items.lockedbackpacks.Add(PreBackpack(i));
         items.fairies.Add(FairyPrefab("CarryFairy", typeof(CarryFairy)));
         items.fairies.Add(FairyPrefab("GunFairy", typeof(GunFairy)));
         return items;
+    }
+
+    // Scene "loot": the player starts with the skull head (it lies at the feet), then to the right
+    // an altar with a shotgun (x 4), three runes in the air (7 to 9), an ammo drop (12), a chest
+    // (15) and the merchant (20).
+    static void LootScene()
+    {
+        Obj("GameControls", null, typeof(GameControls));
+        Obj("StateSaver", null, typeof(ColorSchemeManager), typeof(ComboCounter), typeof(StateSaver)).GetComponent<StateSaver>().spawnPlayer = false;
+        Ground();
+        ItemSpawner();
+        DressLoot(Obj("DressingSpawner", null, typeof(DressingSpawner)).GetComponent<DressingSpawner>());
+        GameObject prompt = Obj("InputPrompt", null, typeof(InputPrompt));
+        Obj("Button", prompt.transform, typeof(SpriteRenderer), typeof(SCON));
+
+        // A loose item is thrown off forward at its start, so the head starts a unit behind.
+        Place(PreHead(1), -1f, 0.3f);
+        // The altar parks its item at its Awake, which runs after the item's.
+        GameObject shotgun = Place(Prefabs["shotgun"], 4f, 1.2f);
+        Place(PreAltar(), 4f, 0f).GetComponent<SellAltar>().subject = shotgun;
+        for (int i = 0; i < 3; i++)
+            Place(PreRune(), 7f + i, 0.6f).GetComponent<Loot>().staysInPlace = true;
+        Place(PreAmmo(), 12f, 0.6f).GetComponent<Loot>().staysInPlace = true;
+        Place(PreChest(), 15f, 0.4f);
+        Place(PreMerchant(), 20f, 0.5f);
+        Obj("LootTracer", null, typeof(LootTracer));
+    }
+
+    static GameObject Place(GameObject prefab, float x, float y)
+    {
+        GameObject g = UnityEngine.Object.Instantiate(prefab);
+        g.transform.position = new Vector3(x, y, 0f);
+        return g;
+    }
+
+    // Traces the runes, the gear the player carries, the gun's ammo and the head's life when they
+    // change; loot appearing after the start and collected; a chest popping; an altar's sale; the
+    // speech bubbles (the merchant's sad one is a refusal); the fairies; the merchant leaving.
+    class LootTracer : MonoBehaviour
+    {
+        string last = "";
+        HashSet<UnityEngine.Object> seen = new HashSet<UnityEngine.Object>();
+        SpiritMerchant merchant;
+
+        void Start()
+        {
+            foreach (Loot l in FindObjectsOfType<Loot>()) seen.Add(l);
+            merchant = FindObjectOfType<SpiritMerchant>();
+        }
+
+        void LateUpdate()
+        {
+            Player p = GameControls.player;
+            string now = "runes " + StateSaver.RUNECOUNT
+                + ", head " + (p.HASHEAD ? p.head.name + " life " + p.head.life.health + "/" + p.head.life.MAXHEALTH : "none")
+                + ", gun " + (p.HASGUN ? p.gun.name + " ammo " + p.gun.AMMO + "/" + p.gun.MAXAMMO : "none")
+                + ", backpack " + (p.HASBACKPACK ? p.backpack.name : "none");
+            if (now != last) Engine.Trace(last = now);
+            foreach (Loot l in FindObjectsOfType<Loot>())
+            {
+                if (seen.Add(l)) Engine.Trace(l.name + " appears at " + V2(l.transform.position));
+                if (l.pickedup && seen.Add(l.gameObject)) Engine.Trace(l.name + " collected");
+            }
+            foreach (Chest c in FindObjectsOfType<Chest>())
+                if (c.GetComponent<EnemyBrain>() == null && seen.Add(c)) Engine.Trace("chest at " + V2(c.transform.position) + " popped");
+            foreach (SellAltar a in FindObjectsOfType<SellAltar>())
+                if (a.itemBought && seen.Add(a)) Engine.Trace("altar at " + V2(a.transform.position) + " sold its " + a.ITEMTYPE + " for " + a.cost + " runes");
+            foreach (SpeechSubjectBubble b in FindObjectsOfType<SpeechSubjectBubble>())
+                if (b.speaker != null && seen.Add(b)) Engine.Trace(b.speaker.transform.parent.name + " shows a " + b.type + " bubble");
+            foreach (CarryFairy f in FindObjectsOfType<CarryFairy>())
+                if (seen.Add(f)) Engine.Trace("a fairy appears at " + V2(f.transform.position));
+            if (merchant == null && !ReferenceEquals(merchant, null))
+            {
+                Engine.Trace("the merchant is gone");
+                merchant = null;
+            }
+        }
     }
 }

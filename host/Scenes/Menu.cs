@@ -1,7 +1,6 @@
-// Scene "menu": the main menu's buttons and the sub-menus' buttons (options, audio, gameplay,
-// cheats) on a canvas, the interface panel and the settings panel under a MenuMainBrain, the game
-// paused as a menu scene is, and a camera. Menu and the option menus' scripts join once Menu.cs
-// compiles (it reads ScoreMenu); until then the buttons show their labels only.
+// Scene "menu": the main menu and its sub-menus (options, audio, gameplay, cheats) on a canvas, the
+// corner caption, the popup and the settings panel under a MenuMainBrain, the game paused as a menu
+// scene is, and a camera.
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
@@ -22,49 +21,60 @@ public static partial class Scenes
         god.canpause = false;
         god.pauseOnStart = true;
         Obj("GameSettings", null, typeof(GameSettings));
+        Obj("PlayerItemSpawner", null, typeof(PlayerItemSpawner));
+        Obj("ColorSchemeManager", null, typeof(ColorSchemeManager));
 
         GameObject canvas = Obj("Canvas", null, typeof(RectTransform), typeof(Canvas));
         Transform brain = Obj("MenuMain", canvas.transform, typeof(RectTransform), typeof(MenuMainBrain)).transform;
 
-        Transform main = MenuObj("Main", brain);
-        Transform options = MenuObj("Options", brain);
-        Transform audio = MenuObj("Audio", brain);
-        Transform gameplay = MenuObj("Gameplay", brain);
-        Transform cheats = MenuObj("Cheats", brain);
+        Menu main = MenuObj("Main", brain);
+        main.active = true;
+        Menu options = MenuObj("Options", brain);
+        Menu audio = MenuObj("Audio", brain);
+        Menu gameplay = MenuObj("Gameplay", brain);
+        Menu cheats = MenuObj("Cheats", brain);
 
         MenuButton(main, "start game").onPressed.AddListener(() => SceneManager.LoadScene("LevelLoader"));
         MenuButton(main, "daily challenge").onPressed.AddListener(() => SceneManager.LoadScene("DailyIntro"));
         MenuButton(main, "highscores").onPressed.AddListener(() => SceneManager.LoadScene("Highscore"));
-        MenuButton(main, "options");
-        MenuButton(main, "quit");
+        MenuButton(main, "options").onPressed.AddListener(() => main.SwitchMenu(options));
+        MenuButton(main, "quit").onPressed.AddListener(Application.Quit);
 
-        MenuButton(options, "language");
-        MenuButton(options, "interface");
-        MenuButton(options, "audio");
-        MenuButton(options, "gameplay");
+        OptionsMenu om = options.gameObject.AddComponent<OptionsMenu>();
+        om.languagebutton = MenuButton(options, "language");
+        om.interfaceButton = MenuButton(options, "interface");
+        MenuButton(options, "audio").onPressed.AddListener(() => options.SwitchMenu(audio));
+        MenuButton(options, "gameplay").onPressed.AddListener(() => options.SwitchMenu(gameplay));
         Button cheatsbtn = MenuButton(options, "cheats");
-        MenuButton(options, "back");
+        cheatsbtn.onPressed.AddListener(() => options.SwitchMenu(cheats));
+        BackButton(options, main);
 
-        MenuButton(audio, "master volume");
-        MenuButton(audio, "music");
-        MenuButton(audio, "sfx");
-        MenuButton(audio, "wall sounds");
-        MenuButton(audio, "back");
+        AudioOptionsMenu am = audio.gameObject.AddComponent<AudioOptionsMenu>();
+        am.master_btn = MenuButton(audio, "master volume");
+        am.music_btn = MenuButton(audio, "music");
+        am.sfx_btn = MenuButton(audio, "sfx");
+        am.tilesoundsbtn = MenuButton(audio, "wall sounds");
+        BackButton(audio, options);
 
-        MenuButton(gameplay, "screenshake");
-        MenuButton(gameplay, "keyboard layout");
-        MenuButton(gameplay, "delete save");
-        MenuButton(gameplay, "camera mode");
-        MenuButton(gameplay, "back");
+        GameplayOptions go = gameplay.gameObject.AddComponent<GameplayOptions>();
+        go.screenshakebtn = MenuButton(gameplay, "screenshake");
+        go.controlsbtn = MenuButton(gameplay, "keyboard layout");
+        go.deletesbtn = MenuButton(gameplay, "delete save");
+        go.cameramodebtn = MenuButton(gameplay, "camera mode");
+        BackButton(gameplay, options);
 
         // The cheat menu's labels are its own English texts, so its buttons have no textKey.
-        MenuButton(cheats, null, "unlock");
-        MenuButton(cheats, null, "gamemode");
-        MenuButton(cheats, null, "levelpool");
-        MenuButton(cheats, "back");
+        CheatMenu cm = cheats.gameObject.AddComponent<CheatMenu>();
+        cm.unlockbutton = MenuButton(cheats, null, "unlock");
+        cm.gamescombutton = MenuButton(cheats, null, "gamemode");
+        cm.levelpoolbutton = MenuButton(cheats, null, "levelpool");
+        BackButton(cheats, options);
 
+        // The caption and the popup hide with the interface; the caption flickers in the team colour.
         GameObject info = Obj("Interface", brain, typeof(RectTransform), typeof(CanvasGroup), typeof(InterfaceBrain));
         info.GetComponent<InterfaceBrain>().alphaHiding = true;
+        Obj("CornerInfo", info.transform, typeof(RectTransform), typeof(Text), typeof(MenuCornerInfo), typeof(FlickeringMenuText));
+        Obj("Popup", info.transform, typeof(RectTransform), typeof(Text), typeof(PopupText));
 
         // The sliding settings panel, its items bound to saved values, and a panel one level deeper.
         GameObject panel = Obj("Settings", brain, typeof(RectTransform), typeof(CanvasGroup), typeof(SubMenuBrain));
@@ -86,19 +96,24 @@ public static partial class Scenes
         debug.debugOptions.Add(cheatsbtn.gameObject);
     }
 
-    static Transform MenuObj(string name, Transform parent)
+    static Menu MenuObj(string name, Transform parent)
     {
-        return Obj(name, parent, typeof(RectTransform), typeof(CanvasRenderer)).transform;
+        return Obj(name, parent, typeof(RectTransform), typeof(CanvasRenderer), typeof(Menu)).GetComponent<Menu>();
     }
 
     // A button, named after its textKey unless named, its label a Text child.
-    static Button MenuButton(Transform menu, string key, string name = null)
+    static Button MenuButton(Menu menu, string key, string name = null)
     {
-        GameObject b = Obj(name ?? key, menu, typeof(RectTransform), typeof(Button));
+        GameObject b = Obj(name ?? key, menu.transform, typeof(RectTransform), typeof(Button));
         Obj("Text", b.transform, typeof(RectTransform), typeof(Text));
         Button btn = b.GetComponent<Button>();
         btn.textKey = key;
         return btn;
+    }
+
+    static void BackButton(Menu menu, Menu to)
+    {
+        MenuButton(menu, "back").onPressed.AddListener(() => menu.SwitchMenu(to));
     }
 
     static GameObject Item(Transform parent, string name, System.Type widget, System.Type brain)

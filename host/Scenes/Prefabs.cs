@@ -1,5 +1,6 @@
 // The prefabs of the player's part: the player (StateSaver.pre_player), with its body, life,
-// controls and sounds, and a child sprite with a blank picture.
+// controls and sounds, and a child sprite with a blank picture and the player's flickering colour
+// (carried items copy it).
 using UnityEngine;
 
 public static partial class Scenes
@@ -19,8 +20,10 @@ public static partial class Scenes
         p.tag = "Player";
         p.transform.position = new Vector3(0f, 0.5f, 0f);
         p.GetComponent<CircleCollider2D>().radius = 0.4f;
-        GameObject sprite = Obj("Sprite", p.transform, typeof(SpriteRenderer), typeof(SCON));
+        GameObject sprite = Obj("Sprite", p.transform, typeof(SpriteRenderer), typeof(SCON), typeof(FlickeringColor));
         sprite.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("player");
+        sprite.GetComponent<SCON>().flicker = sprite.GetComponent<FlickeringColor>();
+        sprite.GetComponent<FlickeringColor>().myColor = FlickeringColor.GameColors.FRIEND;
         return p;
     }
 }

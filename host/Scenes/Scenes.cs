@@ -14,13 +14,15 @@ public static partial class Scenes
         Engine.RegisterScene("Splash", Splash);
         Engine.RegisterScene("Menu", Menu);
         Engine.RegisterScene("ground", Ground);
-        Engine.RegisterScene("Credits", Credits);
         Engine.RegisterScene("enemies", Enemies);
+        Engine.RegisterScene("loot", LootScene);
         RegisterLevels();
         RegisterLevelScripts();
         RegisterBosses();
         RegisterGuns();
+        RegisterStory();
         Engine.RegisterScene("Highscore", Highscore);
+        Engine.RegisterScene("score", ScoreLevel);
     }
 
     // A scene object: parented first, then its components (their Awake runs once the builder is done).

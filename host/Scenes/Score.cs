@@ -1,5 +1,8 @@
-// The score's part of every level scene: the death watch (ScoreScreen), the HUD score and the score
-// menu with its buttons (score, statement, restart, continue, exit) on a canvas of their own.
+// The score's part of every level scene (ScoreParts): the death watch (ScoreScreen), the HUD score,
+// the score menu with its buttons (score, statement, restart, continue, exit) on a canvas of their
+// own, and a host-side tracer that writes the continue offer, each rune paid or counted into the
+// score, the skull's count and its end. Scene "score": a plain level with runes on the floor to the
+// right of the entry and spikes beyond them.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -20,6 +23,7 @@ public static partial class Scenes
         sm.restartbtn = ScoreButton(menu.transform, "restart", "restart", true);
         sm.continuebtn = ScoreButton(menu.transform, "continue", "continue", true);
         sm.exitbtn = ScoreButton(menu.transform, "exit", "exit to menu", true);
+        Obj("ScoreTracer", null, typeof(ScoreTracer));
     }
 
     static Button ScoreButton(Transform menu, string name, string key, bool selectable)
@@ -30,5 +34,59 @@ public static partial class Scenes
         btn.textKey = key;
         btn.selectable = selectable;
         return btn;
+    }
+
+    static void ScoreLevel()
+    {
+        PlainLevel();
+        for (int i = 0; i < 8; i++)
+            Object.Instantiate(PreRune()).transform.position = new Vector3(4f + i, 0.3f, 0f);
+        Obj("Spikes", null, typeof(Spikes)).transform.position = new Vector3(16f, 0.5f, 0f);
+    }
+
+    // Writes what the score menu shows without a text: the offer, runes paid and counted, the skull.
+    class ScoreTracer : MonoBehaviour
+    {
+        ScoreMenu menu;
+        ContinueSkull skull;
+        bool offered, decided;
+        int runes, score;
+
+        void Start()
+        {
+            menu = FindObjectOfType<ScoreMenu>();
+        }
+
+        void LateUpdate()
+        {
+            if (StateSaver.inst == null) return;
+            if (!menu.playerdead)
+            {
+                offered = decided = false;
+                skull = null;
+                runes = StateSaver.RUNECOUNT;
+                score = StateSaver.SCORE_INT;
+                return;
+            }
+            if (skull == null && (skull = FindObjectOfType<ContinueSkull>()) != null && !offered)
+            {
+                offered = true;
+                Engine.Trace("continue offered: cost " + StateSaver.RETRYCOST + " runes, " + StateSaver.RUNECOUNT + " in hand");
+            }
+            if (StateSaver.RUNECOUNT < runes)
+            {
+                if (StateSaver.SCORE_INT > score)
+                    Engine.Trace("rune counted into the score: " + StateSaver.SCORE_INT + ", runes left " + StateSaver.RUNECOUNT);
+                else
+                    Engine.Trace("rune paid, runes left " + StateSaver.RUNECOUNT);
+            }
+            if (skull != null && !decided && (skull.DIE || skull.CONTINUE))
+            {
+                decided = true;
+                Engine.Trace(skull.DIE ? "continue refused: the skull bursts" : "continue bought: the run goes on in this world");
+            }
+            runes = StateSaver.RUNECOUNT;
+            score = StateSaver.SCORE_INT;
+        }
     }
 }

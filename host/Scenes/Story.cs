@@ -1,7 +1,16 @@
-// The story scenes: "Credits" (the credits lines rolling up the screen, each a CreditsText with its
-// ButtonWobble, then the menu), and the parts the story levels share: SpeakingBrain's caption canvas,
-// the input prompt bubble and the tutorial prompt. A host-side tracer writes what the story shows
-// that is not text: the prompts, the speech bubbles, Sally's face and the player getting up.
+// The story scenes. "IntroDrop": IntroDropLevel's rooms with little Sally, the player lying wrecked
+// until she is happy; walking on leads to "Intro". FriendLand's ring of ground, a scene for each
+// LevelType: "Intro" and "IntroSally" (Intro, with FriendLandIntro carrying the player, the
+// cutscene and the flower field), "MeetingSally" (Meeting, with FriendLandIntro), "DeadLand" (Death:
+// Death's tree with the head, little Sally and SallyTreeMeetingBrain, which leads to the gun
+// tutorial), "CaveSally" and "RobotSally" (Sally with her face and SallyMeetingBrain), "DownSally"
+// (dead Sally held by Death), "SpaceSally" and "SkullSally". "GunTutorial": SallyTutorialLevel's
+// course; its exit "afterTutorial" starts the run. "Credits": the credits lines rolling up the
+// screen, each a CreditsText with its ButtonWobble, then the menu. Each story level is the common
+// generated level's scene (GeneratedLevel) with SpeakingBrain's caption canvas, the input prompt
+// bubble and the tutorial prompt. A host-side tracer writes what the story shows that is not text:
+// the prompts, the speech bubbles, Sally's face and the player going down and getting up.
+using System;
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
@@ -10,6 +19,113 @@ using UnityEngine.SceneManagement;
 
 public static partial class Scenes
 {
+    static void RegisterStory()
+    {
+        Engine.RegisterScene("Credits", Credits);
+        Engine.RegisterScene("IntroDrop", IntroDrop);
+        Engine.RegisterScene("Intro", () => Friend(FriendLand.LevelType.Intro));
+        Engine.RegisterScene("IntroSally", () => Friend(FriendLand.LevelType.Intro));
+        Engine.RegisterScene("MeetingSally", () => Friend(FriendLand.LevelType.Meeting));
+        Engine.RegisterScene("DeadLand", () => Friend(FriendLand.LevelType.Death));
+        Engine.RegisterScene("CaveSally", () => Friend(FriendLand.LevelType.Cave));
+        Engine.RegisterScene("RobotSally", () => Friend(FriendLand.LevelType.Robot));
+        Engine.RegisterScene("DownSally", () => Friend(FriendLand.LevelType.Down));
+        Engine.RegisterScene("SpaceSally", () => Friend(FriendLand.LevelType.Space));
+        Engine.RegisterScene("SkullSally", () => Friend(FriendLand.LevelType.Skull));
+        Engine.RegisterScene("GunTutorial", GunTutorial);
+        Engine.RegisterScene("afterTutorial", LevelLoader);
+    }
+
+    // A story level: the generated level's scene with the script, the captions and the prompts, and
+    // the dressing the story asks for that the levels' dressing leaves out.
+    static GameObject StoryLevel(Type script)
+    {
+        GameObject level = GeneratedLevel(script);
+        DressingSpawner d = level.GetComponent<DressingSpawner>();
+        d.twinklestar = Blank("twinklestar");
+        d.gravestone = Blank("gravestone");
+        d.sallyball = Blank("sallyball", typeof(CircleCollider2D), typeof(FlickeringColor), typeof(PhysicsObject));
+        Speech();
+        Prompts();
+        return level;
+    }
+
+    static void IntroDrop()
+    {
+        StoryLevel(typeof(IntroDropLevel));
+        UnityEngine.Object.Instantiate(SallyLittle(), new Vector3(14f, 20f, 0f), Quaternion.identity);
+    }
+
+    static void Friend(FriendLand.LevelType type)
+    {
+        GameObject level = StoryLevel(typeof(FriendLand));
+        FriendLand land = level.GetComponent<FriendLand>();
+        land.levelType = type;
+        land.sally = SallyPrefab("sally");
+        land.sallyhurt = SallyPrefab("sallyhurt");
+        land.sallyLittle = SallyLittle();
+        land.death = Blank("death");
+        if (type == FriendLand.LevelType.Intro || type == FriendLand.LevelType.Meeting || type == FriendLand.LevelType.Death)
+            level.AddComponent<FriendLandIntro>().carryPlayer = type == FriendLand.LevelType.Intro;
+        if (type == FriendLand.LevelType.Intro)
+        {
+            Cutscene("Cutscene", false);
+            Obj("IntroLevel", null, typeof(IntroLevel));
+        }
+        if (type == FriendLand.LevelType.Death)
+        {
+            // Death's tree on the hill, the head waiting at its foot, and little Sally by it.
+            Obj("DeathTree", null, typeof(DeathTreeBase)).transform.position = new Vector3(40f, 10f, 0f);
+            GameObject head = PlayerItemSpawner.GetLockedHead(1);
+            if (head != null)
+                UnityEngine.Object.Instantiate(head, new Vector3(40f, 11f, 0f), Quaternion.identity);
+            UnityEngine.Object.Instantiate(SallyLittle(), new Vector3(30f, 10f, 0f), Quaternion.identity);
+            level.AddComponent<SallyTreeMeetingBrain>().introPrefab = Cutscene("GunTutorialIntro", true);
+        }
+    }
+
+    static void GunTutorial()
+    {
+        StoryLevel(typeof(SallyTutorialLevel));
+    }
+
+    // Little Sally, who swims after the player, through the ground.
+    static GameObject SallyLittle()
+    {
+        GameObject s;
+        if (Prefabs.TryGetValue("sallyLittle", out s)) return s;
+        s = Prefab("sallyLittle", typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(PhysicsObject), typeof(SallySmallBehaviour));
+        s.GetComponent<Rigidbody2D>().gravityScale = 0f;
+        s.GetComponent<CircleCollider2D>().radius = 0.5f;
+        s.GetComponent<CircleCollider2D>().isTrigger = true;
+        Obj("Sprite", s.transform, typeof(SpriteRenderer), typeof(SCON));
+        return s;
+    }
+
+    // Sally met on the hill: her face (its sprite and colour a child) and her meeting brain.
+    static GameObject SallyPrefab(string name)
+    {
+        GameObject s;
+        if (Prefabs.TryGetValue(name, out s)) return s;
+        s = Prefab(name);
+        GameObject sprite = Obj("Sprite", s.transform, typeof(SpriteRenderer), typeof(SCON), typeof(FlickeringColor));
+        sprite.GetComponent<SCON>().flicker = sprite.GetComponent<FlickeringColor>();
+        sprite.GetComponent<FlickeringColor>().myColor = FlickeringColor.GameColors.FRIEND;
+        s.AddComponent<WhaleFace>();
+        s.AddComponent<SallyMeetingBrain>();
+        return s;
+    }
+
+    // The cutscene manager with its image, in the scene or as a prefab.
+    static GameObject Cutscene(string name, bool prefab)
+    {
+        GameObject c;
+        if (prefab && Prefabs.TryGetValue(name, out c)) return c;
+        c = prefab ? Prefab(name, typeof(CutSceneManager)) : Obj(name, null, typeof(CutSceneManager));
+        Obj("Image", c.transform, typeof(SpriteRenderer), typeof(CutSceneImage));
+        return c;
+    }
+
     static void Credits()
     {
         StoryCamera();
