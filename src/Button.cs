@@ -35,7 +35,8 @@ public class Button : MonoBehaviour
         }
     }
 
-    void Start()
+    // Labelled before any Start, so a menu script's own labels (set in its Start) are kept.
+    void Awake()
     {
         SetTextLocalized();
     }

@@ -10,7 +10,7 @@ public class ChaserSnake : MonoBehaviour {
 
     public bool chaseStarted;
     public bool stayAbove = true;
-    public float speed = 7f, height = 6f;
+    public float speed = 8f, height = 6f;
 
     LifeShit life;
     Vector2 velocity;

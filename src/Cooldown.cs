@@ -54,12 +54,10 @@ public class Cooldown
     }
 
     /// <summary>
-    /// Starts counting from zero again; a length of 0 or more replaces LENGTH, -1 keeps it.
+    /// Starts it again: with left seconds to go when that is 0 or more, with all of LENGTH at -1.
     /// </summary>
-    public void Reset(float newlength = -1)
+    public void Reset(float left = -1)
     {
-        if (newlength >= 0)
-            length = newlength;
-        timer = 0;
+        timer = left >= 0 ? length - left : 0;
     }
 }

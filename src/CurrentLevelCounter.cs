@@ -7,7 +7,8 @@ using UnityEngine.SceneManagement;
 /// world begins, and past the last world the credits follow. Levels loaded by name (bonus levels,
 /// story levels, limbo) leave the run where it is, so their "none" door goes on from there.
 /// DIFFICULTY is the number of the world's own level being played (Cave 1, 2, 3...): the count of
-/// that world's generated levels up to the run's current place, set each time the run moves.
+/// that world's generated levels up to the run's current place, and 1 before the first (a world's
+/// intro and corridor), set each time the run moves.
 /// </summary>
 public static class CurrentLevelCounter
 {
@@ -45,15 +46,14 @@ public static class CurrentLevelCounter
 
     /// <summary>
     /// A run from the first level of the named world; "none", or a name no world holds, is the
-    /// first world. resetStats clears the run's stats first.
+    /// first world. With resetStats the run's stats are cleared too.
     /// </summary>
     public static void StartNewGame(string level, bool resetStats)
     {
-        if (resetStats)
+        if (Load(Math.Max(0, WorldOf(level)), 1) && resetStats)
         {
             StateSaver.ResetStats();
         }
-        Load(Math.Max(0, WorldOf(level)), 1);
     }
 
     /// <summary>
@@ -103,7 +103,7 @@ public static class CurrentLevelCounter
     {
         for (int w = 0; w < WORLDS.Length; w++)
         {
-            if (Array.FindIndex(WORLDS[w], s => s.Equals(level, StringComparison.OrdinalIgnoreCase)) >= 0)
+            if (Array.Exists(WORLDS[w], s => s.Equals(level, StringComparison.OrdinalIgnoreCase)))
             {
                 return w;
             }
@@ -111,23 +111,26 @@ public static class CurrentLevelCounter
         return -1;
     }
 
-    // A load already under way is not moved from (a door asks once a frame until the scene goes).
-    static void Load(int w, int p)
+    // Moves the run and loads its level; false, and nothing moves, while a load is under way (a
+    // door asks once a frame until its scene goes).
+    static bool Load(int w, int p)
     {
         if (SceneTransition.GAMEHIDING)
         {
-            return;
+            return false;
         }
         world = w;
         place = p;
-        DIFFICULTY = 0;
+        int count = 0;
         for (int i = 1; i <= p; i++)
         {
             if (WORLDS[w][i] == WORLDS[w][0])
             {
-                DIFFICULTY++;
+                count++;
             }
         }
+        DIFFICULTY = Math.Max(1, count);
         SceneTransition.To(WORLDS[w][p]);
+        return true;
     }
 }

@@ -146,8 +146,12 @@ public class GameControls : MonoBehaviour
         Camera.main.backgroundColor = c;
     }
 
+    /// <summary>
+    /// Ends the run: its players and state go, and the menu scene loads at the end of the frame.
+    /// </summary>
     public void LoadMainMenu(string scene)
     {
+        StateSaver.WipeGame();
         SceneManager.LoadScene(scene);
     }
 

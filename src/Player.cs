@@ -190,6 +190,7 @@ public class Player : MonoBehaviour
     {
         WRECKED = true;
         plat.canmove = false;
+        StateSaver.AddWrecked();
         // Everything carried falls off; the head and the backpack too.
         if (HASGUN)
             gun.item.Drop(true, dir);

@@ -39,7 +39,7 @@ public class FlowTests
         r.Step(1, KeyCode.Return);
         r.Step(120);
         Assert.Equal("CaveIntro", r.Scene);
-        Assert.NotNull(GameControls.player);
+        Assert.NotNull(Object.FindObjectOfType<Player>());
     }
 
     // The door asks for the next level each frame until it loads: the run moves on once.
@@ -50,11 +50,14 @@ public class FlowTests
         Player p = GameControls.player;
         WalkInto(r, Exit());
         Assert.Equal("Corridor", r.Scene);
-        Assert.Equal(0, CurrentLevelCounter.DIFFICULTY);
         r.Step(60);
-        Assert.Same(p, GameControls.player);
+        Assert.Same(p, Object.FindObjectOfType<Player>());
         Assert.True(r.Traced("player swallowed"));
         Assert.True(ButtHoleEntry.STUCKINABUTT);
+        GameControls.god.LoadLevel("none");
+        r.Step(60);
+        Assert.Equal("Cave", r.Scene);
+        Assert.Equal(1, CurrentLevelCounter.DIFFICULTY);
     }
 
     // CaveBossLevel keeps its door shut until its bosses die; FloorIsLava's door hands the
@@ -127,7 +130,7 @@ public class FlowTests
         CurrentLevelCounter.RetryWorld(CurrentLevelCounter.LEVELNAME);
         r.Step(60);
         Assert.Equal("CaveIntro", r.Scene);
-        Assert.Equal(0, CurrentLevelCounter.DIFFICULTY);
+        Assert.Equal(1, CurrentLevelCounter.DIFFICULTY);
     }
 
     // A showcase restart names its world; a name no world holds starts the first.

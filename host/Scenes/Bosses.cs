@@ -2,7 +2,7 @@
 // "CaveBossLevel": the generated level's scene (GeneratedLevel) with CaveBossLevel, its boss prefab
 // ("CaveBoss": a big floating enemy of eight hits) and the EnemySpawnBrain it feeds as bosses fall.
 // "DownWorldBoss": the same with DownWorldBoss, the scene's three ChaserSnakes waiting above the
-// start (no level code places them: the level finds them) and SnakeBossAmbience.
+// start, out of view (no level code places them: the level finds them), and SnakeBossAmbience.
 // The prefab "flowerball" (FlowerBall on a PhysicsObject, with its lights), which the levels'
 // dressing hands out. Scene "flowers": the plain ground with the player and an IntroLevel whose
 // flower field holds a row of flower balls.
@@ -38,7 +38,7 @@ public static partial class Scenes
             GameObject s = Obj("ChaserSnake" + i, null, typeof(Rigidbody2D), typeof(CircleCollider2D),
                 typeof(LifeShit), typeof(BigBossHitbox), typeof(ChaserSnake));
             s.layer = EnemyLayer;
-            s.transform.position = new Vector3(-6f + i * 6f, 14f + i * 3f, 0f);
+            s.transform.position = new Vector3(-6f + i * 6f, 30f + i * 4f, 0f);
             s.GetComponent<Rigidbody2D>().isKinematic = true;
             s.GetComponent<CircleCollider2D>().radius = 0.8f;
             Health(s.GetComponent<LifeShit>(), 10);

@@ -5,7 +5,8 @@
 // fifth kill drops a rune), a rifle at the player's feet, eight plain enemies in a row to the
 // player's right (woken by the EnemyOffscreenManager once on screen), spikes to the left and the
 // HUD's streak skull. A host-side tracer gives the run 3 runes and writes its kills, combo, score
-// and runes, the time scale and black and white whenever one changes.
+// and runes, the time scale and black and white whenever one changes, and the run's stats once the
+// player has died.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -37,15 +38,8 @@ public static partial class Scenes
         Player player = Object.FindObjectOfType<Player>();
         if (player.GetComponent<DeathEffect>() == null)
             player.gameObject.AddComponent<DeathEffect>();
-        // The rifle's unlock goes through the item spawner; the heads' and backpacks' slots stay empty.
-        PlayerItemSpawner items = Obj("PlayerItemSpawner", null, typeof(PlayerItemSpawner)).GetComponent<PlayerItemSpawner>();
-        GunPrefabs();
-        for (int i = 0; i < 6; i++)
-            items.lockedguns.Add(Prefabs[GunNames[i]]);
-        for (int i = 0; i < 7; i++)
-            items.lockedheads.Add(null);
-        for (int i = 0; i < 6; i++)
-            items.lockedbackpacks.Add(null);
+        // The rifle's unlock goes through the item spawner.
+        ItemSpawner();
         DressLoot(Obj("Dressing", null, typeof(DressingSpawner)).GetComponent<DressingSpawner>());
         // A loose item is thrown off forward at its start: the rifle starts a unit behind the player.
         Object.Instantiate(Prefabs["rifle"]).transform.position = new Vector3(-1f, 0.3f, 0f);
@@ -81,10 +75,12 @@ public static partial class Scenes
     }
 
     // Gives the run 3 runes at its start (a kill scores only with runes), then traces kills, combo,
-    // score, runes, the time scale and black and white whenever one changes.
+    // score, runes, the time scale and black and white whenever one changes, and the run's stats
+    // (StateSaver.STATSSTRING) once the player has died.
     class StatsTracer : MonoBehaviour
     {
         string last;
+        bool dead;
 
         void Start()
         {
@@ -101,6 +97,9 @@ public static partial class Scenes
             if (line != last)
                 Engine.Trace(line);
             last = line;
+            if (!dead && GameControls.player.life.DEAD)
+                Engine.Trace(StateSaver.STATSSTRING.Trim().Replace("\n", "; "));
+            dead = GameControls.player.life.DEAD;
         }
     }
 }

@@ -8,6 +8,13 @@ public static partial class Scenes
 {
     static void Ground()
     {
+        // Every level keeps the run's state; a builder that holds none gets one here.
+        if (Object.FindObjectOfType<StateSaver>() == null)
+        {
+            if (Object.FindObjectOfType<GameControls>() == null)
+                Obj("GameControls", null, typeof(GameControls));
+            Obj("StateSaver", null, typeof(ColorSchemeManager), typeof(ComboCounter), typeof(StateSaver)).GetComponent<StateSaver>().spawnPlayer = false;
+        }
         GameObject settings = Obj("Settings", null, typeof(GameSettings), typeof(LevelSettings));
         settings.GetComponent<GameSettings>().surfacemask = 1 << SurfaceLayer;
 

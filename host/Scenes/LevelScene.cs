@@ -2,28 +2,20 @@
 // settings, the pause menu (back resumes, exit to menu leaves the run), the StateSaver that makes
 // and keeps the player, and the level object that holds the level's script. Also the door snake
 // that levels spawn for their exit and their entry butthole, the scene "LevelLoader" (the main
-// menu's start button: a new game), and for each level the run loads, a stand-in until its script
-// is in the build: a floor with the entry at its left and the exit at its right.
+// menu's start button: a new game), and a plain level for the run's levels that no script builds:
+// a floor with the entry at its left and the exit at its right.
 using System;
 using UnityEngine;
 
 public static partial class Scenes
 {
-    // The levels of CurrentLevelCounter's run, and limbo, where a death leads.
-    static readonly string[] RunLevels =
-    {
-        "CaveIntro", "Corridor", "Cave", "FloorIsLava", "CaveBossLevel", "CaveSally",
-        "RobotLands", "RobotSally",
-        "DownWorldIntro", "DownWorldCorridor", "DownWorld", "DownWorldBoss", "DownSally",
-        "FartWorld", "SpaceSally", "LimboMerchant"
-    };
-
-    // Registered before the level scripts' own scenes, which take the names they build.
+    // Of the levels the run loads, those that no level script builds are plain: the fourth world's
+    // and limbo, where a death leads.
     static void RegisterLevels()
     {
         Engine.RegisterScene("LevelLoader", LevelLoader);
-        foreach (string name in RunLevels)
-            Engine.RegisterScene(name, PlainLevel);
+        Engine.RegisterScene("FartWorld", PlainLevel);
+        Engine.RegisterScene("LimboMerchant", PlainLevel);
     }
 
     // Every level scene's objects; the level object, holding script, is handed back.
@@ -59,7 +51,7 @@ public static partial class Scenes
         UnityEngine.Object.FindObjectOfType<GameControls>().newGameOnStart = true;
     }
 
-    // A level whose script is not in the build: a floor 40 long, entry and exit 30 apart.
+    // A level that no script builds: a floor 40 long, the entry and the exit 30 apart.
     static void PlainLevel()
     {
         Level();

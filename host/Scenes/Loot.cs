@@ -1,12 +1,13 @@
 // The loot's prefabs: "ammo", "heart" and "rune" (a Loot that flies to the player's gun, head or
 // rune count), "chest" (pops when landed on and drops a heart), "merchant" (the spirit merchant, who
 // eats carried gear and tells and takes the altars' prices), "altar" (a SellAltar holding an item on
-// its carry point), and the fairies "CarryFairy" and "GunFairy"; ItemSpawner() makes the
-// PlayerItemSpawner with the guns, heads, backpacks and fairies it hands out, DressLoot() gives a
-// DressingSpawner the loot prefabs. Scene "loot": the plain ground with the player, an altar with a
-// shotgun, three runes, an ammo drop, a head, a chest and the merchant in a row to the right; a
-// host-side tracer writes the runes, loot collected, the chest popping, the altars' sales, the
-// merchant's bubbles and the fairies.
+// its carry point), the heads and backpacks, and the fairies "CarryFairy" and "GunFairy";
+// ItemSpawner() makes the PlayerItemSpawner with the guns, heads, backpacks and fairies it hands
+// out, DressLoot() gives a DressingSpawner the loot prefabs. Scene "loot": the plain ground with the
+// player and the skull head at its feet, then an altar with a shotgun, three runes, an ammo drop, a
+// chest and the merchant in a row to the right; a host-side tracer writes the runes and the gear
+// carried, loot appearing and collected, the chest popping, the altar's sale, the speech bubbles,
+// the fairies and the merchant leaving.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -19,21 +20,20 @@ public static partial class Scenes
         GameObject g;
         if (Prefabs.TryGetValue(name, out g)) return g;
         g = Prefab(name, typeof(CircleCollider2D), typeof(PhysicsObject), typeof(WaterPhysicsObject),
-            typeof(FlickeringColor), typeof(LightCreator), typeof(Loot));
+            typeof(LightCreator), typeof(Loot));
         g.GetComponent<CircleCollider2D>().radius = 0.2f;
-        g.GetComponent<FlickeringColor>().myColor = FlickeringColor.GameColors.COLLECTIBLE;
         foreach (Type t in kind) g.AddComponent(t);
         LootSprite(g, name);
         return g;
     }
 
-    static SCON LootSprite(GameObject prefab, string picture)
+    // The child sprite of a prefab, coloured by its flicker in the collectibles' colour.
+    static void LootSprite(GameObject prefab, string picture)
     {
-        GameObject s = Obj("Sprite", prefab.transform, typeof(SpriteRenderer), typeof(SCON));
+        GameObject s = Obj("Sprite", prefab.transform, typeof(SpriteRenderer), typeof(SCON), typeof(FlickeringColor));
         s.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>(picture);
-        SCON scon = s.GetComponent<SCON>();
-        scon.flicker = prefab.GetComponent<FlickeringColor>();
-        return scon;
+        s.GetComponent<SCON>().flicker = s.GetComponent<FlickeringColor>();
+        s.GetComponent<FlickeringColor>().myColor = FlickeringColor.GameColors.COLLECTIBLE;
     }
 
     public static GameObject PreAmmo() { return LootPrefab("ammo", typeof(AmmoDrop)); }
@@ -55,11 +55,10 @@ public static partial class Scenes
     {
         GameObject g;
         if (Prefabs.TryGetValue("chest", out g)) return g;
-        g = Prefab("chest", typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(LifeShit), typeof(FlickeringColor),
+        g = Prefab("chest", typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(LifeShit),
             typeof(PlatformerBrain), typeof(EnemyBrain), typeof(LightCreator), typeof(FlickerFader), typeof(Chest));
         g.layer = EnemyLayer;
         g.GetComponent<CircleCollider2D>().radius = 0.4f;
-        g.GetComponent<FlickeringColor>().myColor = FlickeringColor.GameColors.COLLECTIBLE;
         LootSprite(g, "chestsprites");
         return g;
     }
@@ -69,7 +68,7 @@ public static partial class Scenes
     {
         GameObject g;
         if (Prefabs.TryGetValue("merchant", out g)) return g;
-        g = Prefab("merchant", typeof(CircleCollider2D), typeof(LifeShit), typeof(FlickeringColor),
+        g = Prefab("merchant", typeof(CircleCollider2D), typeof(LifeShit),
             typeof(PhysicsObject), typeof(EnemyBrain), typeof(SpiritMerchant));
         g.layer = EnemyLayer;
         g.GetComponent<CircleCollider2D>().radius = 0.5f;
@@ -85,7 +84,7 @@ public static partial class Scenes
     {
         GameObject g;
         if (Prefabs.TryGetValue(name, out g)) return g;
-        g = Prefab(name, typeof(FlickeringColor), typeof(SellAltar));
+        g = Prefab(name, typeof(SellAltar));
         GameObject carry = Obj("Carry", g.transform);
         carry.transform.localPosition = new Vector3(0f, 1.2f, 0f);
         g.GetComponent<SellAltar>().carryTrans = carry.transform;
@@ -98,7 +97,7 @@ public static partial class Scenes
     {
         GameObject g;
         if (Prefabs.TryGetValue(name, out g)) return g;
-        g = Prefab(name, typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(FlickeringColor),
+        g = Prefab(name, typeof(Rigidbody2D), typeof(CircleCollider2D),
             typeof(PhysicsObject), typeof(FairyBrain), kind);
         g.GetComponent<Rigidbody2D>().gravityScale = 0f;
         g.GetComponent<CircleCollider2D>().radius = 0.2f;

@@ -21,7 +21,7 @@ public static partial class Scenes
         god.canpause = false;
         god.pauseOnStart = true;
         Obj("GameSettings", null, typeof(GameSettings));
-        Obj("PlayerItemSpawner", null, typeof(PlayerItemSpawner));
+        ItemSpawner();
         Obj("ColorSchemeManager", null, typeof(ColorSchemeManager));
 
         GameObject canvas = Obj("Canvas", null, typeof(RectTransform), typeof(Canvas));
@@ -37,7 +37,7 @@ public static partial class Scenes
         MenuButton(main, "start game").onPressed.AddListener(() => SceneManager.LoadScene("LevelLoader"));
         MenuButton(main, "daily challenge").onPressed.AddListener(() => SceneManager.LoadScene("DailyIntro"));
         MenuButton(main, "highscores").onPressed.AddListener(() => SceneManager.LoadScene("Highscore"));
-        MenuButton(main, "options").onPressed.AddListener(() => main.SwitchMenu(options));
+        MenuButton(main, "options").onPressed.AddListener(() => Enter(main, options));
         MenuButton(main, "quit").onPressed.AddListener(Application.Quit);
 
         OptionsMenu om = options.gameObject.AddComponent<OptionsMenu>();
@@ -113,7 +113,14 @@ public static partial class Scenes
 
     static void BackButton(Menu menu, Menu to)
     {
-        MenuButton(menu, "back").onPressed.AddListener(() => menu.SwitchMenu(to));
+        MenuButton(menu, "back").onPressed.AddListener(() => Enter(menu, to));
+    }
+
+    // A menu collects its buttons again as it is entered, so the F1 debug entry joins or leaves it.
+    static void Enter(Menu from, Menu to)
+    {
+        to.FindButtons();
+        from.SwitchMenu(to);
     }
 
     static GameObject Item(Transform parent, string name, System.Type widget, System.Type brain)

@@ -15,7 +15,7 @@ public static partial class Scenes
         if (Prefabs.TryGetValue("Player", out p)) return p;
         p = Prefab("Player", typeof(Rigidbody2D), typeof(CircleCollider2D), typeof(LifeShit),
             typeof(SoundEffectsBank), typeof(WaterPhysicsObject), typeof(PlatformerBrain),
-            typeof(PlayerControls), typeof(Player));
+            typeof(PlayerControls), typeof(Player), typeof(DeathEffect));
         p.layer = PlayerLayer;
         p.tag = "Player";
         p.transform.position = new Vector3(0f, 0.5f, 0f);

@@ -1,8 +1,8 @@
 // The score's part of every level scene (ScoreParts): the death watch (ScoreScreen), the HUD score,
 // the score menu with its buttons (score, statement, restart, continue, exit) on a canvas of their
 // own, and a host-side tracer that writes the continue offer, each rune paid or counted into the
-// score, the skull's count and its end. Scene "score": a plain level with runes on the floor to the
-// right of the entry and spikes beyond them.
+// score, how the offer ended and the button pressed. Scene "score": a plain level with eight runes
+// on the floor to the right of the entry and spikes beyond them.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -33,6 +33,9 @@ public static partial class Scenes
         Button btn = b.GetComponent<Button>();
         btn.textKey = key;
         btn.selectable = selectable;
+        // Heard before ScoreMenu's own listener, which it adds at its Start.
+        if (selectable)
+            btn.onPressed.AddListener(() => Engine.Trace("score menu: " + name + " pressed"));
         return btn;
     }
 

@@ -252,6 +252,8 @@ public static partial class Scenes
 
             if (GameControls.player != null)
                 Report("player", ref wrecked, GameControls.player.WRECKED ? "down" : "up");
+            SallySmallBehaviour dbg = FindObjectOfType<SallySmallBehaviour>();
+            if (dbg != null && Engine.Frame % 30 == 0) Engine.Trace("DBG sally " + dbg.phys.POSITION + " " + dbg.scon.ANIMNAME + " v " + dbg.phys.VELOCITY);
         }
 
         static Transform Root(Transform t)

@@ -7,4 +7,10 @@ public class SteamManager : MonoBehaviour
     {
         get { return false; }
     }
+
+    // As Steamworks.NET's does before it tries to start Steam: the object outlives scene loads.
+    void Awake()
+    {
+        DontDestroyOnLoad(gameObject);
+    }
 }
