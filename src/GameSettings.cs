@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The game's settings. SETTINGS is the live instance; surfacemask holds the layers of the level's
-/// surfaces, which physics rays test against.
+/// surfaces, which physics rays test against. Each instance loads the saved options at Awake, and
+/// with them the keyboard layout.
 /// </summary>
 public class GameSettings : MonoBehaviour
 {
@@ -25,6 +26,31 @@ public class GameSettings : MonoBehaviour
     void Awake()
     {
         SETTINGS = this;
+        LoadSettings();
+    }
+
+    void LoadSettings()
+    {
+        master = Load("master", master);
+        music = Load("music", music);
+        sfx = Load("sfx", sfx);
+        tileAudio = Load("tileAudio", tileAudio);
+        screenshake = Load("screenshake", screenshake);
+        showcasing = Load("showcasing", showcasing);
+        simplecam = Load("simplecam", simplecam);
+        showcaselevels = Load("showcaselevels", showcaselevels);
+        controlLayout = Load("controlLayout", controlLayout);
+        hudPushIn = Load("hudPushIn", hudPushIn);
+        Rewired.Player player = PlayerControls.rewire;
+        player.controllers.maps.ClearAllMaps(true);
+        player.controllers.maps.LoadMap(Rewired.ControllerType.Joystick, 0, 0, 0);
+        player.controllers.maps.LoadMap(Rewired.ControllerType.Keyboard, 0, 0, controlLayout);
+    }
+
+    // The saved value of key, or value when none was saved.
+    static T Load<T>(string key, T value)
+    {
+        return ES2.Exists(key) ? ES2.Load<T>(key) : value;
     }
 
     public void SaveSettings()

@@ -6,11 +6,12 @@ using System.Reflection;
 /// <summary>
 /// The texts of the menus in each language, read once from the embedded Resources/Language.tsv
 /// (a key column, then one column per LanguageCode). A key that is not in the table comes back as
-/// it is. The game starts in English and is not remembered between starts.
+/// it is. The language chosen is saved (ES2 key "language") and is the one of the next start;
+/// English before any was chosen.
 /// </summary>
 public static class Language
 {
-    static LanguageCode current = LanguageCode.EN;
+    static LanguageCode current = ES2.Exists("language") ? ES2.Load<LanguageCode>("language") : LanguageCode.EN;
     static Dictionary<string, string[]> texts;
 
     public static string Get(string key)
@@ -35,6 +36,7 @@ public static class Language
     public static void SwitchLanguage(LanguageCode code)
     {
         current = code;
+        ES2.Save(code, "language");
     }
 
     static void Load()

@@ -30,6 +30,9 @@ public class SFX : MonoBehaviour
         s.SOURCE = go.AddComponent<AudioSource>();
         s.SOURCE.clip = c;
         s.SOURCE.volume = vol;
+        // Scaled by the sound volume of the settings, once any were loaded (the splash has none).
+        if (!ReferenceEquals(GameSettings.SETTINGS, null))
+            s.SOURCE.volume *= GameSettings.SETTINGS.SFX;
         s.SOURCE.pitch = pitch;
         s.SOURCE.loop = loop;
         s.SOURCE.Play();

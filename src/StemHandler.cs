@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Plays the music stems through one looping AudioSource on an object kept across scenes. A stem
-/// is the clip "stem_" + its index. Ducking lowers the music for a moment; it swells back by itself.
+/// is the clip "stem_" + its index, played at the settings' master and music volume. Ducking lowers
+/// the music for a moment; it swells back by itself.
 /// </summary>
 public class StemHandler : MonoBehaviour
 {
@@ -33,6 +34,8 @@ public class StemHandler : MonoBehaviour
     {
         duck = Mathf.Lerp(duck, 0f, 2f * Time.unscaledDeltaTime);
         source.volume = 1f - duck;
+        if (!ReferenceEquals(GameSettings.SETTINGS, null))
+            source.volume *= GameSettings.SETTINGS.master * GameSettings.SETTINGS.music;
         if (silence > 0 && --silence == 0)
             source.UnPause();
     }

@@ -55,4 +55,20 @@ public class PlayerTests
         Assert.True(p.life.DEAD);
         Assert.True(died);
     }
+
+    [Fact]
+    public void APlayerPicksUpAHeadAtItsFeetAndAHitCostsTheHeadALifePoint()
+    {
+        Runner r = Ground();
+        Player p = GameControls.player;
+        Scenes.ItemSpawner();
+        GameObject head = Object.Instantiate(Scenes.PreHead(1));
+        head.transform.position = p.POSITION + new Vector2(-1f, -0.1f); // a loose item is thrown forward at its start
+        r.Step(60);
+        Assert.True(p.HASHEAD);
+        Assert.Same(head.GetComponent<PlayerHead>(), p.head);
+        int life = p.head.life.health;
+        p.Hurt(Vector2.right);
+        Assert.Equal(life - 1, head.GetComponent<PlayerHead>().life.health);
+    }
 }

@@ -41,6 +41,7 @@ public static partial class Scenes
         saver.GetComponent<StateSaver>().pre_player = PrePlayer();
         Obj("FlowTracer", null, typeof(FlowTracer));
         ScoreParts();
+        CheatParts();
         return Obj("Level", null, script);
     }
 

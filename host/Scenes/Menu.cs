@@ -33,6 +33,10 @@ public static partial class Scenes
         Menu audio = MenuObj("Audio", brain);
         Menu gameplay = MenuObj("Gameplay", brain);
         Menu cheats = MenuObj("Cheats", brain);
+        // The menus with no script of their own relabel their buttons as they are entered, so a
+        // language switch reaches them too.
+        main.OnUpdateLabels += main.LocalizeButtons;
+        cheats.OnUpdateLabels += cheats.LocalizeButtons;
 
         MenuButton(main, "start game").onPressed.AddListener(() => SceneManager.LoadScene("LevelLoader"));
         MenuButton(main, "daily challenge").onPressed.AddListener(() => SceneManager.LoadScene("DailyIntro"));

@@ -36,11 +36,28 @@ public static partial class Scenes
         Engine.RegisterScene("afterTutorial", LevelLoader);
     }
 
-    // A story level: the generated level's scene with the script, the captions and the prompts, and
-    // the dressing the story asks for that the levels' dressing leaves out.
-    static GameObject StoryLevel(Type script)
+    // A story level: the common level scene holding the script, with the level kit (the generated
+    // levels' whole kit when the script builds from chunks: FriendLand and the tutorial draw their
+    // own ground, and a LevelChunks would set the camera's borders), the captions and the prompts,
+    // and the dressing the story asks for that the levels' dressing leaves out.
+    static GameObject StoryLevel(Type script, bool chunks = false)
     {
-        GameObject level = GeneratedLevel(script);
+        GameObject level;
+        if (chunks)
+        {
+            level = GeneratedLevel(script);
+        }
+        else
+        {
+            level = Level(typeof(LevelBuilder), typeof(DressingSpawner), typeof(RoomDecorator), script);
+            Dress(level.GetComponent<DressingSpawner>());
+            ItemSpawner();
+            RoomDecorator rd = level.GetComponent<RoomDecorator>();
+            rd.headTomb = PreAltar("headtomb");
+            rd.gunAltar = PreAltar("gunaltar");
+            rd.backPackRack = PreAltar("backpackrack");
+            Obj("Tracer", null, typeof(MotionTracer));
+        }
         DressingSpawner d = level.GetComponent<DressingSpawner>();
         d.twinklestar = Blank("twinklestar");
         d.gravestone = Blank("gravestone");
@@ -52,7 +69,7 @@ public static partial class Scenes
 
     static void IntroDrop()
     {
-        StoryLevel(typeof(IntroDropLevel));
+        StoryLevel(typeof(IntroDropLevel), true);
         UnityEngine.Object.Instantiate(SallyLittle(), new Vector3(14f, 20f, 0f), Quaternion.identity);
     }
 
