@@ -39,7 +39,7 @@ public static partial class Scenes
         cheats.OnUpdateLabels += cheats.LocalizeButtons;
 
         MenuButton(main, "start game").onPressed.AddListener(() => SceneManager.LoadScene("LevelLoader"));
-        MenuButton(main, "daily challenge").onPressed.AddListener(() => SceneManager.LoadScene("DailyIntro"));
+        DailyButton(MenuButton(main, null, "daily challenge")).onPressed.AddListener(() => SceneManager.LoadScene("DailyIntro"));
         MenuButton(main, "highscores").onPressed.AddListener(() => SceneManager.LoadScene("Highscore"));
         MenuButton(main, "options").onPressed.AddListener(() => Enter(main, options));
         MenuButton(main, "quit").onPressed.AddListener(Application.Quit);

@@ -20,9 +20,12 @@ public static partial class Scenes
         RegisterLevelScripts();
         RegisterBosses();
         RegisterGuns();
+        RegisterHeads();
         RegisterStory();
         Engine.RegisterScene("Highscore", Highscore);
         Engine.RegisterScene("score", ScoreLevel);
+        Engine.RegisterScene("DailyIntro", () => Daily(typeof(DailyIntro)));
+        Engine.RegisterScene("DailyLevel", () => Daily(typeof(DailyLevel)));
     }
 
     // A scene object: parented first, then its components (their Awake runs once the builder is done).

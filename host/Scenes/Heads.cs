@@ -1,0 +1,74 @@
+// The heads' scenes "heads-NAME" (anthead, gunhead, brickhead, ghosthead, bigskullhead; "heads" is
+// the ant head): the loot scene's run state, the plain ground with the player, the item spawner
+// and the input prompt, and the head NAME at the player's feet. The brick head's scene adds a rifle
+// and a backpack at the feet and spikes ahead; the big skull's lies ahead, out of reach. A host-side
+// tracer writes the gear the player carries, the heads' life, the player wrecked and up again, the
+// player's height while in the air, each bullet fired and the camera taken.
+using System.Collections.Generic;
+using UnityEngine;
+
+public static partial class Scenes
+{
+    static readonly string[] HeadScenes = { "anthead", "gunhead", "brickhead", "ghosthead", "bigskullhead" };
+
+    static void RegisterHeads()
+    {
+        Engine.RegisterScene("heads", () => Heads("anthead"));
+        foreach (string n in HeadScenes)
+            Engine.RegisterScene("heads-" + n, () => Heads(n));
+    }
+
+    // The big skull is no item the spawner hands out: a head of its own, its collider on a child.
+    public static GameObject PreBigSkull()
+    {
+        GameObject g;
+        if (Prefabs.TryGetValue("bigskullhead", out g)) return g;
+        g = GearPrefab("bigskullhead", typeof(LifeShit), typeof(PlayerHead), typeof(BigSkullHead));
+        Obj("Collider", g.transform, typeof(PolygonCollider2D));
+        return g;
+    }
+
+    static void Heads(string name)
+    {
+        Obj("GameControls", null, typeof(GameControls));
+        Obj("StateSaver", null, typeof(ColorSchemeManager), typeof(ComboCounter), typeof(StateSaver)).GetComponent<StateSaver>().spawnPlayer = false;
+        Ground();
+        ItemSpawner();
+        GameObject prompt = Obj("InputPrompt", null, typeof(InputPrompt));
+        Obj("Button", prompt.transform, typeof(SpriteRenderer), typeof(SCON));
+
+        // A loose item is thrown off forward at its start, so the gear starts a unit behind.
+        if (name == "bigskullhead")
+            Place(PreBigSkull(), 6f, 0.3f);
+        else
+            Place(PreHead(System.Array.IndexOf(HeadNames, name)), -1f, 0.3f);
+        if (name == "brickhead")
+        {
+            Place(Prefabs["rifle"], -1f, 0.3f);
+            Place(PreBackpack(0), -1f, 0.3f);
+            Obj("Spikes", null, typeof(Spikes)).transform.position = new Vector3(5f, 0.5f, 0f);
+        }
+        Obj("HeadTracer", null, typeof(HeadTracer));
+    }
+
+    class HeadTracer : MonoBehaviour
+    {
+        string last = "";
+        bool wrecked;
+        HashSet<Bullet> seen = new HashSet<Bullet>();
+
+        void LateUpdate()
+        {
+            Player p = GameControls.player;
+            string now = "head " + (p.HASHEAD ? p.head.name + " life " + p.head.life.health + "/" + p.head.life.MAXHEALTH : "none")
+                + ", gun " + (p.HASGUN ? p.gun.name : "none")
+                + ", backpack " + (p.HASBACKPACK ? p.backpack.name : "none");
+            if (now != last) Engine.Trace(last = now);
+            if (p.WRECKED != wrecked) Engine.Trace((wrecked = p.WRECKED) ? "player wrecked" : "player up again");
+            if (!p.plat.GROUNDED && Engine.Frame % 5 == 0)
+                Engine.Trace("player in the air at " + V2(p.POSITION) + " falling " + (-p.plat.VELOCITY.y).ToString("0.00"));
+            foreach (Bullet b in FindObjectsOfType<Bullet>())
+                if (seen.Add(b)) Engine.Trace("bullet from " + V2(b.position) + " flying " + V2(b.velocity));
+        }
+    }
+}
