@@ -133,10 +133,12 @@ public class PhysicsObject : MonoBehaviour
     }
 
     /// <summary>
-    /// Throws it loose: up, and sideways by dir. Example: dir 1, force 3 gives a velocity of (3, 4.5).
+    /// Throws it loose from whatever carried it: up, and sideways by dir. Example: dir 1, force 3
+    /// gives a velocity of (3, 4.5).
     /// </summary>
     public void PopOff(float dir, float force)
     {
+        transform.SetParent(null, true);
         Activate();
         VELOCITY = new Vector2(dir, 1.5f) * force;
     }

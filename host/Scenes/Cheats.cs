@@ -31,7 +31,7 @@ public static partial class Scenes
                 + ", head " + (p.HASHEAD ? p.head.name : "none") + ", gun " + (p.HASGUN ? p.gun.name : "none")
                 + ", backpack " + (p.HASBACKPACK ? p.backpack.name : "none")
                 + ", " + FindObjectsOfType<CarryItem>().Length + " items, " + FindObjectsOfType<Loot>().Length + " loot"
-                + (GameControls.godmode ? ", god mode" : "") + ", zoom " + FindObjectOfType<CameraBrain>().ZOOMTARGET.ToString("0.0");
+                + (GameControls.godmode ? ", god mode" : "") + ", zoom " + FindObjectOfType<CameraBrain>().ZOOMTARGET.ToString("0");
             if (now != last) Engine.Trace(last = now);
         }
     }

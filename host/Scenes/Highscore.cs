@@ -8,7 +8,7 @@ public static partial class Scenes
 {
     static void Highscore()
     {
-        StateSaver saver = Obj("StateSaver", null, typeof(StateSaver)).GetComponent<StateSaver>();
+        StateSaver saver = Obj("StateSaver", null, typeof(ColorSchemeManager), typeof(ComboCounter), typeof(StateSaver)).GetComponent<StateSaver>();
         saver.spawnPlayer = false;
 
         GameObject cam = Obj("Main Camera", null, typeof(Camera));

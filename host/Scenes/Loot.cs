@@ -142,6 +142,12 @@ public static partial class Scenes
     {
         GameObject g = GearPrefab(HeadNames[i], typeof(LifeShit), typeof(PlayerHead), HeadScripts[i]);
         g.GetComponent<PlayerHead>().mType = HeadTypes[i];
+        // The gun head fires the guns' bullet.
+        if (g.GetComponent<GunHead>() != null)
+        {
+            GunPrefabs();
+            g.GetComponent<GunHead>().bullet_prefab = Prefabs["bullet"];
+        }
         return g;
     }
 
