@@ -99,7 +99,7 @@ public class FriendLandIntro : MonoBehaviour
                 }
                 else
                 {
-                    // tut is only set by the move prompt above, so it can still be null here.
+                    if (tut == null) tut = FindObjectOfType<InputTutorialPrompt>();
                     tut.Jump();
                 }
             }

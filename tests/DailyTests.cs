@@ -98,10 +98,13 @@ public class DailyTests
         for (int i = 0; i < 900 && !sm.uploadedScore; i++)
             r.Step();
         r.Step(30);
-        System.IO.File.WriteAllLines("/tmp/daily/t.txt", r.Trace);
         Assert.True(r.Traced("first daily!!!"));
-        Assert.True(r.Traced("ScoreMenu/exit/Text: > highscore"));
-        r.Step(2, KeyCode.Return);
+        Assert.True(r.Traced("ScoreMenu/exit/Text: highscore"));
+        foreach (KeyCode k in new[] { KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.Return })
+        {
+            r.Step(1, k);
+            r.Step(5);
+        }
         for (int i = 0; i < 300 && r.Scene == "DailyIntro"; i++)
             r.Step();
         r.Step(2);

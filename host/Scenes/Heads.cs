@@ -39,16 +39,30 @@ public static partial class Scenes
 
         // A loose item is thrown off forward at its start, so the gear starts a unit behind.
         if (name == "bigskullhead")
+        {
+            Place(PreHead(1), -1f, 0.3f);
             Place(PreBigSkull(), 6f, 0.3f);
+        }
         else
             Place(PreHead(System.Array.IndexOf(HeadNames, name)), -1f, 0.3f);
         if (name == "brickhead")
         {
             Place(Prefabs["rifle"], -1f, 0.3f);
             Place(PreBackpack(0), -1f, 0.3f);
-            Obj("Spikes", null, typeof(Spikes)).transform.position = new Vector3(5f, 0.5f, 0f);
+            Obj("Thorns", null, typeof(Thorns)).transform.position = new Vector3(5f, 0.5f, 0f);
         }
         Obj("HeadTracer", null, typeof(HeadTracer));
+    }
+
+    // Thorns: hurt the player who comes within a unit, throwing it back the way it came.
+    class Thorns : MonoBehaviour
+    {
+        void Update()
+        {
+            Vector2 d = GameControls.player.POSITION - (Vector2)transform.position;
+            if (d.magnitude < 1f)
+                GameControls.player.Hurt(d.normalized);
+        }
     }
 
     class HeadTracer : MonoBehaviour
@@ -60,13 +74,14 @@ public static partial class Scenes
         void LateUpdate()
         {
             Player p = GameControls.player;
-            string now = "head " + (p.HASHEAD ? p.head.name + " life " + p.head.life.health + "/" + p.head.life.MAXHEALTH : "none")
+            string now = "head " + (p.HASHEAD ? p.head.name + " life " + p.head.life.health + "/" + p.head.life.MAXHEALTH
+                    + (p.head.GetComponent<BigSkullHead>() != null ? " scale " + p.head.scon.scale.x.ToString("0.0") : "") : "none")
                 + ", gun " + (p.HASGUN ? p.gun.name : "none")
                 + ", backpack " + (p.HASBACKPACK ? p.backpack.name : "none");
             if (now != last) Engine.Trace(last = now);
             if (p.WRECKED != wrecked) Engine.Trace((wrecked = p.WRECKED) ? "player wrecked" : "player up again");
             if (!p.plat.GROUNDED && Engine.Frame % 5 == 0)
-                Engine.Trace("player in the air at " + V2(p.POSITION) + " falling " + (-p.plat.VELOCITY.y).ToString("0.00"));
+                Engine.Trace("player in the air at " + V2(p.POSITION) + " speed " + V2(p.plat.VELOCITY));
             foreach (Bullet b in FindObjectsOfType<Bullet>())
                 if (seen.Add(b)) Engine.Trace("bullet from " + V2(b.position) + " flying " + V2(b.velocity));
         }

@@ -8,6 +8,7 @@ public static partial class Scenes
 {
     static void Highscore()
     {
+        Obj("GameSettings", null, typeof(GameSettings));
         StateSaver saver = Obj("StateSaver", null, typeof(ColorSchemeManager), typeof(ComboCounter), typeof(StateSaver)).GetComponent<StateSaver>();
         saver.spawnPlayer = false;
 

@@ -7,6 +7,7 @@ public static partial class Scenes
 {
     static void Splash()
     {
+        Obj("GameSettings", null, typeof(GameSettings));
         GameObject cam = Obj("Main Camera", null, typeof(Camera));
         cam.tag = "MainCamera";
         cam.transform.position = new Vector3(0f, 0f, -10f);

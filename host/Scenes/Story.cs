@@ -93,9 +93,7 @@ public static partial class Scenes
         {
             // Death's tree on the hill, the head waiting at its foot, and little Sally by it.
             Obj("DeathTree", null, typeof(DeathTreeBase)).transform.position = new Vector3(40f, 10f, 0f);
-            GameObject head = PlayerItemSpawner.GetLockedHead(1);
-            if (head != null)
-                UnityEngine.Object.Instantiate(head, new Vector3(40f, 11f, 0f), Quaternion.identity);
+            UnityEngine.Object.Instantiate(PreHead(1), new Vector3(40f, 11f, 0f), Quaternion.identity);
             UnityEngine.Object.Instantiate(SallyLittle(), new Vector3(30f, 10f, 0f), Quaternion.identity);
             level.AddComponent<SallyTreeMeetingBrain>().introPrefab = Cutscene("GunTutorialIntro", true);
         }
@@ -145,6 +143,7 @@ public static partial class Scenes
 
     static void Credits()
     {
+        Obj("GameSettings", null, typeof(GameSettings));
         StoryCamera();
         GameObject canvas = Obj("Canvas", null, typeof(RectTransform), typeof(Canvas));
         CreditsRoll roll = Obj("CreditsRoll", null, typeof(CreditsRoll)).GetComponent<CreditsRoll>();
@@ -269,8 +268,6 @@ public static partial class Scenes
 
             if (GameControls.player != null)
                 Report("player", ref wrecked, GameControls.player.WRECKED ? "down" : "up");
-            SallySmallBehaviour dbg = FindObjectOfType<SallySmallBehaviour>();
-            if (dbg != null && Engine.Frame % 30 == 0) Engine.Trace("DBG sally " + dbg.phys.POSITION + " " + dbg.scon.ANIMNAME + " v " + dbg.phys.VELOCITY);
         }
 
         static Transform Root(Transform t)
