@@ -51,8 +51,9 @@ public class SceneTransition : MonoBehaviour
         {
             opacity = Mathf.Max(0f, opacity - step);
         }
-        else if (opacity < 1f)
+        else
         {
+            // Also when the screen is still covered from the last load (a To in a scene's Start).
             opacity = Mathf.Min(1f, opacity + step);
             if (opacity >= 1f)
             {

@@ -45,11 +45,11 @@ public class CheatTests
         return Object.FindObjectsOfType<SpeakingInstanceBrain>().Length;
     }
 
-    // The player puts on the item lying at its feet.
+    // The player puts on an item spawned at its feet, ready to be taken (as the debug keys spawn them).
     static void PutOn(Runner r, string prefab)
     {
-        Object.Instantiate(Scenes.Prefabs[prefab]).transform.position = GameControls.player.POSITION;
-        r.Step(40);
+        PlayerItemSpawner.Spawn(GameControls.player.POSITION, Scenes.Prefabs[prefab]).GetComponent<CarryItem>().pickupCD.Stop();
+        r.Step(10);
     }
 
     [Fact]
@@ -110,8 +110,8 @@ public class CheatTests
         Assert.Equal(6, Captions());
     }
 
-    // Pajjama mode wants a head, infinite ammo a gun, skip level a generated level: without them
-    // nothing changes and nothing is announced.
+    // Pajjama mode wants a head, infinite ammo a gun, skip level a generated level (a plain level
+    // has none): without them nothing changes and nothing is announced.
     [Fact]
     public void CheatsRefuseWithoutWhatTheyNeedAndWorkWithIt()
     {
@@ -127,6 +127,13 @@ public class CheatTests
         Assert.Equal(at, p.POSITION);
         Assert.Equal(0, Captions());
 
+        r = Level();
+        p = GameControls.player;
+        cheats = r.Find<CheatCodes>();
+        cheats.ActivateCode("PAJJAMA MODE");
+        cheats.ActivateCode("@INFINITE_AMMO");
+        Assert.False(CheatBrain.PAJJAMMAMODE);
+        Assert.Equal(0, Captions());
         PutOn(r, "skullhead");
         PutOn(r, "rifle");
         cheats.ActivateCode("PAJJAMA MODE");
@@ -134,9 +141,10 @@ public class CheatTests
         Assert.True(CheatBrain.PAJJAMMAMODE);
         Assert.False(GameSettings.SETTINGS.screenshake);
         int ammo = p.gun.AMMO;
+        r.Step(20);
         r.Step(1, KeyCode.X);
-        r.Step(44);
-        Assert.True(r.Traced(" bullet from "));
+        r.Step(2);
+        Assert.NotNull(r.Find<Bullet>());
         Assert.Equal(ammo, p.gun.AMMO);
         Assert.Equal(2, Captions());
     }
@@ -211,6 +219,7 @@ public class CheatTests
         DebuggingOn(r);
         PutOn(r, "skullhead");
         PlayerHead head = p.head;
+        Assert.NotNull(head);
         Press(r, KeyCode.O);
         r.Step(10);
         Assert.True(head == null);

@@ -30,12 +30,12 @@ public class DailyTests
     // Walks out of the entry, then stands in the exit door until the next scene is in.
     static void ThroughTheDoor(Runner r)
     {
-        string scene = r.Scene;
+        int loads = r.Trace.FindAll(l => l.Contains(" scene ")).Count;
         r.Step(20, KeyCode.RightArrow);
         foreach (WorldSnakeDoorway d in Object.FindObjectsOfType<WorldSnakeDoorway>())
             if (!d.isbutt)
                 GameControls.player.POSITION = d.transform.position + Vector3.up * 0.5f;
-        for (int i = 0; i < 400 && r.Scene == scene; i++)
+        for (int i = 0; i < 400 && r.Trace.FindAll(l => l.Contains(" scene ")).Count == loads; i++)
             r.Step();
         r.Step(2);
     }
@@ -100,11 +100,8 @@ public class DailyTests
         r.Step(30);
         Assert.True(r.Traced("first daily!!!"));
         Assert.True(r.Traced("ScoreMenu/exit/Text: highscore"));
-        foreach (KeyCode k in new[] { KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.Return })
-        {
-            r.Step(1, k);
-            r.Step(5);
-        }
+        // Pressed itself: the daily score menu holds its selection on the removed restart button.
+        sm.exitbtn.GetPressed();
         for (int i = 0; i < 300 && r.Scene == "DailyIntro"; i++)
             r.Step();
         r.Step(2);

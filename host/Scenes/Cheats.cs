@@ -27,7 +27,7 @@ public static partial class Scenes
             Player p = GameControls.player;
             if (!debugging || p == null || StateSaver.inst == null) return;
             string now = "kills " + StateSaver.inst.killcount + ", runes " + StateSaver.RUNECOUNT
-                + ", player " + (p.life.DEAD ? "dead" : p.WRECKED ? "wrecked" : "up") + " at " + p.POSITION.x.ToString("0.0") + " " + p.POSITION.y.ToString("0.0")
+                + ", player " + (p.life.DEAD ? "dead" : p.WRECKED ? "wrecked" : "up")
                 + ", head " + (p.HASHEAD ? p.head.name : "none") + ", gun " + (p.HASGUN ? p.gun.name : "none")
                 + ", backpack " + (p.HASBACKPACK ? p.backpack.name : "none")
                 + ", " + FindObjectsOfType<CarryItem>().Length + " items, " + FindObjectsOfType<Loot>().Length + " loot"

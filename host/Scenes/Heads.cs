@@ -38,6 +38,15 @@ public static partial class Scenes
         Obj("Button", prompt.transform, typeof(SpriteRenderer), typeof(SCON));
 
         // A loose item is thrown off forward at its start, so the gear starts a unit behind.
+        // The brick head puts the gear back only if the gear's pickup waits have run out before the
+        // head's own Update that frame: here the gear is made first, so it updates first.
+        if (name == "brickhead")
+        {
+            Place(Prefabs["rifle"], -1f, 0.3f);
+            Place(PreBackpack(0), -1f, 0.3f);
+        }
+        if (name == "brickhead" || name == "ghosthead")
+            Obj("Thorns", null, typeof(Thorns)).transform.position = new Vector3(5f, 0.5f, 0f);
         if (name == "bigskullhead")
         {
             Place(PreHead(1), -1f, 0.3f);
@@ -45,19 +54,14 @@ public static partial class Scenes
         }
         else
             Place(PreHead(System.Array.IndexOf(HeadNames, name)), -1f, 0.3f);
-        if (name == "brickhead")
-        {
-            Place(Prefabs["rifle"], -1f, 0.3f);
-            Place(PreBackpack(0), -1f, 0.3f);
-            Obj("Thorns", null, typeof(Thorns)).transform.position = new Vector3(5f, 0.5f, 0f);
-        }
         Obj("HeadTracer", null, typeof(HeadTracer));
     }
 
-    // Thorns: hurt the player who comes within a unit, throwing it back the way it came.
+    // Thorns: hurt the player who comes within a unit, throwing it back the way it came; in the
+    // physics step, as a contact would.
     class Thorns : MonoBehaviour
     {
-        void Update()
+        void FixedUpdate()
         {
             Vector2 d = GameControls.player.POSITION - (Vector2)transform.position;
             if (d.magnitude < 1f)
@@ -82,6 +86,9 @@ public static partial class Scenes
             if (p.WRECKED != wrecked) Engine.Trace((wrecked = p.WRECKED) ? "player wrecked" : "player up again");
             if (!p.plat.GROUNDED && Engine.Frame % 5 == 0)
                 Engine.Trace("player in the air at " + V2(p.POSITION) + " speed " + V2(p.plat.VELOCITY));
+            BigSkullHead big = FindObjectOfType<BigSkullHead>();
+            if (big != null && !big.GetComponent<CarryItem>().ONPLAYER && Engine.Frame % 30 == 0)
+                Engine.Trace("camera at " + V2(Camera.main.transform.position) + ", big skull at " + V2(big.transform.position));
             foreach (Bullet b in FindObjectsOfType<Bullet>())
                 if (seen.Add(b)) Engine.Trace("bullet from " + V2(b.position) + " flying " + V2(b.velocity));
         }

@@ -41,6 +41,9 @@ public static partial class Scenes
         saver.GetComponent<StateSaver>().pre_player = PrePlayer();
         Obj("FlowTracer", null, typeof(FlowTracer));
         ScoreParts();
+        // The input prompt bubble (its button sprite a child) that the level's scripts show.
+        GameObject prompt = Obj("InputPrompt", null, typeof(InputPrompt));
+        Obj("Button", prompt.transform, typeof(SpriteRenderer), typeof(SCON));
         CheatParts();
         return Obj("Level", null, script);
     }

@@ -92,9 +92,9 @@ public static partial class Scenes
         if (type == FriendLand.LevelType.Death)
         {
             // Death's tree on the hill, the head waiting at its foot, and little Sally by it.
-            Obj("DeathTree", null, typeof(DeathTreeBase)).transform.position = new Vector3(40f, 10f, 0f);
-            UnityEngine.Object.Instantiate(PreHead(1), new Vector3(40f, 11f, 0f), Quaternion.identity);
-            UnityEngine.Object.Instantiate(SallyLittle(), new Vector3(30f, 10f, 0f), Quaternion.identity);
+            Obj("DeathTree", null, typeof(DeathTreeBase)).transform.position = new Vector3(60f, 7.6f, 0f);
+            UnityEngine.Object.Instantiate(PreHead(1), new Vector3(60f, 9f, 0f), Quaternion.identity);
+            UnityEngine.Object.Instantiate(SallyLittle(), new Vector3(50f, 12f, 0f), Quaternion.identity);
             level.AddComponent<SallyTreeMeetingBrain>().introPrefab = Cutscene("GunTutorialIntro", true);
         }
     }
@@ -204,13 +204,10 @@ public static partial class Scenes
         return brain;
     }
 
-    // The input prompt bubble (its button sprite a child) and the tutorial prompt, a logo whose
-    // letters are grouped by what they show.
+    // The tutorial prompt, a logo whose letters are grouped by what they show (the input prompt
+    // bubble is the level scene's).
     public static InputTutorialPrompt Prompts()
     {
-        GameObject prompt = Obj("InputPrompt", null, typeof(InputPrompt));
-        Obj("Button", prompt.transform, typeof(SpriteRenderer), typeof(SCON));
-
         GameObject tutorial = Obj("TutorialPrompt", null, typeof(LogoContainer), typeof(InputTutorialPrompt));
         LogoContainer lc = tutorial.GetComponent<LogoContainer>();
         lc.makeSounds = false;

@@ -1,0 +1,63 @@
+using UnityEngine;
+using Xunit;
+
+public class StoryTests
+{
+    static Runner Load(string scene, int frames = 30)
+    {
+        Runner r = new Runner(TestSetup.NewDataDir());
+        r.Load(scene);
+        r.Step(frames);
+        return r;
+    }
+
+    // The caption shows at once and stays its three seconds, then shrinks away and is gone.
+    [Fact]
+    public void ACaptionFromSayShowsAndGoesAfterItsTime()
+    {
+        Runner r = Load("SkullSally");
+        SpeakingBrain.Say("hello there", GameControls.player.scon);
+        r.Step(1);
+        Assert.True(r.Traced("SpeechCanvas/hello the...: hello there"));
+        r.Step(60 * 2);
+        GameObject caption = r.Find("SpeechCanvas/hello the...");
+        Assert.NotNull(caption);
+        Assert.True(caption.transform.localScale.x > 0.9f);
+        r.Step(60);
+        Assert.NotNull(r.Find("SpeechCanvas/hello the..."));
+        r.Step(30);
+        Assert.Null(r.Find("SpeechCanvas/hello the..."));
+    }
+
+    // The third empty-handed talk in range raises the head's maximum by one and fills it; the
+    // first two do not.
+    [Fact]
+    public void TalkingToSallyThreeTimesRaisesTheHeadsHealth()
+    {
+        Runner r = Load("CaveSally");
+        r.Step(2, KeyCode.RightArrow);
+        // Set down on the hill, 10 units before Sally, with a head to walk into.
+        GameControls.MovePlayer(new Vector2(22f, 12f));
+        PlayerItemSpawner.Spawn(GameControls.player.POSITION, PlayerItemSpawner.GetLockedHead(1), false);
+        r.Step(60);
+        for (int i = 0; i < 120 && !GameControls.player.HASHEAD; i++)
+            r.Step(1, KeyCode.RightArrow);
+        r.Step(30);
+        LifeShit life = GameControls.player.head.life;
+        int max = life.MAXHEALTH;
+        life.health = 1;
+        for (int talk = 0; talk < 2; talk++)
+        {
+            r.Step(1, KeyCode.X);
+            r.Step(20);
+        }
+        Assert.Equal(max, life.MAXHEALTH);
+        Assert.Equal(1, life.health);
+        r.Step(1, KeyCode.X);
+        r.Step(20);
+        Assert.Equal(max + 1, life.MAXHEALTH);
+        Assert.Equal(max + 1, life.health);
+        Assert.True(r.Traced("bubble"));
+        Assert.True(r.Traced("Sally's face"));
+    }
+}
