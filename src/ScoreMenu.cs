@@ -223,7 +223,7 @@ public class ScoreMenu : MonoBehaviour
                         if (continuebtn != null)
                             Destroy(continuebtn.gameObject); 
 
-                    menu.selectedIndex = 2;
+                    menu.selectedIndex = 4;
                     if (!firstdaily)
                         statementbtn.SetText(string.Empty);
                     else

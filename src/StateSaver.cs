@@ -403,7 +403,7 @@ public class StateSaver : MonoBehaviour
 	}
 	public static void SaveHighscore(LeaderboardEntry lb){
 		ES2.Save <LeaderboardEntry> (lb, HIGHSCOREFILE);
-		print ("saved local new highscore "+lb.score + ", restarts : "+ lb.retries  + ", time : "+GameControls.FormatTime(lb.score));
+		print ("saved local new highscore "+lb.score + ", restarts : "+ lb.retries  + ", time : "+GameControls.FormatTime(lb.time));
 	}
 	public static LeaderboardEntry MyScore(){
 		int[] sd = ScoreDetails ();

@@ -80,23 +80,29 @@ public class HeadTests
         Assert.False(p.HASHEAD || p.HASGUN || p.HASBACKPACK);
     }
 
+    // Walks right until the player is knocked down (the thorns ahead) or has the head again.
+    static void WalkUntil(Runner r, System.Func<bool> done)
+    {
+        int end = r.Frame + 200;
+        while (!done() && r.Frame < end)
+            r.Step(1, KeyCode.RightArrow);
+    }
+
     [Fact]
     public void TheGhostHeadTakesTwoHitsToBreak()
     {
         Runner r = Worn<GhostHead>("ghosthead");
         Player p = GameControls.player;
         PlayerHead head = p.head;
-        p.Hurt(Vector2.right);
+        WalkUntil(r, () => p.WRECKED);
         Assert.Equal(1, head.life.health);
         Assert.False(p.HASHEAD);
 
-        r.Step(70);
+        r.Step(60);
         r.Step(1, KeyCode.Space);
         Assert.False(p.WRECKED);
-        head.item.physics.POSITION = p.POSITION;
-        r.Step(5);
-        Assert.Same(head, p.head);
-        p.Hurt(Vector2.right);
+        WalkUntil(r, () => p.head == head);
+        WalkUntil(r, () => p.WRECKED);
         r.Step(1);
         Assert.True(head == null);
         Assert.False(p.HASHEAD);

@@ -60,4 +60,41 @@ public class StoryTests
         Assert.True(r.Traced("bubble"));
         Assert.True(r.Traced("Sally's face"));
     }
+
+    // Move after seven seconds held in the entry; jump in the pit before the wall; shoot once armed
+    // with enemies in view; reload with a backpack and the gun no longer full.
+    [Fact]
+    public void TheTutorialShowsEachPromptWhenItsRuleSays()
+    {
+        Runner r = Load("GunTutorial", 60 * 6 + 30);
+        Assert.False(r.Traced("tutorial prompt movement"));
+        r.Step(60);
+        Assert.True(r.Traced("tutorial prompt movement"));
+
+        r.Step(2, KeyCode.RightArrow);
+        GameControls.MovePlayer(new Vector2(20f, 1f));
+        r.Step(60);
+        Assert.False(r.Traced("tutorial prompt jump"));
+        GameControls.MovePlayer(new Vector2(28f, 1f));
+        r.Step(10);
+        Assert.True(r.Traced("tutorial prompt jump"));
+        Assert.True(r.Traced("input prompt A"));
+
+        // Runes to buy the gun and the backpack at their altars.
+        StateSaver.inst.runecount = 6;
+        foreach (SellAltar a in Object.FindObjectsOfType<SellAltar>())
+        {
+            GameControls.MovePlayer(a.transform.position + Vector3.up * 0.5f);
+            r.Step(10);
+            r.Step(1, KeyCode.C);
+            r.Step(30);
+        }
+        Assert.True(GameControls.player.HASGUN && GameControls.player.HASBACKPACK);
+        Assert.True(r.Traced("tutorial prompt shoot"));
+        Assert.True(r.Traced("input prompt X"));
+        Assert.False(r.Traced("tutorial prompt reload"));
+        r.Step(1, KeyCode.X);
+        r.Step(10);
+        Assert.True(r.Traced("tutorial prompt reload"));
+    }
 }

@@ -86,9 +86,11 @@ public static partial class Scenes
             if (p.WRECKED != wrecked) Engine.Trace((wrecked = p.WRECKED) ? "player wrecked" : "player up again");
             if (!p.plat.GROUNDED && Engine.Frame % 5 == 0)
                 Engine.Trace("player in the air at " + V2(p.POSITION) + " speed " + V2(p.plat.VELOCITY));
-            BigSkullHead big = FindObjectOfType<BigSkullHead>();
-            if (big != null && !big.GetComponent<CarryItem>().ONPLAYER && Engine.Frame % 30 == 0)
-                Engine.Trace("camera at " + V2(Camera.main.transform.position) + ", big skull at " + V2(big.transform.position));
+            if (Engine.Frame % 30 == 0)
+                foreach (PlayerHead h in FindObjectsOfType<PlayerHead>())
+                    if (!h.item.ONPLAYER)
+                        Engine.Trace(h.name + " loose at " + V2(h.transform.position)
+                            + (h.GetComponent<BigSkullHead>() != null ? ", camera at " + V2(Camera.main.transform.position) : ""));
             foreach (Bullet b in FindObjectsOfType<Bullet>())
                 if (seen.Add(b)) Engine.Trace("bullet from " + V2(b.position) + " flying " + V2(b.velocity));
         }

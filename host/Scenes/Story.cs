@@ -70,7 +70,8 @@ public static partial class Scenes
     static void IntroDrop()
     {
         StoryLevel(typeof(IntroDropLevel), true);
-        UnityEngine.Object.Instantiate(SallyLittle(), new Vector3(14f, 20f, 0f), Quaternion.identity);
+        // Little Sally waits beside where the player falls.
+        UnityEngine.Object.Instantiate(SallyLittle(), new Vector3(11f, 3f, 0f), Quaternion.identity);
     }
 
     static void Friend(FriendLand.LevelType type)
