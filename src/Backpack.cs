@@ -17,9 +17,17 @@ public class Backpack : MonoBehaviour
 
     void Start()
     {
+        item.OnBeforePickup += BeforeWorn;
         item.OnPickup += Worn;
         item.OnDrop += TakenOff;
         item.OnHurtDrop += TakenOff;
+    }
+
+    // A backpack already carried is swapped for this one only with the reload press.
+    void BeforeWorn()
+    {
+        if (item.player.HASBACKPACK)
+            item.player.SwapOrRefuse(item, item.player.backpack.item);
     }
 
     void Worn()

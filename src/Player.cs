@@ -208,6 +208,24 @@ public class Player : MonoBehaviour
     /// <summary>
     /// Stands the player back up after being wrecked or brought back to life.
     /// </summary>
+    /// <summary>
+    /// Meeting item while carrying held of its kind: with the reload press held drops and item is
+    /// taken, as a gun is; otherwise item stays and the reload prompt shows.
+    /// </summary>
+    public void SwapOrRefuse(CarryItem item, CarryItem held)
+    {
+        if (ALLOWPICKUP)
+        {
+            pickedSomethingUp = true;
+            held.Drop();
+        }
+        else
+        {
+            item.PreventPickup();
+            GameControls.ShowInputPromptReload(item.physics.POSITION);
+        }
+    }
+
     public void OnYourFeet()
     {
         WRECKED = false;

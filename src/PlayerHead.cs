@@ -29,9 +29,17 @@ public class PlayerHead : MonoBehaviour
     void Start()
     {
         life.OnDeath += Break;
+        item.OnBeforePickup += BeforeWorn;
         item.OnPickup += Worn;
         item.OnDrop += TakenOff;
         item.OnHurtDrop += TakenOff;
+    }
+
+    // A head already worn is swapped for this one only with the reload press.
+    void BeforeWorn()
+    {
+        if (item.player.HASHEAD)
+            item.player.SwapOrRefuse(item, item.player.head.item);
     }
 
     void Worn()

@@ -19,6 +19,14 @@ public class HeadTests
         return r.Trace.FindAll(l => l.Contains(" bullet from ")).Count;
     }
 
+    // Walks right until the player is knocked down (the thorns ahead) or has the head again.
+    static void WalkUntil(Runner r, System.Func<bool> done)
+    {
+        int end = r.Frame + 200;
+        while (!done() && r.Frame < end)
+            r.Step(1, KeyCode.RightArrow);
+    }
+
     [Fact]
     public void TheAntHeadHoversWhileJumpIsHeldInTheAir()
     {
@@ -64,8 +72,7 @@ public class HeadTests
         Backpack backpack = p.backpack;
         Assert.NotNull(gun);
         Assert.NotNull(backpack);
-        while (!p.WRECKED && r.Frame < 200)
-            r.Step(1, KeyCode.RightArrow);
+        WalkUntil(r, () => p.WRECKED);
         Assert.False(p.HASHEAD || p.HASGUN || p.HASBACKPACK);
         r.Step(40);
         Assert.True(p.WRECKED);
@@ -78,14 +85,6 @@ public class HeadTests
         Assert.True(p.life.DEAD);
         r.Step(60);
         Assert.False(p.HASHEAD || p.HASGUN || p.HASBACKPACK);
-    }
-
-    // Walks right until the player is knocked down (the thorns ahead) or has the head again.
-    static void WalkUntil(Runner r, System.Func<bool> done)
-    {
-        int end = r.Frame + 200;
-        while (!done() && r.Frame < end)
-            r.Step(1, KeyCode.RightArrow);
     }
 
     [Fact]

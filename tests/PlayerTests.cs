@@ -71,4 +71,23 @@ public class PlayerTests
         p.Hurt(Vector2.right);
         Assert.Equal(life - 1, head.GetComponent<PlayerHead>().life.health);
     }
+
+    [Fact]
+    public void ASecondHeadIsRefusedAndTakenOnlyWithTheReloadPress()
+    {
+        Runner r = Ground();
+        Player p = GameControls.player;
+        Scenes.ItemSpawner();
+        GameObject first = Object.Instantiate(Scenes.PreHead(1));
+        first.transform.position = p.POSITION + new Vector2(-1f, -0.1f);
+        r.Step(60);
+        GameObject second = Object.Instantiate(Scenes.PreHead(2));
+        second.transform.position = p.POSITION + new Vector2(-1f, -0.1f);
+        r.Step(60);
+        Assert.Same(first.GetComponent<PlayerHead>(), p.head);
+        r.Step(5, KeyCode.C);
+        r.Step(30);
+        Assert.Same(second.GetComponent<PlayerHead>(), p.head);
+        Assert.False(first.GetComponent<CarryItem>().ONPLAYER);
+    }
 }

@@ -11,6 +11,32 @@ public class StoryTests
         return r;
     }
 
+    // Lying wrecked, a jump is only a hop until Sally, swimming by, is happy; then it stands the
+    // player up, and upright past x = 50 the next scene loads.
+    [Fact]
+    public void TheIntroLetsThePlayerUpOnceSallyIsHappyAndWalkingOnLoadsTheNextScene()
+    {
+        Runner r = Load("IntroDrop", 80);
+        Player p = GameControls.player;
+        Assert.True(p.WRECKED && p.plat.GROUNDED);
+        Assert.True(r.Traced("bubble question from sallyLittle"));
+        Assert.False(r.Traced("bubble happy"));
+        r.Step(1, KeyCode.Z);
+        r.Step(5);
+        Assert.True(p.WRECKED);
+        Assert.True(r.Traced("bubble happy from sallyLittle"));
+        r.Step(60);
+        r.Step(1, KeyCode.Z);
+        r.Step(5);
+        Assert.False(p.WRECKED);
+        r.Step(60, KeyCode.RightArrow);
+        Assert.Equal("IntroDrop", r.Scene);
+        // The rooms end at x = 30 here: set down past x = 50 to walk on.
+        GameControls.MovePlayer(new Vector2(51f, 1f));
+        r.Step(60, KeyCode.RightArrow);
+        Assert.Equal("Intro", r.Scene);
+    }
+
     // The caption shows at once and stays its three seconds, then shrinks away and is gone.
     [Fact]
     public void ACaptionFromSayShowsAndGoesAfterItsTime()

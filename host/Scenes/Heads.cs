@@ -1,9 +1,11 @@
 // The heads' scenes "heads-NAME" (anthead, gunhead, brickhead, ghosthead, bigskullhead; "heads" is
 // the ant head): the loot scene's run state, the plain ground with the player, the item spawner
 // and the input prompt, and the head NAME at the player's feet. The brick head's scene adds a rifle
-// and a backpack at the feet and spikes ahead; the big skull's lies ahead, out of reach. A host-side
-// tracer writes the gear the player carries, the heads' life, the player wrecked and up again, the
-// player's height while in the air, each bullet fired and the camera taken.
+// and a backpack at the feet; the brick and ghost heads' scenes have thorns ahead (x 5); in the big
+// skull's the skull head lies at the feet and the big skull ahead (x 6). "bigskullhead" is the big
+// skull's prefab (no item the spawner hands out). A host-side tracer writes the gear the player
+// carries with the head's life, the player wrecked and up again, the player in the air, the loose
+// heads (the camera beside the big skull) and each bullet fired.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -18,7 +20,7 @@ public static partial class Scenes
             Engine.RegisterScene("heads-" + n, () => Heads(n));
     }
 
-    // The big skull is no item the spawner hands out: a head of its own, its collider on a child.
+    // The big skull: a head of its own, its collider on a child.
     public static GameObject PreBigSkull()
     {
         GameObject g;
@@ -37,8 +39,8 @@ public static partial class Scenes
         GameObject prompt = Obj("InputPrompt", null, typeof(InputPrompt));
         Obj("Button", prompt.transform, typeof(SpriteRenderer), typeof(SCON));
 
-        // A loose item is thrown off forward at its start, so the gear starts a unit behind.
-        // The brick head puts the gear back only if the gear's pickup waits have run out before the
+        // A loose item is thrown off forward at its start, so the gear starts a unit behind. The
+        // brick head puts the gear back only if the gear's pickup waits have run out before the
         // head's own Update that frame: here the gear is made first, so it updates first.
         if (name == "brickhead")
         {

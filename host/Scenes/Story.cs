@@ -71,7 +71,7 @@ public static partial class Scenes
     {
         StoryLevel(typeof(IntroDropLevel), true);
         // Little Sally waits beside where the player falls.
-        UnityEngine.Object.Instantiate(SallyLittle(), new Vector3(11f, 3f, 0f), Quaternion.identity);
+        UnityEngine.Object.Instantiate(SallyLittle(), new Vector3(14f, 1f, 0f), Quaternion.identity);
     }
 
     static void Friend(FriendLand.LevelType type)
