@@ -1,15 +1,16 @@
-// The story scenes. "IntroDrop": IntroDropLevel's rooms with little Sally, the player lying wrecked
-// until she is happy; walking on leads to "Intro". FriendLand's ring of ground, a scene for each
-// LevelType: "Intro" and "IntroSally" (Intro, with FriendLandIntro carrying the player, the
-// cutscene and the flower field), "MeetingSally" (Meeting, with FriendLandIntro), "DeadLand" (Death:
-// Death's tree with the head, little Sally and SallyTreeMeetingBrain, which leads to the gun
-// tutorial), "CaveSally" and "RobotSally" (Sally with her face and SallyMeetingBrain), "DownSally"
-// (dead Sally held by Death), "SpaceSally" and "SkullSally". "GunTutorial": SallyTutorialLevel's
-// course; its exit "afterTutorial" starts the run. "Credits": the credits lines rolling up the
-// screen, each a CreditsText with its ButtonWobble, then the menu. Each story level is the common
-// generated level's scene (GeneratedLevel) with SpeakingBrain's caption canvas, the input prompt
-// bubble and the tutorial prompt. A host-side tracer writes what the story shows that is not text:
-// the prompts, the speech bubbles, Sally's face and the player going down and getting up.
+// The story scenes. "IntroDrop": IntroDropLevel's rooms with little Sally beside the player, who
+// lies wrecked until she is happy; walking on leads to "Intro". FriendLand's ring of ground, a scene
+// for each LevelType: "Intro" and "IntroSally" (Intro, with FriendLandIntro, the cutscene manager
+// and its image, and the flower field), "MeetingSally" (Meeting, with FriendLandIntro), "DeadLand"
+// (Death: an entry, Death's tree with the head at its foot, little Sally and SallyTreeMeetingBrain,
+// which leads to the gun tutorial with a cutscene), "CaveSally" and "RobotSally" (Sally with her
+// face and SallyMeetingBrain), "DownSally" (dead Sally held by Death), "SpaceSally" and "SkullSally"
+// (an entry). "GunTutorial": SallyTutorialLevel's course; its exit "afterTutorial" starts the run.
+// "Credits": the credits lines rolling up the screen, each a CreditsText with its ButtonWobble, then
+// the menu. Each story level is the common level scene (Level, which holds the input prompt and
+// SpeakingBrain's captions) with the level kit and the tutorial prompt. A host-side tracer writes
+// what the story shows that is not text: the prompts, the speech bubbles, Sally's face and the
+// player going down and getting up.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -38,8 +39,8 @@ public static partial class Scenes
 
     // A story level: the common level scene holding the script, with the level kit (the generated
     // levels' whole kit when the script builds from chunks: FriendLand and the tutorial draw their
-    // own ground, and a LevelChunks would set the camera's borders), the captions and the prompts,
-    // and the dressing the story asks for that the levels' dressing leaves out.
+    // own ground, and a LevelChunks would set the camera's borders), the tutorial prompt, the
+    // dressing the story asks for that the levels' dressing leaves out, and the story's tracer.
     static GameObject StoryLevel(Type script, bool chunks = false)
     {
         GameObject level;
@@ -62,8 +63,8 @@ public static partial class Scenes
         d.twinklestar = Blank("twinklestar");
         d.gravestone = Blank("gravestone");
         d.sallyball = Blank("sallyball", typeof(CircleCollider2D), typeof(FlickeringColor), typeof(PhysicsObject));
-        Speech();
         Prompts();
+        Obj("StoryTracer", null, typeof(StoryTracer));
         return level;
     }
 
@@ -90,6 +91,9 @@ public static partial class Scenes
             Cutscene("Cutscene", false);
             Obj("IntroLevel", null, typeof(IntroLevel));
         }
+        // Death's and Skull's land place no player: it comes in by an entry at the start.
+        if (type == FriendLand.LevelType.Death || type == FriendLand.LevelType.Skull)
+            Door(new Vector2(-1f, 0.5f), null);
         if (type == FriendLand.LevelType.Death)
         {
             // Death's tree on the hill, the head waiting at its foot, and little Sally by it.
@@ -225,7 +229,6 @@ public static partial class Scenes
                 list.Add(l.GetComponent<LogoLetter>());
             }
         }
-        Obj("StoryTracer", null, typeof(StoryTracer));
         return tut;
     }
 
@@ -252,7 +255,7 @@ public static partial class Scenes
 
             foreach (SpeechSubjectBubble b in FindObjectsOfType<SpeechSubjectBubble>())
                 if (bubbles.Add(b.GetInstanceID()))
-                    Engine.Trace("bubble " + (b.subject != null ? b.subject.name : b.type.ToString())
+                    Engine.Trace("bubble " + (b.subject != null ? Root(b.subject.transform).name : b.type.ToString())
                         + (b.speaker != null ? " from " + Root(b.speaker.transform).name : ""));
 
             foreach (WhaleFace f in FindObjectsOfType<WhaleFace>())
