@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// A boss of the cave boss level: an enemy (enemy) whose life the level watches, crying out when
 /// it is hurt and when it dies. Once it notices the player (within reach, out of the entry) it
-/// flies at them, slowing while stunned by a hit; a touch is its attack and hurts the player. It
+/// flies at them, halting while a hit stuns it; a touch is its attack and hurts the player. It
 /// thuds when it bumps the level.
 /// </summary>
 [RequireComponent(typeof(EnemyBrain))]
@@ -11,7 +11,7 @@ using UnityEngine;
 public class CaveBoss : MonoBehaviour {
 
     public EnemyBrain enemy;
-    public float speed = 3f, reach = 8f;
+    public float speed = 2.5f, reach = 5f;
 
     PhysicsObject phys;
     SoundEffectsBank sfx;
@@ -36,8 +36,12 @@ public class CaveBoss : MonoBehaviour {
             aggro = true;
             sfx.CaveBossAggro();
         }
+        if (enemy.life.STUNNED) {
+            phys.VELOCITY = Vector2.zero;
+            return;
+        }
         Vector2 dir = (GameControls.player.POSITION - enemy.POSITION).normalized;
-        phys.VELOCITY = Vector2.Lerp(phys.VELOCITY, enemy.life.STUNNED ? Vector2.zero : dir * speed, 2f * Time.deltaTime);
+        phys.VELOCITY = Vector2.Lerp(phys.VELOCITY, dir * speed, 2f * Time.deltaTime);
         bool touch = GameControls.OnPlayer(gameObject, 1f);
         if (touch && !touching)
             sfx.CaveBossAttack();

@@ -40,6 +40,28 @@ public class BossTests
     }
 
     [Fact]
+    public void ACaveBossWaitsOutTheEntryThenFliesAtThePlayerAndItsTouchWrecksThem()
+    {
+        Runner r = Load("CaveBossLevel", 60);
+        CaveBoss[] bosses = Object.FindObjectsOfType<CaveBoss>();
+        Vector2 start = bosses[0].enemy.POSITION;
+        r.Step(60);
+        Assert.Equal(start, bosses[0].enemy.POSITION);
+        foreach (CaveBoss b in bosses)
+            b.reach = 0f;
+        r.Step(1, KeyCode.RightArrow);
+        r.Step(60);
+        bosses[0].reach = 5f;
+        bosses[0].GetComponent<PhysicsObject>().POSITION = GameControls.player.POSITION + new Vector2(1f, 2.5f);
+        float far = bosses[0].enemy.DistanceToPlayer();
+        r.Step(20);
+        Assert.True(bosses[0].enemy.DistanceToPlayer() < far);
+        for (int i = 0; i < 240 && !GameControls.player.WRECKED; i++)
+            r.Step(1);
+        Assert.True(GameControls.player.WRECKED);
+    }
+
+    [Fact]
     public void SnakesChaseOncePastTheEdgeAndTheLevelEndsWithThemDead()
     {
         Runner r = Load("DownWorldBoss", 60);

@@ -90,16 +90,24 @@ public static partial class Scenes
         life.health = health;
     }
 
-    // Bosses and snakes left, the snakes chasing and staying above, each exit's state, the time scale.
+    // Every 10 frames the live bosses' places and health, when changed. Bosses and snakes left,
+    // the snakes chasing and staying above, each exit's state, the time scale.
     class BossTracer : MonoBehaviour
     {
-        string last;
+        string last, lastAt;
 
         void LateUpdate()
         {
             int bosses = 0, snakes = 0, chasing = 0, above = 0;
+            string at = "";
             foreach (CaveBoss b in FindObjectsOfType<CaveBoss>())
-                if (!b.enemy.life.DEAD) bosses++;
+                if (!b.enemy.life.DEAD)
+                {
+                    bosses++;
+                    at += " " + b.enemy.POSITION.x.ToString("0.0") + " " + b.enemy.POSITION.y.ToString("0.0") + " (" + b.enemy.life.health + "),";
+                }
+            if (Engine.Frame % 10 == 0 && at != lastAt && at != "") Engine.Trace("bosses at" + at.TrimEnd(','));
+            if (Engine.Frame % 10 == 0) lastAt = at;
             foreach (ChaserSnake s in FindObjectsOfType<ChaserSnake>())
             {
                 snakes++;
