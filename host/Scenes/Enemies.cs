@@ -30,10 +30,7 @@ public static partial class Scenes
 
     static void Enemies()
     {
-        Obj("GameControls", null, typeof(GameControls));
-        // The run's tracker keeps its combo and the colour scheme with it across levels.
-        GameObject saver = Obj("StateSaver", null, typeof(ColorSchemeManager), typeof(ComboCounter), typeof(StateSaver));
-        saver.GetComponent<StateSaver>().spawnPlayer = false;
+        // The ground holds the run's tracker, with its combo and the colour scheme.
         Ground();
         Player player = Object.FindObjectOfType<Player>();
         if (player.GetComponent<DeathEffect>() == null)

@@ -70,11 +70,8 @@ public static partial class Scenes
 
     static void Guns(string name)
     {
-        Obj("ColorScheme", null, typeof(ColorSchemeManager));
-        Obj("GameControls", null, typeof(GameControls));
+        // The ground's run tracker counts the shots and reloads.
         Ground();
-        // The run's tracker counts the shots and reloads; the ground has made the player already.
-        Obj("StateSaver", null, typeof(ComboCounter), typeof(StateSaver)).GetComponent<StateSaver>().spawnPlayer = false;
 
         // The guns' unlocks go through the item spawner: its gun list holds the six guns in its
         // order; the heads' and backpacks' slots stay empty here.

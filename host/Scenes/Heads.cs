@@ -32,8 +32,6 @@ public static partial class Scenes
 
     static void Heads(string name)
     {
-        Obj("GameControls", null, typeof(GameControls));
-        Obj("StateSaver", null, typeof(ColorSchemeManager), typeof(ComboCounter), typeof(StateSaver)).GetComponent<StateSaver>().spawnPlayer = false;
         Ground();
         ItemSpawner();
         GameObject prompt = Obj("InputPrompt", null, typeof(InputPrompt));

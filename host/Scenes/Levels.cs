@@ -47,12 +47,7 @@ public static partial class Scenes
             CurrentLevelCounter.DIFFICULTY = 1;
         GameObject level = Level(typeof(LevelChunks), typeof(LevelBuilder), typeof(DressingSpawner),
             typeof(LevelGenHelper), typeof(RoomDecorator), script);
-        Dress(level.GetComponent<DressingSpawner>());
-        ItemSpawner();
-        RoomDecorator rd = level.GetComponent<RoomDecorator>();
-        rd.headTomb = PreAltar("headtomb");
-        rd.gunAltar = PreAltar("gunaltar");
-        rd.backPackRack = PreAltar("backpackrack");
+        LevelKit(level);
         if (script == typeof(Hellven))
         {
             GameObject water = Obj("Water", null, typeof(WaterBody));
@@ -70,6 +65,17 @@ public static partial class Scenes
     }
 
     // The dressing's prefabs.
+    // The level object's dressing prefabs, the item spawner and the room decorator's altars.
+    static void LevelKit(GameObject level)
+    {
+        Dress(level.GetComponent<DressingSpawner>());
+        ItemSpawner();
+        RoomDecorator rd = level.GetComponent<RoomDecorator>();
+        rd.headTomb = PreAltar("headtomb");
+        rd.gunAltar = PreAltar("gunaltar");
+        rd.backPackRack = PreAltar("backpackrack");
+    }
+
     static void Dress(DressingSpawner d)
     {
         d.door = DoorPrefab();

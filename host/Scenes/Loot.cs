@@ -179,8 +179,6 @@ public static partial class Scenes
     // (15) and the merchant (20).
     static void LootScene()
     {
-        Obj("GameControls", null, typeof(GameControls));
-        Obj("StateSaver", null, typeof(ColorSchemeManager), typeof(ComboCounter), typeof(StateSaver)).GetComponent<StateSaver>().spawnPlayer = false;
         Ground();
         ItemSpawner();
         DressLoot(Obj("DressingSpawner", null, typeof(DressingSpawner)).GetComponent<DressingSpawner>());

@@ -51,12 +51,7 @@ public static partial class Scenes
         else
         {
             level = Level(typeof(LevelBuilder), typeof(DressingSpawner), typeof(RoomDecorator), script);
-            Dress(level.GetComponent<DressingSpawner>());
-            ItemSpawner();
-            RoomDecorator rd = level.GetComponent<RoomDecorator>();
-            rd.headTomb = PreAltar("headtomb");
-            rd.gunAltar = PreAltar("gunaltar");
-            rd.backPackRack = PreAltar("backpackrack");
+            LevelKit(level);
             Obj("Tracer", null, typeof(MotionTracer));
         }
         DressingSpawner d = level.GetComponent<DressingSpawner>();
