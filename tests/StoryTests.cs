@@ -12,7 +12,7 @@ public class StoryTests
     }
 
     // Lying wrecked, a jump is only a hop until Sally, swimming by, is happy; then it stands the
-    // player up, and upright past x = 50 the next scene loads.
+    // player up, and upright past x = 25, over the raised middle room, the next scene loads.
     [Fact]
     public void TheIntroLetsThePlayerUpOnceSallyIsHappyAndWalkingOnLoadsTheNextScene()
     {
@@ -29,11 +29,10 @@ public class StoryTests
         r.Step(1, KeyCode.Z);
         r.Step(5);
         Assert.False(p.WRECKED);
-        r.Step(60, KeyCode.RightArrow);
+        r.Step(40, KeyCode.RightArrow);
         Assert.Equal("IntroDrop", r.Scene);
-        // The rooms end at x = 30 here: set down past x = 50 to walk on.
-        GameControls.MovePlayer(new Vector2(51f, 1f));
-        r.Step(60, KeyCode.RightArrow);
+        r.Step(15, KeyCode.RightArrow, KeyCode.Z);
+        r.Step(150, KeyCode.RightArrow);
         Assert.Equal("Intro", r.Scene);
     }
 
