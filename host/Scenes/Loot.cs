@@ -79,12 +79,14 @@ public static partial class Scenes
         return g;
     }
 
-    // An altar: its item is held at the carry point above it.
+    // An altar: a body that settles on the ground where it is set down; its item is held at the
+    // carry point above it.
     public static GameObject PreAltar(string name = "altar")
     {
         GameObject g;
         if (Prefabs.TryGetValue(name, out g)) return g;
-        g = Prefab(name, typeof(SellAltar));
+        g = Prefab(name, typeof(CircleCollider2D), typeof(PhysicsObject), typeof(SellAltar));
+        g.GetComponent<CircleCollider2D>().radius = 0.5f;
         GameObject carry = Obj("Carry", g.transform);
         carry.transform.localPosition = new Vector3(0f, 1.2f, 0f);
         g.GetComponent<SellAltar>().carryTrans = carry.transform;
