@@ -34,9 +34,7 @@ public static partial class Scenes
             wall.GetComponent<SurfaceBrain>().surfacenormal = new Vector2(-side, 0f);
         }
 
-        GameObject cam = Obj("Main Camera", null, typeof(Camera), typeof(CAM), typeof(CameraBrain));
-        cam.tag = "MainCamera";
-        cam.transform.position = new Vector3(0f, 0f, -10f);
+        MainCamera(typeof(Camera), typeof(CAM), typeof(CameraBrain));
 
         Object.Instantiate(PrePlayer());
 

@@ -12,10 +12,7 @@ public static partial class Scenes
         StateSaver saver = Obj("StateSaver", null, typeof(ColorSchemeManager), typeof(ComboCounter), typeof(StateSaver)).GetComponent<StateSaver>();
         saver.spawnPlayer = false;
 
-        GameObject cam = Obj("Main Camera", null, typeof(Camera));
-        cam.tag = "MainCamera";
-        cam.transform.position = new Vector3(0f, 0f, -10f);
-        cam.GetComponent<Camera>().orthographicSize = 5f;
+        MainCamera(typeof(Camera)).GetComponent<Camera>().orthographicSize = 5f;
 
         GameControls god = Obj("GameControls", null, typeof(GameControls)).GetComponent<GameControls>();
         god.canpause = false;

@@ -21,9 +21,7 @@ public static partial class Scenes
     // Every level scene's objects; the level object, holding script, is handed back.
     public static GameObject Level(params Type[] script)
     {
-        GameObject cam = Obj("Main Camera", null, typeof(Camera), typeof(CAM), typeof(CameraBrain));
-        cam.tag = "MainCamera";
-        cam.transform.position = new Vector3(0f, 0f, -10f);
+        MainCamera(typeof(Camera), typeof(CAM), typeof(CameraBrain));
 
         GameObject settings = Obj("Settings", null, typeof(GameSettings), typeof(LevelSettings));
         settings.GetComponent<GameSettings>().surfacemask = 1 << SurfaceLayer;

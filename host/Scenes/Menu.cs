@@ -9,12 +9,7 @@ public static partial class Scenes
 {
     static void Menu()
     {
-        GameObject cam = Obj("Main Camera", null, typeof(Camera));
-        cam.tag = "MainCamera";
-        cam.transform.position = new Vector3(0f, 0f, -10f);
-        Camera c = cam.GetComponent<Camera>();
-        c.backgroundColor = new Color(0.1f, 0.09f, 0.12f, 1f);
-        c.orthographicSize = 5f;
+        DuskCamera().orthographicSize = 5f;
 
         // The menu scene runs paused, with no unpausing: the menus take input only while paused.
         GameControls god = Obj("GameControls", null, typeof(GameControls)).GetComponent<GameControls>();

@@ -37,6 +37,23 @@ public static partial class Scenes
         return go;
     }
 
+    // The scene's main camera at z -10, with its components.
+    public static GameObject MainCamera(params Type[] components)
+    {
+        GameObject cam = Obj("Main Camera", null, components);
+        cam.tag = "MainCamera";
+        cam.transform.position = new Vector3(0f, 0f, -10f);
+        return cam;
+    }
+
+    // The plain camera of the screens that are not levels, on their dusk background.
+    static Camera DuskCamera()
+    {
+        Camera c = MainCamera(typeof(Camera)).GetComponent<Camera>();
+        c.backgroundColor = new Color(0.1f, 0.09f, 0.12f, 1f);
+        return c;
+    }
+
     // A prefab asset: never runs itself; Instantiate copies it. Children: Obj(name, prefab.transform, ...).
     public static GameObject Prefab(string name, params Type[] components)
     {

@@ -8,12 +8,7 @@ public static partial class Scenes
     static void Splash()
     {
         Obj("GameSettings", null, typeof(GameSettings));
-        GameObject cam = Obj("Main Camera", null, typeof(Camera));
-        cam.tag = "MainCamera";
-        cam.transform.position = new Vector3(0f, 0f, -10f);
-        Camera c = cam.GetComponent<Camera>();
-        c.backgroundColor = new Color(0.1f, 0.09f, 0.12f, 1f);
-        c.orthographicSize = 5f;
+        DuskCamera().orthographicSize = 5f;
 
         GameObject canvas = Obj("Canvas", null, typeof(Canvas));
         Text top = Obj("TopText", canvas.transform, typeof(Text)).GetComponent<Text>();

@@ -144,7 +144,7 @@ public static partial class Scenes
     static void Credits()
     {
         Obj("GameSettings", null, typeof(GameSettings));
-        StoryCamera();
+        DuskCamera();
         GameObject canvas = Obj("Canvas", null, typeof(RectTransform), typeof(Canvas));
         CreditsRoll roll = Obj("CreditsRoll", null, typeof(CreditsRoll)).GetComponent<CreditsRoll>();
         foreach (string line in CreditLines)
@@ -157,16 +157,6 @@ public static partial class Scenes
 
     // Titles are marked with #.
     static readonly string[] CreditLines = { "#credits", "#code", "the team", "#art", "the team", "#music", "the team", "#sound", "the team", "#thanks for playing" };
-
-    static Camera StoryCamera()
-    {
-        GameObject cam = Obj("Main Camera", null, typeof(Camera));
-        cam.tag = "MainCamera";
-        cam.transform.position = new Vector3(0f, 0f, -10f);
-        Camera c = cam.GetComponent<Camera>();
-        c.backgroundColor = new Color(0.1f, 0.09f, 0.12f, 1f);
-        return c;
-    }
 
     // Gives each line its place, a line a second apart from the bottom of the screen, and moves
     // their shared time on; once the last line is above the screen the menu loads.
