@@ -68,11 +68,12 @@ public class GameControls : MonoBehaviour
     }
 
     /// <summary>
-    /// A new run from the first level, its stats cleared.
+    /// A new run from the first level, or in showcase mode from a world of the pool, its stats
+    /// cleared.
     /// </summary>
     public void NewGame()
     {
-        CurrentLevelCounter.StartNewGame("none", true);
+        CurrentLevelCounter.StartNewGame(GameSettings.SHOWCASING ? GameSettings.ShowcaseLevel() : "none", true);
     }
 
     /// <summary>

@@ -66,4 +66,23 @@ public class GameSettings : MonoBehaviour
         ES2.Save(controlLayout, "controlLayout");
         ES2.Save(hudPushIn, "hudPushIn");
     }
+
+    /// <summary>
+    /// A random world of the showcase pool, its first SHOWCASELEVELS of Cave, RobotLands,
+    /// DownWorld and FartWorld; a new showcase game starts there.
+    /// </summary>
+    public static string ShowcaseLevel()
+    {
+        string lvl = "a level that will be loaded will go in this string yo";
+        int rand = Random.Range(0, SHOWCASELEVELS);
+        if (rand == 0)
+            lvl = "whatever bruv";
+        if (rand == 1)
+            lvl = "RobotLands";
+        if (rand == 2)
+            lvl = "DownWorld";
+        if (rand == 3)
+            lvl = "FartWorld";
+        return lvl;
+    }
 }

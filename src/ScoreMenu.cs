@@ -508,17 +508,7 @@ public class ScoreMenu : MonoBehaviour
         }
         else if (GameSettings.SHOWCASING)
         {
-            string lvl = "a level that will be loaded will go in this string yo";
-            int rand = Random.Range(0, GameSettings.SHOWCASELEVELS);
-            if (rand == 0)
-                lvl = "whatever bruv";
-            if (rand == 1)
-                lvl = "RobotLands";
-            if (rand == 2)
-                lvl = "DownWorld";
-            if (rand == 3)
-                lvl = "FartWorld";
-            CurrentLevelCounter.StartNewGame(lvl, true);
+            CurrentLevelCounter.StartNewGame(GameSettings.ShowcaseLevel(), true);
             StemHandler.PlayerBackAlive();
         }
         else

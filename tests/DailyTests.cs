@@ -79,7 +79,7 @@ public class DailyTests
         r.Step(2, KeyCode.DownArrow);
         r.Step(2);
         r.Step(2, KeyCode.Return);
-        r.Step(2);
+        r.Step(40);
         Assert.Equal("DailyIntro", r.Scene);
     }
 

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -30,6 +31,7 @@ public class FlowTests
             r.Step(1, KeyCode.RightArrow);
     }
 
+    // The menu hides behind the scene transition before the new run loads.
     [Fact]
     public void StartGameInTheMenuLoadsTheFirstLevel()
     {
@@ -37,6 +39,9 @@ public class FlowTests
         r.Load("menu");
         r.Step(30);
         r.Step(1, KeyCode.Return);
+        r.Step(5);
+        Assert.Equal("Menu", r.Scene);
+        Assert.True(r.Find("Canvas/MenuMain/Interface").GetComponent<InterfaceBrain>().Hidden);
         r.Step(120);
         Assert.Equal("CaveIntro", r.Scene);
         Assert.NotNull(Object.FindObjectOfType<Player>());
@@ -131,6 +136,24 @@ public class FlowTests
         r.Step(60);
         Assert.Equal("CaveIntro", r.Scene);
         Assert.Equal(1, CurrentLevelCounter.DIFFICULTY);
+    }
+
+    // In showcase mode with a pool of three, new games start in the first level of those worlds.
+    [Fact]
+    public void AShowcaseNewGameStartsInAWorldOfThePool()
+    {
+        HashSet<string> starts = new HashSet<string>();
+        for (int seed = 0; seed < 6; seed++)
+        {
+            Runner r = new Runner(TestSetup.NewDataDir(), seed);
+            ES2.Save(true, "showcasing");
+            ES2.Save(3, "showcaselevels");
+            r.Load("LevelLoader");
+            r.Step(60);
+            starts.Add(r.Scene);
+        }
+        Assert.Subset(new HashSet<string> { "CaveIntro", "RobotLands", "DownWorldIntro" }, starts);
+        Assert.True(starts.Count > 1);
     }
 
     // A showcase restart names its world; a name no world holds starts the first.

@@ -36,6 +36,22 @@ public class StoryTests
         Assert.Equal("Intro", r.Scene);
     }
 
+    // Past a run's last level the credits roll their lines up the screen, then the run ends in the
+    // menu.
+    [Fact]
+    public void TheCreditsRollThenTheRunEndsInTheMenu()
+    {
+        Runner r = Load("LevelLoader", 60);
+        SceneTransition.To("Credits");
+        r.Step(60);
+        Assert.Equal("Credits", r.Scene);
+        Assert.NotNull(Object.FindObjectOfType<Player>());
+        r.Step(1620);
+        Assert.True(r.Traced("rolls off the top: thanks for playing"));
+        Assert.Equal("Menu", r.Scene);
+        Assert.Null(Object.FindObjectOfType<Player>());
+    }
+
     // The caption shows at once and stays its three seconds, then shrinks away and is gone.
     [Fact]
     public void ACaptionFromSayShowsAndGoesAfterItsTime()

@@ -1,11 +1,13 @@
 // The level scenes' common part, Level: the camera with CAM and CameraBrain, GameControls, the
-// settings, the pause menu (back resumes, exit to menu leaves the run), the StateSaver that makes
-// and keeps the player, and the level object that holds the level's script. Also the door snake
-// that levels spawn for their exit and their entry butthole, the scene "LevelLoader" (the main
-// menu's start button: a new game), and a plain level for the run's levels that no script builds:
-// a floor with the entry at its left and the exit at its right.
+// settings, the pause menu (back resumes, exit to menu leaves the run) and the popup line on the
+// interface canvas, the StateSaver that makes and keeps the player, and the level object that
+// holds the level's script. Also the door snake that levels spawn for their exit and their entry
+// butthole, the scene "LevelLoader" (the main menu's start button: a new game), and a plain level
+// for the run's levels that no script builds: a floor with the entry at its left and the exit at
+// its right.
 using System;
 using UnityEngine;
+using UnityEngine.UI;
 
 public static partial class Scenes
 {
@@ -33,6 +35,7 @@ public static partial class Scenes
         pause.active = true;
         MenuButton(pause, "back").onPressed.AddListener(god.ResumeGame);
         MenuButton(pause, "exit to menu").onPressed.AddListener(MenuFunctions.EXITTOMENU);
+        Obj("Popup", canvas.transform, typeof(RectTransform), typeof(Text), typeof(PopupText));
 
         // Kept with the run: its colour scheme and its combo go on from level to level.
         GameObject saver = Obj("StateSaver", null, typeof(ColorSchemeManager), typeof(ComboCounter), typeof(StateSaver));

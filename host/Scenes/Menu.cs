@@ -1,9 +1,8 @@
 // Scene "menu": the main menu and its sub-menus (options, audio, gameplay, cheats) on a canvas, the
-// corner caption, the popup and the settings panel under a MenuMainBrain, the game paused as a menu
-// scene is, and a camera.
+// corner caption, the popup and the settings panel under a MenuMainBrain (traced as it hides), the
+// game paused as a menu scene is, and a camera.
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.SceneManagement;
 
 public static partial class Scenes
 {
@@ -20,7 +19,7 @@ public static partial class Scenes
         Obj("ColorSchemeManager", null, typeof(ColorSchemeManager));
 
         GameObject canvas = Obj("Canvas", null, typeof(RectTransform), typeof(Canvas));
-        Transform brain = Obj("MenuMain", canvas.transform, typeof(RectTransform), typeof(MenuMainBrain)).transform;
+        Transform brain = Obj("MenuMain", canvas.transform, typeof(RectTransform), typeof(MenuMainBrain), typeof(MenuTracer)).transform;
 
         Menu main = MenuObj("Main", brain);
         main.active = true;
@@ -33,9 +32,9 @@ public static partial class Scenes
         main.OnUpdateLabels += main.LocalizeButtons;
         cheats.OnUpdateLabels += cheats.LocalizeButtons;
 
-        MenuButton(main, "start game").onPressed.AddListener(() => SceneManager.LoadScene("LevelLoader"));
-        DailyButton(MenuButton(main, null, "daily challenge")).onPressed.AddListener(() => SceneManager.LoadScene("DailyIntro"));
-        MenuButton(main, "highscores").onPressed.AddListener(() => SceneManager.LoadScene("Highscore"));
+        MenuButton(main, "start game").onPressed.AddListener(() => god.LoadLevel("LevelLoader"));
+        DailyButton(MenuButton(main, null, "daily challenge")).onPressed.AddListener(() => god.LoadLevel("DailyIntro"));
+        MenuButton(main, "highscores").onPressed.AddListener(() => god.LoadLevel("Highscore"));
         MenuButton(main, "options").onPressed.AddListener(() => Enter(main, options));
         MenuButton(main, "quit").onPressed.AddListener(Application.Quit);
 
@@ -93,6 +92,15 @@ public static partial class Scenes
         // F1 shows the cheats entry.
         HideDebugButtons debug = Obj("DebugButtons", null, typeof(HideDebugButtons)).GetComponent<HideDebugButtons>();
         debug.debugOptions.Add(cheatsbtn.gameObject);
+    }
+
+    // Traces the menu hiding as the scene transition covers it.
+    class MenuTracer : MonoBehaviour
+    {
+        void Start()
+        {
+            GetComponent<MenuMainBrain>().OnHide += () => Engine.Trace("menu hides");
+        }
     }
 
     static Menu MenuObj(string name, Transform parent)

@@ -6,7 +6,7 @@
 // which leads to the gun tutorial with a cutscene), "CaveSally" and "RobotSally" (Sally with her
 // face and SallyMeetingBrain), "DownSally" (dead Sally held by Death), "SpaceSally" and "SkullSally"
 // (an entry). "GunTutorial": SallyTutorialLevel's course; its exit "afterTutorial" starts the run.
-// "Credits": the credits lines rolling up the screen, each a CreditsText with its ButtonWobble, then
+// "Credits": CreditsMenu, with its lines and the CreditsText prefab it rolls up, and a tracer; then
 // the menu. Each story level is the common level scene (Level, which holds the input prompt and
 // SpeakingBrain's captions) with the level kit and the tutorial prompt. A host-side tracer writes
 // what the story shows that is not text: the prompts, the speech bubbles, Sally's face and the
@@ -16,7 +16,6 @@ using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.SceneManagement;
 
 public static partial class Scenes
 {
@@ -146,36 +145,25 @@ public static partial class Scenes
         Obj("GameSettings", null, typeof(GameSettings));
         DuskCamera();
         GameObject canvas = Obj("Canvas", null, typeof(RectTransform), typeof(Canvas));
-        CreditsRoll roll = Obj("CreditsRoll", null, typeof(CreditsRoll)).GetComponent<CreditsRoll>();
-        foreach (string line in CreditLines)
-        {
-            GameObject t = Obj(line.TrimStart('#'), canvas.transform, typeof(RectTransform), typeof(Text), typeof(ButtonWobble), typeof(CreditsText));
-            t.GetComponent<RectTransform>().sizeDelta = new Vector2(800f, 48f);
-            roll.lines.Add(t.GetComponent<CreditsText>());
-        }
+        CreditsMenu cm = Obj("CreditsMenu", canvas.transform, typeof(CreditsMenu)).GetComponent<CreditsMenu>();
+        // Titles are marked with #.
+        cm.lines = new[] { "#credits", "#code", "the team", "#art", "the team", "#music", "the team", "#sound", "the team", "#thanks for playing" };
+        GameObject line = Prefab("CreditsText", typeof(RectTransform), typeof(Text), typeof(ButtonWobble), typeof(CreditsText));
+        line.GetComponent<RectTransform>().sizeDelta = new Vector2(800f, 48f);
+        cm.creditsTextPrefab = line;
+        Obj("CreditsTracer", null, typeof(CreditsTracer));
     }
 
-    // Titles are marked with #.
-    static readonly string[] CreditLines = { "#credits", "#code", "the team", "#art", "the team", "#music", "the team", "#sound", "the team", "#thanks for playing" };
-
-    // Gives each line its place, a line a second apart from the bottom of the screen, and moves
-    // their shared time on; once the last line is above the screen the menu loads.
-    class CreditsRoll : MonoBehaviour
+    // Traces each credits line as it rolls off the top of the screen.
+    class CreditsTracer : MonoBehaviour
     {
-        public List<CreditsText> lines = new List<CreditsText>();
-        float time;
+        readonly HashSet<CreditsText> gone = new HashSet<CreditsText>();
 
-        void Start()
+        void LateUpdate()
         {
-            for (int i = 0; i < lines.Count; i++)
-                lines[i].Setup(i, new Vector2(Screen.width * 0.5f, 0f), Language.Get(CreditLines[i].TrimStart('#')), CreditLines[i].StartsWith("#"));
-        }
-
-        void Update()
-        {
-            time += Time.deltaTime;
-            foreach (CreditsText l in lines) l.SetTime(time);
-            if (lines[lines.Count - 1].Ypos > Screen.height + 64f) SceneManager.LoadScene("menu");
+            foreach (CreditsText l in FindObjectsOfType<CreditsText>())
+                if (l.Ypos > Screen.height && gone.Add(l))
+                    Engine.Trace("credits line rolls off the top: " + l.text.text);
         }
     }
 
