@@ -25,12 +25,6 @@ namespace Rewired
             return Held(keys) && !WasHeld(keys);
         }
 
-        public bool GetButtonUp(string actionName)
-        {
-            KeyCode[] keys = Keys(actionName);
-            return WasHeld(keys) && !Held(keys);
-        }
-
         public float GetAxis(string actionName)
         {
             return (Held(Keys(actionName + "+")) ? 1f : 0f) - (Held(Keys(actionName + "-")) ? 1f : 0f);

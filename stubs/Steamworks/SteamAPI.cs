@@ -73,8 +73,6 @@ namespace Steamworks
     {
         public delegate void APIDispatchDelegate(T param, bool bIOFailure);
 
-        SteamAPICall_t handle = SteamAPICall_t.Invalid;
-
         public static CallResult<T> Create(APIDispatchDelegate func = null)
         {
             return new CallResult<T>();
@@ -82,12 +80,6 @@ namespace Steamworks
 
         public void Set(SteamAPICall_t hAPICall, APIDispatchDelegate func = null)
         {
-            handle = hAPICall;
-        }
-
-        public bool IsActive()
-        {
-            return handle != SteamAPICall_t.Invalid;
         }
     }
 

@@ -3,11 +3,10 @@ namespace UnityEngine
 {
     public class Collision2D
     {
-        internal Collision2D(Collider2D collider, Collider2D otherCollider) { this.collider = collider; this.otherCollider = otherCollider; }
+        internal Collision2D(Collider2D collider) { this.collider = collider; }
 
-        // The other object's collider, and this object's own.
+        // The other object's collider.
         public Collider2D collider { get; private set; }
-        public Collider2D otherCollider { get; private set; }
         // The other body's object, or the other collider's when it has no body.
         public GameObject gameObject
         {

@@ -73,15 +73,7 @@ namespace UnityEngine
             return routine == null ? null : Engine.StartRoutine(this, routine, methodName);
         }
 
-        public void StopCoroutine(IEnumerator routine) { Engine.StopRoutines(this, c => c.Runs(routine)); }
-        public void StopCoroutine(Coroutine routine) { Engine.StopRoutines(this, c => c == routine); }
-        public void StopCoroutine(string methodName) { Engine.StopRoutines(this, c => c.method == methodName); }
-        public void StopAllCoroutines() { Engine.StopRoutines(this, c => true); }
-
         public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1f); }
-        public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
-        public void CancelInvoke() { Engine.CancelInvokes(this, null); }
-        public void CancelInvoke(string methodName) { Engine.CancelInvokes(this, methodName); }
         public bool IsInvoking() { return Engine.IsInvoking(this, null); }
         public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
     }

@@ -33,7 +33,5 @@ namespace UnityEngine
         internal Coroutine inner;
 
         internal Coroutine() { }
-
-        internal bool Runs(IEnumerator routine) { return stack.Contains(routine); }
     }
 }

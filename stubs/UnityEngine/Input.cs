@@ -78,9 +78,6 @@ namespace UnityEngine
         public static bool GetKeyDown(string name) { return GetKeyDown(Key(name)); }
         public static bool GetKeyUp(string name) { return GetKeyUp(Key(name)); }
 
-        public static bool anyKey { get { return held.Count > 0; } }
-        public static bool anyKeyDown { get { foreach (KeyCode k in held) if (!before.Contains(k)) return true; return false; } }
-
         public static Vector3 mousePosition { get { return Vector3.zero; } }
 
         public static bool GetButton(string buttonName) { return Array.Exists(Button(buttonName), GetKey); }

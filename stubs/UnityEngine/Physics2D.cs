@@ -186,8 +186,8 @@ namespace UnityEngine
                 }
                 else
                 {
-                    Send(a, "OnCollisionEnter2D", new Collision2D(b, a));
-                    Send(b, "OnCollisionEnter2D", new Collision2D(a, b));
+                    Send(a, "OnCollisionEnter2D", new Collision2D(b));
+                    Send(b, "OnCollisionEnter2D", new Collision2D(a));
                 }
             }
         }

@@ -24,8 +24,7 @@ namespace UnityEngine
         static void Write(string key, string value)
         {
             Dictionary<string, string> d = Read();
-            if (value == null) d.Remove(key);
-            else d[key] = value;
+            d[key] = value;
             List<string> lines = new List<string>();
             foreach (KeyValuePair<string, string> p in d) lines.Add(p.Key + "=" + p.Value);
             Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(File)));
@@ -38,14 +37,10 @@ namespace UnityEngine
             return Read().TryGetValue(key, out v) ? v : null;
         }
 
-        public static bool HasKey(string key) { return Get(key) != null; }
-        public static void DeleteKey(string key) { Write(key, null); }
         public static void Save() { }
         public static void SetInt(string key, int value) { Write(key, value.ToString(CultureInfo.InvariantCulture)); }
         public static void SetFloat(string key, float value) { Write(key, value.ToString("R", CultureInfo.InvariantCulture)); }
-        public static void SetString(string key, string value) { Write(key, value.Replace("\n", " ")); }
         public static int GetInt(string key, int defaultValue = 0) { int v; return int.TryParse(Get(key), NumberStyles.Integer, CultureInfo.InvariantCulture, out v) ? v : defaultValue; }
         public static float GetFloat(string key, float defaultValue = 0f) { float v; return float.TryParse(Get(key), NumberStyles.Float, CultureInfo.InvariantCulture, out v) ? v : defaultValue; }
-        public static string GetString(string key, string defaultValue = "") { return Get(key) ?? defaultValue; }
     }
 }

@@ -5,14 +5,11 @@ namespace UnityEngine
     {
         public bool enabled { get; set; } = true;
         public int sortingOrder { get; set; }
-        public string sortingLayerName { get; set; } = "Default";
     }
 
     public sealed class SpriteRenderer : Renderer
     {
         public Sprite sprite { get; set; }
         public Color color { get; set; } = Color.white;
-        public bool flipX { get; set; }
-        public bool flipY { get; set; }
     }
 }

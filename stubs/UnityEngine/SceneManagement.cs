@@ -4,21 +4,18 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         string sceneName;
-        int index;
 
-        internal Scene(string name, int buildIndex)
+        internal Scene(string name)
         {
             sceneName = name;
-            index = buildIndex;
         }
 
         public string name { get { return sceneName; } }
-        public int buildIndex { get { return index; } }
     }
 
     public class SceneManager
     {
-        public static Scene GetActiveScene() { return new Scene(Engine.ActiveScene, Engine.ActiveSceneIndex); }
+        public static Scene GetActiveScene() { return new Scene(Engine.ActiveScene); }
 
         public static void LoadScene(string sceneName) { Engine.LoadScene(sceneName); }
 

@@ -19,8 +19,6 @@ namespace UnityEngine
         public Vector3 localScale { get { return localScl; } set { localScl = value; } }
 
         public Transform parent { get { return parentTr; } set { SetParent(value, true); } }
-        public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
         public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
         public void SetParent(Transform parent) { SetParent(parent, true); }
@@ -59,7 +57,6 @@ namespace UnityEngine
         }
 
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-        public Vector3 localEulerAngles { get { return localRot.eulerAngles; } set { localRot = Quaternion.Euler(value); } }
         public Vector3 right { get { return rotation * Vector3.right; } }
         public Vector3 up { get { return rotation * Vector3.up; } }
 

@@ -32,7 +32,6 @@ namespace UnityEngine.UI
     public class Image : MaskableGraphic
     {
         public Sprite sprite { get; set; }
-        public float fillAmount { get; set; } = 1f;
     }
 
     public class Slider : MonoBehaviour
