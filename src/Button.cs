@@ -27,7 +27,8 @@ public class Button : MonoBehaviour
     {
         get
         {
-            if(text == null)
+            // Found once and kept: a destroyed button's Text then still takes its label.
+            if(ReferenceEquals(text, null))
             {
                 text = GetComponentInChildren<Text>();
             }

@@ -162,7 +162,7 @@ public class CheatCodes : MonoBehaviour{
 		}
 
 		if(code == "MINIMINIMINIMINI"){
-			// The other size cheat brings the player back to normal size and renames the
+			// Calling the same cheat twice toggles back to normal size and renames the
 			// announcement.
 			if(player.scon.scalebase.y > 1){
 				player.scon.scalebase = new Vector2(1,1);

@@ -443,7 +443,7 @@ public class StateSaver : MonoBehaviour
 	/// 22000. Distortion is 0.02 per combo step, capped at 0.7 (example: combo 50 gives 1.0,
 	/// clamped to 0.7); -1 is passed when combo is 1 or less.
 	/// </summary>
-	IEnumerable SoundFilters(){
+	IEnumerator SoundFilters(){
 		while(true){
 
 			if (GameControls.PAUSED && SceneManager.GetActiveScene ().name != "Menu") {

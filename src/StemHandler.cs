@@ -9,8 +9,9 @@ public class StemHandler : MonoBehaviour
 {
     static StemHandler inst;
     AudioSource source, ambience;
+    AudioLowPassFilter lowpass;
+    AudioDistortionFilter distortion;
     bool adjustToPlayer = true;
-    float lowpass = 22000f, distortion = -1f;
     float duck;
     int silence;
 
@@ -25,6 +26,10 @@ public class StemHandler : MonoBehaviour
                 inst = go.AddComponent<StemHandler>();
                 inst.source = go.AddComponent<AudioSource>();
                 inst.source.loop = true;
+                inst.lowpass = go.AddComponent<AudioLowPassFilter>();
+                inst.lowpass.cutoffFrequency = 22000f;
+                inst.distortion = go.AddComponent<AudioDistortionFilter>();
+                inst.distortion.enabled = false;
             }
             return inst;
         }
@@ -125,11 +130,17 @@ public class StemHandler : MonoBehaviour
     }
 
     /// <summary>
-    /// Whether the music follows how the player is doing; the filters below carry it out.
+    /// Whether the music follows how the player is doing, through the filters below; a level
+    /// that turns it off keeps the music clear until the next level loads.
     /// </summary>
     public static void AdjustToPlayer(bool adjust)
     {
         INST.adjustToPlayer = adjust;
+    }
+
+    void OnLevelWasLoaded(int level)
+    {
+        adjustToPlayer = true;
     }
 
     /// <summary>
@@ -137,7 +148,7 @@ public class StemHandler : MonoBehaviour
     /// </summary>
     public static void LowPass(float cutoff)
     {
-        INST.lowpass = cutoff;
+        INST.lowpass.cutoffFrequency = inst.adjustToPlayer ? cutoff : 22000f;
     }
 
     /// <summary>
@@ -145,7 +156,8 @@ public class StemHandler : MonoBehaviour
     /// </summary>
     public static void Distortion(float level)
     {
-        INST.distortion = level;
+        INST.distortion.enabled = inst.adjustToPlayer && level >= 0f;
+        inst.distortion.distortionLevel = Mathf.Max(level, 0f);
     }
 
     /// <summary>

@@ -99,9 +99,9 @@ public class DailyTests
             r.Step();
         r.Step(30);
         Assert.True(r.Traced("first daily!!!"));
-        Assert.True(r.Traced("ScoreMenu/exit/Text: highscore"));
-        // Pressed itself: the daily score menu holds its selection on the removed restart button.
-        sm.exitbtn.GetPressed();
+        Assert.True(r.Traced("ScoreMenu/exit/Text: > highscore"));
+        Assert.False(r.Traced(" exception "));
+        r.Step(1, KeyCode.Return);
         for (int i = 0; i < 300 && r.Scene == "DailyIntro"; i++)
             r.Step();
         r.Step(2);

@@ -78,6 +78,7 @@ public class FlowTests
         Assert.Equal(7, CurrentLevelCounter.DIFFICULTY);
     }
 
+    // The music is muffled while paused in a level.
     [Fact]
     public void CancelPausesAndThePauseMenusBackResumes()
     {
@@ -86,9 +87,13 @@ public class FlowTests
         Assert.True(GameControls.PAUSED);
         Assert.Equal(0f, Time.timeScale);
         r.Step(1);
+        AudioLowPassFilter lowpass = r.Find("StemHandler").GetComponent<AudioLowPassFilter>();
+        Assert.Equal(1100f, lowpass.cutoffFrequency);
         r.Step(1, KeyCode.Return);
         Assert.False(GameControls.PAUSED);
         Assert.Equal(1f, Time.timeScale);
+        r.Step(1);
+        Assert.Equal(22000f, lowpass.cutoffFrequency);
     }
 
     [Fact]
