@@ -51,6 +51,24 @@ public class GameControls : MonoBehaviour
     }
 
     /// <summary>
+    /// A boss's slow-down or a freeze frame is brief: time eases back to 1 as it does after a
+    /// death (1 per unscaled second, 1 from above 0.9); not while paused, in a cinematic or while
+    /// the dead player's death effect holds it.
+    /// </summary>
+    void Update()
+    {
+        if(PAUSED || CINEMATIC || (player != null && player.life.DEAD))
+        {
+            return;
+        }
+        Time.timeScale = Mathf.Lerp(Time.timeScale, 1, 1 * Time.unscaledDeltaTime);
+        if(Time.timeScale > 0.9f)
+        {
+            Time.timeScale = 1;
+        }
+    }
+
+    /// <summary>
     /// Stops game time (menus run on unscaled time) and raises the paused flags.
     /// </summary>
     public void PauseGame()

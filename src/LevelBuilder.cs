@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Lays the level's ground: each piece is a SurfaceBrain strip with its look, kept under this
-/// object.
+/// Lays the level's ground: each piece is a SurfaceBrain strip with its look, an object of its own
+/// (the level's object moves when the boss's sting plays from it).
 /// </summary>
 public class LevelBuilder : MonoBehaviour
 {
@@ -13,7 +13,6 @@ public class LevelBuilder : MonoBehaviour
     public void CreateGround(Vector2 start, Vector2 end, bool lit)
     {
         GameObject g = new GameObject("Ground");
-        g.transform.SetParent(transform);
         SurfaceBrain sb = g.AddComponent<SurfaceBrain>();
         // SurfaceBrain keeps its strip on the right of the way it runs.
         sb.Setup(end, start);

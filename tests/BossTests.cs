@@ -28,7 +28,7 @@ public class BossTests
         Kill(bosses[0].enemy.life);
         Kill(bosses[1].enemy.life);
         r.Step(2);
-        Assert.Equal(0.5f, Time.timeScale);
+        Assert.Equal(0.5f, Time.timeScale, 1);
         Assert.False(door.allowEntry);
         Kill(bosses[2].enemy.life);
         r.Step(2);
@@ -37,6 +37,29 @@ public class BossTests
         GameControls.player.GetWrecked(0f, true);
         r.Step(1);
         Assert.False(door.allowEntry);
+    }
+
+    // The last boss's sting plays from the level object: the ground stays, time comes back from
+    // the freeze frame, and the open exit leads on.
+    [Fact]
+    public void AfterTheLastCaveBossTimeComesBackTheGroundStaysAndTheExitLeadsOn()
+    {
+        Runner r = Load("CaveBossLevel", 120);
+        Transform ground = Object.FindObjectOfType<SurfaceVisuals>().transform;
+        Vector3 at = ground.position;
+        foreach (CaveBoss b in Object.FindObjectsOfType<CaveBoss>())
+            Kill(b.enemy.life);
+        r.Step(3);
+        Assert.True(Time.timeScale < 0.1f);
+        r.Step(140);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Equal(at, ground.position);
+        r.Step(2, KeyCode.RightArrow);
+        WorldSnakeDoorway door = Object.FindObjectsOfType<WorldSnakeDoorway>().Single(d => !d.isbutt);
+        GameControls.MovePlayer((Vector2)door.transform.position + Vector2.left * 2);
+        for (int i = 0; i < 240 && r.Scene == "CaveBossLevel"; i++)
+            r.Step(1, KeyCode.RightArrow);
+        Assert.NotEqual("CaveBossLevel", r.Scene);
     }
 
     [Fact]
@@ -69,6 +92,8 @@ public class BossTests
         Assert.Equal(3, snakes.Length);
         Assert.DoesNotContain(snakes, s => s.chaseStarted);
         Vector2 start = snakes[0].transform.position;
+        Transform ground = Object.FindObjectOfType<SurfaceVisuals>().transform;
+        Vector3 at = ground.position;
         r.Step(240, KeyCode.RightArrow);
         Assert.All(snakes, s => Assert.True(s.chaseStarted && s.stayAbove));
         Assert.NotEqual(start, (Vector2)snakes[0].transform.position);
@@ -81,7 +106,7 @@ public class BossTests
             Kill(s.GetComponent<LifeShit>());
         r.Step(60);
         Assert.Empty(Object.FindObjectsOfType<EnemyBrain>());
-        Assert.Equal(0.729f, Time.timeScale, 3);
+        Assert.Equal(at, ground.position);
     }
 
     [Fact]
