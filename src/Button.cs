@@ -27,8 +27,7 @@ public class Button : MonoBehaviour
     {
         get
         {
-            // Found once and kept: a destroyed button's Text then still takes its label.
-            if(ReferenceEquals(text, null))
+            if(text == null)
             {
                 text = GetComponentInChildren<Text>();
             }
@@ -120,6 +119,12 @@ public class Button : MonoBehaviour
 
     void ShowLabel()
     {
+        // A menu keeps the buttons it found, and the score menu destroys some: a destroyed button
+        // shows nothing.
+        if(this == null)
+        {
+            return;
+        }
         TEXT.text = selected ? "> " + label : label;
     }
 }
