@@ -119,6 +119,12 @@ public class Button : MonoBehaviour
 
     void ShowLabel()
     {
+        // A menu keeps the buttons it found, and the score menu destroys some: a destroyed button
+        // shows nothing.
+        if(this == null)
+        {
+            return;
+        }
         TEXT.text = selected ? "> " + label : label;
     }
 }
