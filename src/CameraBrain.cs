@@ -155,7 +155,7 @@ public class CameraBrain : MonoBehaviour {
 		if(stopAtBorders){
 			float levelSize = 1;
 			if(lc != null){
-				levelSize = lc.LevelWidth;
+				levelSize = lc.LevelWidth * LevelChunks.CELL;
 			}else if(rightBorder > leftBorder){
 				levelSize = rightBorder - leftBorder;
 			}
@@ -165,21 +165,21 @@ public class CameraBrain : MonoBehaviour {
 			if(lc != null){
 				// Levels under a screen width plus 2 are centred instead of clamped.
 				if(levelSize < CAM.WIDTH + 2){
-					targetpos.x = lc.LevelLeft + levelSize * 0.5f;//the center is here
-				}else if(targetpos.x < lc.LevelLeft + b.x){
-					targetpos.x = lc.LevelLeft + b.x;
-				}else if(targetpos.x > lc.LevelRight - b.x){
-					targetpos.x = lc.LevelRight - b.x;
+					targetpos.x = lc.LevelLeft * LevelChunks.CELL + levelSize * 0.5f;//the center is here
+				}else if(targetpos.x < lc.LevelLeft * LevelChunks.CELL + b.x){
+					targetpos.x = lc.LevelLeft * LevelChunks.CELL + b.x;
+				}else if(targetpos.x > lc.LevelRight * LevelChunks.CELL - b.x){
+					targetpos.x = lc.LevelRight * LevelChunks.CELL - b.x;
 				}
-				if(lc.LevelHeight < CAM.HEIGHT + 2){
-					targetpos.y = lc.LevelFloor + lc.LevelHeight * 0.5f;//the center is here
+				if(lc.LevelHeight * LevelChunks.CELL < CAM.HEIGHT + 2){
+					targetpos.y = lc.LevelFloor * LevelChunks.CELL + lc.LevelHeight * LevelChunks.CELL * 0.5f;//the center is here
 					// Centring a short level also cancels vertical easing so the level stays fixed
 					// in view.
 					curCenter.y = 0;
-				}else if(targetpos.y < lc.LevelFloor + b.y){
-					targetpos.y = lc.LevelFloor + b.y;
-				}else if(targetpos.y > lc.LevelCeiling - b.y){
-					targetpos.y = lc.LevelCeiling - b.y;
+				}else if(targetpos.y < lc.LevelFloor * LevelChunks.CELL + b.y){
+					targetpos.y = lc.LevelFloor * LevelChunks.CELL + b.y;
+				}else if(targetpos.y > lc.LevelCeiling * LevelChunks.CELL - b.y){
+					targetpos.y = lc.LevelCeiling * LevelChunks.CELL - b.y;
 				}
 			}else{
 				// Without LevelChunks, borders only apply when rightBorder exceeds leftBorder; the

@@ -69,9 +69,9 @@ public class IntroDropLevel : MonoBehaviour
 			Kiss ();
 		}
 
-		// Past x = 25, in the last room, the player is always allowed to get up, and the scene
-		// changes once they are upright.
-		if (player.POSITION.x > 25) {
+		// Past x = 50 the player is always allowed to get up, and the scene changes once they are
+		// upright.
+		if (player.POSITION.x > 50) {
 			pc.canGetUp = true;
 			if (!player.WRECKED)
 				SceneTransition.To ("Intro");

@@ -2,15 +2,24 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// The level's cells, on a grid of one-unit squares (cell x, y spans x..x+1, y..y+1). A walker
-/// starts at cell 0, 0; each chunk opens cells from the walker and leaves it on the next cell to
-/// open, at floor height; -1 (0 for donuts) picks a random size. Blocks are solid cells: once a
-/// level has blocks, everything around them inside the level's box is open. GenerateLevel turns
-/// the edges between open cells and rock into ground, and sorts the open cells into ground, wall
-/// and air positions for spawning; safe cells are left out of those.
+/// The level's cells, on a grid of squares CELL units wide (cell x, y spans x..x+1, y..y+1 times
+/// CELL); the level's bounds, the walker and the chunks count cells, the positions given are world
+/// points. A walker starts at cell 0, 0; each chunk opens cells from the walker and leaves it on
+/// the next cell to open, at floor height; -1 (0 for donuts) picks a random size. Blocks are solid
+/// cells: once a level has blocks, everything around them inside the level's box is open.
+/// GenerateLevel turns the edges between open cells and rock into ground, and sorts the open cells
+/// into ground, wall and air positions for spawning; safe cells are left out of those.
 /// </summary>
 public class LevelChunks : MonoBehaviour
 {
+    /// <summary>
+    /// A cell's world size. IntroDropLevel lets the player out past x = 50 in its last room, cells
+    /// 18 to 30 (so under 50/18 = 2.78); CaveIntro's rooms of 1 to 3 cells hold a player 0.8 wide
+    /// who jumps 3.8; and CameraBrain, 53 by 30 units at zoom 15, keeps still over a level under
+    /// 2 * (26.7 - 6) = 41.3 units wide, so the first Cave's 15 cells scroll only above 2.76.
+    /// </summary>
+    public const float CELL = 2.77f;
+
     public int LevelLeft;
     public int LevelRight;
     public int LevelFloor;
@@ -48,7 +57,7 @@ public class LevelChunks : MonoBehaviour
 
         public Vector2 Position()
         {
-            return new Vector2(x + 0.5f, y + 0.5f);
+            return Centre(new Vector2(x, y));
         }
     }
 
@@ -431,7 +440,7 @@ public class LevelChunks : MonoBehaviour
     {
         Generator.x += dx;
         Generator.y += dy;
-        LastCellPosition = new Vector2(Generator.x - (int)Mathf.Sign(dx) + 0.5f, lastY + 0.5f);
+        LastCellPosition = Centre(new Vector2(Generator.x - (int)Mathf.Sign(dx), lastY));
     }
 
     void Grow(int x, int y)
@@ -496,7 +505,7 @@ public class LevelChunks : MonoBehaviour
     }
 
     /// <summary>
-    /// Merges the unit edges of the cells in lines along dir, each from the cell's corner at
+    /// Merges the cells' edges in lines along dir, each from the cell's corner at
     /// offset, and lays a ground along each line; reverse runs it against dir.
     /// </summary>
     void Surfaces(LevelBuilder lb, List<Vector2> edges, Vector2 offset, Vector2 dir, bool reverse, float wobble, int light, Dictionary<Vector2, Vector2> corners)
@@ -530,13 +539,13 @@ public class LevelChunks : MonoBehaviour
     Vector2 Corner(Vector2 p, float wobble, Dictionary<Vector2, Vector2> corners)
     {
         if (!corners.ContainsKey(p))
-            corners[p] = p + Random.insideUnitCircle * wobble * 0.3f;
+            corners[p] = p * CELL + Random.insideUnitCircle * wobble * 0.3f;
         return corners[p];
     }
 
-    Vector2 Centre(Vector2 c)
+    static Vector2 Centre(Vector2 c)
     {
-        return new Vector2(c.x + 0.5f, c.y + 0.5f);
+        return new Vector2(c.x + 0.5f, c.y + 0.5f) * CELL;
     }
 
     List<Vector2> Centres(List<Vector2> list)

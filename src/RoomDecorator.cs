@@ -15,10 +15,11 @@ public class RoomDecorator : MonoBehaviour
     public void SpawnMerchantHangout(Vector2 pos, int width, bool unlockedOnly = false)
     {
         DressingSpawner dress = DressingSpawner.PLEASE;
+        Vector2 across = Vector2.right * width * LevelChunks.CELL;
         dress.Spawn(dress.merchant, pos);
-        SpawnHeadTomb(pos + Vector2.right * width / 3f, PlayerItemSpawner.RandomHead(unlockedOnly, false));
-        SpawnGunAltar(pos + Vector2.right * width * 2f / 3f, PlayerItemSpawner.RandomGun(unlockedOnly, false));
-        SpawnBackPackRack(pos + Vector2.right * width, PlayerItemSpawner.RandomBackpack(unlockedOnly, false));
+        SpawnHeadTomb(pos + across / 3f, PlayerItemSpawner.RandomHead(unlockedOnly, false));
+        SpawnGunAltar(pos + across * 2f / 3f, PlayerItemSpawner.RandomGun(unlockedOnly, false));
+        SpawnBackPackRack(pos + across, PlayerItemSpawner.RandomBackpack(unlockedOnly, false));
     }
 
     public void SpawnHeadTomb(Vector2 pos, GameObject head)

@@ -69,10 +69,10 @@ public class BossTests
         Assert.Equal(3, snakes.Length);
         Assert.DoesNotContain(snakes, s => s.chaseStarted);
         Vector2 start = snakes[0].transform.position;
-        r.Step(240, KeyCode.RightArrow);
+        r.Step(300, KeyCode.RightArrow);
         Assert.All(snakes, s => Assert.True(s.chaseStarted && s.stayAbove));
         Assert.NotEqual(start, (Vector2)snakes[0].transform.position);
-        GameControls.player.POSITION = new Vector2(GameControls.player.POSITION.x, r.Find<LevelChunks>().LevelFloor + 1f);
+        GameControls.player.POSITION = new Vector2(GameControls.player.POSITION.x, r.Find<LevelChunks>().LevelFloor * LevelChunks.CELL + 1f);
         r.Step(1);
         Assert.DoesNotContain(snakes, s => s.stayAbove);
         int enemies = Object.FindObjectsOfType<EnemyBrain>().Length;

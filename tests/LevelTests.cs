@@ -45,9 +45,10 @@ public class LevelTests
         r.Step(120);
         Assert.False(ButtHoleEntry.STUCKINABUTT);
         Assert.True(p.plat.GROUNDED);
-        // On a ground cell: its centre is half a unit above the floor, the player's 0.4.
+        // On a ground cell: its centre is half a cell above the floor, the player's 0.4.
         List<Vector2> ground = r.Find<LevelChunks>().GroundPositions();
-        Assert.Contains(ground, c => Mathf.Abs(c.x - p.POSITION.x) <= 0.5f && Mathf.Abs(c.y - p.POSITION.y) < 0.5f);
+        float half = LevelChunks.CELL * 0.5f;
+        Assert.Contains(ground, c => Mathf.Abs(c.x - p.POSITION.x) <= half && Mathf.Abs(c.y - half + 0.4f - p.POSITION.y) < 0.5f);
     }
 
     [Fact]
@@ -74,7 +75,7 @@ public class LevelTests
     {
         Runner r = Level("CaveSecret", 1);
         // The first room's enemies stand in columns 7 to 12; its reward comes down in column 11.
-        List<EnemyBrain> first = Object.FindObjectsOfType<EnemyBrain>().Where(e => e.POSITION.x < 13f).ToList();
+        List<EnemyBrain> first = Object.FindObjectsOfType<EnemyBrain>().Where(e => e.POSITION.x < 13 * LevelChunks.CELL).ToList();
         Assert.NotEmpty(first);
         Assert.Empty(Object.FindObjectsOfType<CarryItem>());
         foreach (EnemyBrain e in first)
@@ -82,6 +83,6 @@ public class LevelTests
                 Object.Destroy(e.gameObject);
         r.Step(30);
         CarryItem reward = Assert.Single(Object.FindObjectsOfType<CarryItem>());
-        Assert.InRange(reward.transform.position.x, 10f, 13f);
+        Assert.InRange(reward.transform.position.x, 11 * LevelChunks.CELL, 12 * LevelChunks.CELL);
     }
 }

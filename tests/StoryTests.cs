@@ -12,7 +12,7 @@ public class StoryTests
     }
 
     // Lying wrecked, a jump is only a hop until Sally, swimming by, is happy; then it stands the
-    // player up, and upright past x = 25, over the raised middle room, the next scene loads.
+    // player up, and upright past x = 50 the next scene loads.
     [Fact]
     public void TheIntroLetsThePlayerUpOnceSallyIsHappyAndWalkingOnLoadsTheNextScene()
     {
@@ -29,10 +29,13 @@ public class StoryTests
         r.Step(1, KeyCode.Z);
         r.Step(5);
         Assert.False(p.WRECKED);
-        r.Step(40, KeyCode.RightArrow);
+        r.Step(110, KeyCode.RightArrow);
         Assert.Equal("IntroDrop", r.Scene);
-        r.Step(15, KeyCode.RightArrow, KeyCode.Z);
-        r.Step(150, KeyCode.RightArrow);
+        // Onto the raised middle room with a jump and an air jump, and on to the last room.
+        r.Step(20, KeyCode.RightArrow, KeyCode.Z);
+        r.Step(4, KeyCode.RightArrow);
+        r.Step(20, KeyCode.RightArrow, KeyCode.Z);
+        r.Step(240, KeyCode.RightArrow);
         Assert.Equal("Intro", r.Scene);
     }
 

@@ -51,8 +51,8 @@ public static partial class Scenes
         if (script == typeof(Hellven))
         {
             GameObject water = Obj("Water", null, typeof(WaterBody));
-            water.transform.position = new Vector3(30f, 10f, 0f);
-            water.transform.localScale = new Vector3(140f, 120f, 1f);
+            water.transform.position = new Vector3(60f, 20f, 0f);
+            water.transform.localScale = new Vector3(280f, 240f, 1f);
             level.GetComponent<Hellven>().water = water.GetComponent<WaterBody>();
         }
         if (script == typeof(EditorTile))
