@@ -2,13 +2,18 @@ using UnityEngine;
 
 /// <summary>
 /// Makes its object an enemy: where it is, its life and sprite, and the skull its death shows. It
-/// counts itself among the run's enemies at Start; its death counts a kill, which feeds the combo
-/// and the score, and removes it.
+/// counts itself among the run's enemies at Start; alive, its touch hurts the player unless it is
+/// harmless. Its death counts a kill, which feeds the combo and the score (past the combo's first
+/// tier it leaves a ComboTierSkull), and removes it.
 /// </summary>
 public class EnemyBrain : MonoBehaviour
 {
     public enum SkullType { basic, robot, big }
 
+    /// <summary>
+    /// Its touch does not hurt: a chest, the merchant.
+    /// </summary>
+    public bool harmless;
     public SkullType skulltype;
     public int points = 1;
     public LifeShit life;
@@ -49,6 +54,12 @@ public class EnemyBrain : MonoBehaviour
         StateSaver.AddEnemy();
     }
 
+    void Update()
+    {
+        if (!harmless && !life.DEAD && GameControls.OnPlayer(gameObject, 0.5f))
+            GameControls.player.Hurt((GameControls.player.POSITION - POSITION).normalized);
+    }
+
     /// <summary>
     /// One hit away from the player; called by name (Invoke) when a boss falls.
     /// </summary>
@@ -72,6 +83,8 @@ public class EnemyBrain : MonoBehaviour
     void OnDeath()
     {
         StateSaver.AddKill(gameObject, points);
+        if (StateSaver.COMBO.TIER > 1)
+            new GameObject("ComboTierSkull").AddComponent<ComboTierSkull>().Setup(this);
         Destroy(gameObject);
     }
 }

@@ -167,11 +167,11 @@ public class GameControls : MonoBehaviour
     }
 
     /// <summary>
-    /// True when pos lies on the player: within asp of the edge of its body.
+    /// True when pos lies on the live player: within asp of the edge of its body.
     /// </summary>
     public static bool OnPlayer(Vector2 pos, float asp)
     {
-        if (player == null)
+        if (player == null || player.life.DEAD)
             return false;
         return (pos - player.POSITION).magnitude < player.plat.circ.radius + asp;
     }

@@ -64,9 +64,10 @@ public class EnemyTests
         Player p = GameControls.player;
         bool seen = false;
         p.life.OnDeath += () => seen = true;
-        p.Hurt(Vector2.right);
+        // Thrown left, away from the enemies.
+        p.Hurt(Vector2.left);
         r.Step(70);
-        p.Hurt(Vector2.right);
+        p.Hurt(Vector2.left);
         Assert.True(p.life.DEAD);
         Assert.True(seen);
         Assert.True(LevelSettings.SETTINGS.blackAndWhite);
@@ -76,5 +77,36 @@ public class EnemyTests
         Assert.Equal(0f, Time.timeScale);
         r.Step(60 * 3);
         Assert.Equal(1f, Time.timeScale);
+    }
+
+    // Walking into an enemy wrecks the player, thrown back from it; touched again once the hurt
+    // has worn off, the player dies.
+    [Fact]
+    public void AnEnemysTouchWrecksThePlayerAndASecondTouchKillsIt()
+    {
+        Runner r = Level();
+        Player p = GameControls.player;
+        for (int i = 0; i < 120 && !p.WRECKED; i++)
+            r.Step(1, KeyCode.RightArrow);
+        Assert.True(p.WRECKED);
+        Assert.False(p.life.DEAD);
+        Assert.True(p.plat.VELOCITY.x < 0f);
+        r.Step(90);
+        r.Find<EnemyBrain>().transform.position = p.POSITION;
+        r.Step(1);
+        Assert.True(p.life.DEAD);
+    }
+
+    // The sixth kill in a row, the combo's second tier, leaves a ComboTierSkull; the first five do not.
+    [Fact]
+    public void AKillPastTheFirstComboTierLeavesAComboTierSkull()
+    {
+        Runner r = Level();
+        for (int i = 0; i < 5; i++)
+            KillOne(r);
+        Assert.Null(Object.FindObjectOfType<ComboTierSkull>());
+        KillOne(r);
+        Assert.Equal(2, StateSaver.COMBO.TIER);
+        Assert.NotNull(Object.FindObjectOfType<ComboTierSkull>());
     }
 }

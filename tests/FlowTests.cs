@@ -145,4 +145,24 @@ public class FlowTests
         r.Step(60);
         Assert.Equal("CaveIntro", r.Scene);
     }
+
+    // Killed beside the exit, a dead player's body set down on it is not swallowed: no next level
+    // loads.
+    [Fact]
+    public void ADeadPlayerOnTheExitIsNotSwallowed()
+    {
+        Runner r = NewRun();
+        Player p = GameControls.player;
+        r.Step(2, KeyCode.RightArrow);
+        GameControls.MovePlayer((Vector2)Exit().transform.position + Vector2.left * 3);
+        r.Step(60);
+        p.Hurt(Vector2.left);
+        r.Step(90);
+        p.Hurt(Vector2.left);
+        Assert.True(p.life.DEAD);
+        p.POSITION = Exit().transform.position;
+        // Past the death's stop of time, when a door's opening would have run and gulped.
+        r.Step(400);
+        Assert.Equal("CaveIntro", r.Scene);
+    }
 }

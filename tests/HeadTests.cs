@@ -19,7 +19,7 @@ public class HeadTests
         return r.Trace.FindAll(l => l.Contains(" bullet from ")).Count;
     }
 
-    // Walks right until the player is knocked down (the thorns ahead) or has the head again.
+    // Walks right until the player is knocked down (by the enemy ahead) or has the head again.
     static void WalkUntil(Runner r, System.Func<bool> done)
     {
         int end = r.Frame + 200;

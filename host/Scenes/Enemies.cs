@@ -2,11 +2,12 @@
 // PhysicsObject, EnemyBrain and a child sprite with a blank picture.
 // Scene "enemies": the plain ground with the player (and its DeathEffect), the run's StateSaver
 // (with the colour scheme and its ComboCounter), the item spawner, a dressing spawner with the loot (a
-// fifth kill drops a rune), a rifle at the player's feet, eight plain enemies in a row to the
-// player's right (woken by the EnemyOffscreenManager once on screen), spikes to the left and the
-// HUD's streak skull. A host-side tracer gives the run 3 runes and writes its kills, combo, score
-// and runes, the time scale and black and white whenever one changes, and the run's stats once the
+// fifth kill drops a rune), a rifle at the player's feet, three runes behind it, eight plain
+// enemies in a row to the player's right (woken by the EnemyOffscreenManager once on screen) and
+// the HUD's streak skull. A host-side tracer writes its kills, combo, score and runes, the time
+// scale and black and white whenever one changes, each ComboTierSkull, and the run's stats once the
 // player has died.
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -49,8 +50,9 @@ public static partial class Scenes
         }
         Obj("EnemyOffscreenManager", null, typeof(EnemyOffscreenManager));
 
-        GameObject spikes = Obj("Spikes", null, typeof(Spikes));
-        spikes.transform.position = new Vector3(-10f, 0.5f, 0f);
+        // Runes to pick up behind the rifle: a kill scores only with runes.
+        for (int i = 0; i < 3; i++)
+            Object.Instantiate(PreRune()).transform.position = new Vector3(-4f - i, 0.3f, 0f);
 
         GameObject canvas = Obj("Canvas", null, typeof(RectTransform), typeof(Canvas));
         GameObject skull = Obj("StreakSkull", canvas.transform, typeof(RectTransform), typeof(HUDStreakSkull));
@@ -59,30 +61,13 @@ public static partial class Scenes
         Obj("StatsTracer", null, typeof(StatsTracer));
     }
 
-    // Spikes: hurt the player who stands within a unit of them, from below, so a wrecked player
-    // lands on them again.
-    class Spikes : MonoBehaviour
-    {
-        void Update()
-        {
-            Player p = GameControls.player;
-            if ((p.POSITION - (Vector2)transform.position).magnitude < 1f)
-                p.Hurt(Vector2.up);
-        }
-    }
-
-    // Gives the run 3 runes at its start (a kill scores only with runes), then traces kills, combo,
-    // score, runes, the time scale and black and white whenever one changes, and the run's stats
-    // (StateSaver.STATSSTRING) once the player has died.
+    // Traces kills, combo, score, runes, the time scale and black and white whenever one changes,
+    // each ComboTierSkull made, and the run's stats (StateSaver.STATSSTRING) once the player has died.
     class StatsTracer : MonoBehaviour
     {
         string last;
         bool dead;
-
-        void Start()
-        {
-            StateSaver.RUNECOUNT = 3;
-        }
+        HashSet<ComboTierSkull> skulls = new HashSet<ComboTierSkull>();
 
         void LateUpdate()
         {
@@ -94,6 +79,9 @@ public static partial class Scenes
             if (line != last)
                 Engine.Trace(line);
             last = line;
+            foreach (ComboTierSkull c in FindObjectsOfType<ComboTierSkull>())
+                if (skulls.Add(c))
+                    Engine.Trace("ComboTierSkull made at combo tier " + StateSaver.COMBO.TIER);
             if (!dead && GameControls.player.life.DEAD)
                 Engine.Trace(StateSaver.STATSSTRING.Trim().Replace("\n", "; "));
             dead = GameControls.player.life.DEAD;

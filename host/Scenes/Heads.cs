@@ -1,7 +1,7 @@
 // The heads' scenes "heads-NAME" (anthead, gunhead, brickhead, ghosthead, bigskullhead; "heads" is
 // the ant head): the loot scene's run state, the plain ground with the player, the item spawner
 // and the input prompt, and the head NAME at the player's feet. The brick head's scene adds a rifle
-// and a backpack at the feet; the brick and ghost heads' scenes have thorns ahead (x 5); in the big
+// and a backpack at the feet; the brick and ghost heads' scenes have an enemy ahead (x 5); in the big
 // skull's the skull head lies at the feet and the big skull ahead (x 6). "bigskullhead" is the big
 // skull's prefab (no item the spawner hands out). A host-side tracer writes the gear the player
 // carries with the head's life, the player wrecked and up again, the player in the air, the loose
@@ -37,6 +37,8 @@ public static partial class Scenes
         GameObject prompt = Obj("InputPrompt", null, typeof(InputPrompt));
         Obj("Button", prompt.transform, typeof(SpriteRenderer), typeof(SCON));
 
+        if (name == "brickhead" || name == "ghosthead")
+            Place(EnemyPrefab(), 5f, 0.4f);
         // A loose item is thrown off forward at its start, so the gear starts a unit behind. The
         // brick head puts the gear back only if the gear's pickup waits have run out before the
         // head's own Update that frame: here the gear is made first, so it updates first.
@@ -45,8 +47,6 @@ public static partial class Scenes
             Place(Prefabs["rifle"], -1f, 0.3f);
             Place(PreBackpack(0), -1f, 0.3f);
         }
-        if (name == "brickhead" || name == "ghosthead")
-            Obj("Thorns", null, typeof(Thorns)).transform.position = new Vector3(5f, 0.5f, 0f);
         if (name == "bigskullhead")
         {
             Place(PreHead(1), -1f, 0.3f);
@@ -55,18 +55,6 @@ public static partial class Scenes
         else
             Place(PreHead(System.Array.IndexOf(HeadNames, name)), -1f, 0.3f);
         Obj("HeadTracer", null, typeof(HeadTracer));
-    }
-
-    // Thorns: hurt the player who comes within a unit, throwing it back the way it came; in the
-    // physics step, as a contact would.
-    class Thorns : MonoBehaviour
-    {
-        void FixedUpdate()
-        {
-            Vector2 d = GameControls.player.POSITION - (Vector2)transform.position;
-            if (d.magnitude < 1f)
-                GameControls.player.Hurt(d.normalized);
-        }
     }
 
     class HeadTracer : MonoBehaviour

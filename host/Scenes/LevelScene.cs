@@ -90,10 +90,11 @@ public static partial class Scenes
     }
 
     // Traces the run's moments that leave no text: the player held in and dropping from the
-    // entry, a cinematic starting, and the player swallowed (its scale gone to zero there).
+    // entry, a cinematic starting, the player swallowed (its scale gone to zero there), and the
+    // player wrecked, up again or dead (with the enemy beside it).
     class FlowTracer : MonoBehaviour
     {
-        bool stuck, cinematic, swallowed;
+        bool stuck, cinematic, swallowed, wrecked, dead;
 
         void LateUpdate()
         {
@@ -112,6 +113,20 @@ public static partial class Scenes
             if (cinematic && p.transform.localScale.x == 0f && !swallowed)
                 Engine.Trace("player swallowed" + where);
             swallowed = cinematic && p.transform.localScale.x == 0f;
+            if (p.WRECKED != wrecked || p.life.DEAD != dead)
+                Engine.Trace((p.life.DEAD ? "player dead" : p.WRECKED ? "player wrecked" : "player up") + where + Nearest(at));
+            wrecked = p.WRECKED;
+            dead = p.life.DEAD;
+        }
+
+        // The enemy nearest to the player, when one is within 2 units.
+        static string Nearest(Vector2 at)
+        {
+            EnemyBrain near = null;
+            foreach (EnemyBrain e in FindObjectsOfType<EnemyBrain>())
+                if ((e.POSITION - at).magnitude < 2f && (near == null || (e.POSITION - at).magnitude < (near.POSITION - at).magnitude))
+                    near = e;
+            return near == null ? "" : ", beside " + near.name;
         }
     }
 }

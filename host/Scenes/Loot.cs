@@ -50,7 +50,7 @@ public static partial class Scenes
         return g;
     }
 
-    // The chest sits on the ground as an enemy that cannot die, on the enemies' layer for shots.
+    // The chest sits on the ground as a harmless enemy that cannot die, on the enemies' layer for shots.
     public static GameObject PreChest()
     {
         GameObject g;
@@ -59,11 +59,12 @@ public static partial class Scenes
             typeof(PlatformerBrain), typeof(EnemyBrain), typeof(LightCreator), typeof(FlickerFader), typeof(Chest));
         g.layer = EnemyLayer;
         g.GetComponent<CircleCollider2D>().radius = 0.4f;
+        g.GetComponent<EnemyBrain>().harmless = true;
         LootSprite(g, "chestsprites");
         return g;
     }
 
-    // The spirit merchant: an enemy body that shots hurt but do not kill (it leaves after its 4th).
+    // The spirit merchant: a harmless enemy body that shots hurt but do not kill (it leaves after its 4th).
     public static GameObject PreMerchant()
     {
         GameObject g;
@@ -72,6 +73,7 @@ public static partial class Scenes
             typeof(PhysicsObject), typeof(EnemyBrain), typeof(SpiritMerchant));
         g.layer = EnemyLayer;
         g.GetComponent<CircleCollider2D>().radius = 0.5f;
+        g.GetComponent<EnemyBrain>().harmless = true;
         LifeShit life = g.GetComponent<LifeShit>();
         life.SetHealth(99);
         life.health = 99;

@@ -2,7 +2,7 @@
 // the score menu with its buttons (score, statement, restart, continue, exit) on a canvas of their
 // own, and a host-side tracer that writes the continue offer, each rune paid or counted into the
 // score, how the offer ended and the button pressed. Scene "score": a plain level with eight runes
-// on the floor to the right of the entry and spikes beyond them.
+// on the floor to the right of the entry and an enemy beyond them.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -44,7 +44,7 @@ public static partial class Scenes
         PlainLevel();
         for (int i = 0; i < 8; i++)
             Object.Instantiate(PreRune()).transform.position = new Vector3(4f + i, 0.3f, 0f);
-        Obj("Spikes", null, typeof(Spikes)).transform.position = new Vector3(16f, 0.5f, 0f);
+        Place(EnemyPrefab(), 16f, 0.4f);
     }
 
     // Writes what the score menu shows without a text: the offer, runes paid and counted, the skull.
