@@ -434,13 +434,16 @@ public class LevelChunks : MonoBehaviour
     }
 
     /// <summary>
-    /// Moves the walker by dx, dy; the last cell is the chunk's far column at row lastY.
+    /// Moves the walker by dx, dy; the last cell is the chunk's far column at row lastY, its point
+    /// half a unit in from the far side (the centre at one unit a cell), so that the exit door
+    /// there reaches a player against the wall.
     /// </summary>
     void Exit(int dx, int dy, int lastY)
     {
         Generator.x += dx;
         Generator.y += dy;
-        LastCellPosition = Centre(new Vector2(Generator.x - (int)Mathf.Sign(dx), lastY));
+        int dir = (int)Mathf.Sign(dx);
+        LastCellPosition = Centre(new Vector2(Generator.x - dir, lastY)) + Vector2.right * dir * (CELL * 0.5f - 0.5f);
     }
 
     void Grow(int x, int y)

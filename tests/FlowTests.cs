@@ -146,6 +146,19 @@ public class FlowTests
         Assert.Equal("CaveIntro", r.Scene);
     }
 
+    // Come down past the exit, against the level's end wall, a player holding right is still
+    // swallowed.
+    [Fact]
+    public void APlayerAgainstTheEndWallBesideTheExitIsSwallowed()
+    {
+        Runner r = NewRun();
+        float wall = r.Find<LevelChunks>().LevelRight * LevelChunks.CELL;
+        r.Step(2, KeyCode.RightArrow);
+        GameControls.MovePlayer(new Vector2(wall - 0.5f, Exit().transform.position.y + 2f));
+        r.Step(240, KeyCode.RightArrow);
+        Assert.Equal("Corridor", r.Scene);
+    }
+
     // Killed beside the exit, a dead player's body set down on it is not swallowed: no next level
     // loads.
     [Fact]
