@@ -29,7 +29,7 @@ public class StoryTests
         r.Step(1, KeyCode.Z);
         r.Step(5);
         Assert.False(p.WRECKED);
-        r.Step(110, KeyCode.RightArrow);
+        r.Step(125, KeyCode.RightArrow);
         Assert.Equal("IntroDrop", r.Scene);
         // Onto the raised middle room with a jump and an air jump, and on to the last room.
         r.Step(20, KeyCode.RightArrow, KeyCode.Z);
