@@ -57,7 +57,7 @@ namespace UnityEngine
 
         public static void print(object message) { Debug.Log(message); }
 
-        public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartRoutine(this, routine, null); }
+        public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartRoutine(this, routine); }
 
         public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
 
@@ -70,11 +70,9 @@ namespace UnityEngine
                 return null;
             }
             IEnumerator routine = Engine.Call(this, m, value) as IEnumerator;
-            return routine == null ? null : Engine.StartRoutine(this, routine, methodName);
+            return routine == null ? null : Engine.StartRoutine(this, routine);
         }
 
-        public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1f); }
-        public bool IsInvoking() { return Engine.IsInvoking(this, null); }
-        public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
+        public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time); }
     }
 }

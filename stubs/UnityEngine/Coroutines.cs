@@ -24,7 +24,6 @@ namespace UnityEngine
     {
         internal enum Wait { Frame, Seconds, Realtime, EndOfFrame, Nested }
         internal MonoBehaviour owner;
-        internal string method;
         internal Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal bool done;
         internal Wait kind;

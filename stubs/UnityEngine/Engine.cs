@@ -13,7 +13,6 @@ namespace UnityEngine
 
         public static int Frame { get; private set; }
         public static string ActiveScene { get; private set; }
-        public static int ActiveSceneIndex { get; private set; } = -1;
         public static Func<string, Object> ResourceProvider;
         public static Action<string> Tracer;
         public static event Action Resetting;
@@ -35,7 +34,6 @@ namespace UnityEngine
             public MonoBehaviour owner;
             public string method;
             public double due;
-            public float rate;
         }
 
         // ---- the host's side ----
@@ -119,7 +117,6 @@ namespace UnityEngine
             doomed.Clear();
             pendingScene = null;
             ActiveScene = null;
-            ActiveSceneIndex = -1;
             building = endOfFrame = false;
             fixedLeft = 0;
             Frame = 0;
@@ -282,7 +279,7 @@ namespace UnityEngine
                 }
                 if (b.awoken) Message(b, "OnDestroy");
                 StopRoutines(b, r => true);
-                CancelInvokes(b, null);
+                CancelInvokes(b);
             }
             c.destroyed = true;
         }
@@ -314,7 +311,6 @@ namespace UnityEngine
             foreach (GameObject go in Roots(false)) DestroyNow(go);
             int index = SceneIndex(name);
             ActiveScene = scenes[index].Key;
-            ActiveSceneIndex = index;
             Trace("scene " + ActiveScene);
             building = true;
             try { scenes[index].Value(); }
@@ -360,7 +356,7 @@ namespace UnityEngine
         {
             object r = Call(b, m, arg);
             IEnumerator e = r as IEnumerator;
-            if (e != null && m.ReturnType == typeof(IEnumerator)) StartRoutine(b, e, m.Name);
+            if (e != null && m.ReturnType == typeof(IEnumerator)) StartRoutine(b, e);
             return r;
         }
 
@@ -420,7 +416,7 @@ namespace UnityEngine
 
         // ---- coroutines ----
 
-        internal static Coroutine StartRoutine(MonoBehaviour b, IEnumerator routine, string method)
+        internal static Coroutine StartRoutine(MonoBehaviour b, IEnumerator routine)
         {
             if (routine == null) return null;
             if (!b.go.activeInHierarchy)
@@ -430,7 +426,6 @@ namespace UnityEngine
             }
             Coroutine co = new Coroutine();
             co.owner = b;
-            co.method = method;
             co.stack.Push(routine);
             routines.Add(co);
             Advance(co);
@@ -529,24 +524,18 @@ namespace UnityEngine
 
         // ---- Invoke ----
 
-        internal static void AddInvoke(MonoBehaviour b, string method, float time, float rate)
+        internal static void AddInvoke(MonoBehaviour b, string method, float time)
         {
             Invocation inv = new Invocation();
             inv.owner = b;
             inv.method = method;
             inv.due = Time.now + Math.Max(0f, time);
-            inv.rate = rate;
             invokes.Add(inv);
         }
 
-        internal static void CancelInvokes(MonoBehaviour b, string method)
+        internal static void CancelInvokes(MonoBehaviour b)
         {
-            invokes.RemoveAll(i => i.owner == (object)b && (method == null || i.method == method));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour b, string method)
-        {
-            return invokes.Exists(i => i.owner == (object)b && (method == null || i.method == method));
+            invokes.RemoveAll(i => i.owner == (object)b);
         }
 
         static void Invokes()
@@ -560,8 +549,7 @@ namespace UnityEngine
                     continue;
                 }
                 if (Time.now + Eps < inv.due) continue;
-                if (inv.rate > 0f) inv.due += inv.rate;
-                else invokes.Remove(inv);
+                invokes.Remove(inv);
                 MethodInfo m = FindMethod(inv.owner.GetType(), inv.method, 0);
                 if (m == null) Debug.LogError("Trying to Invoke method: " + inv.owner.GetType().Name + "." + inv.method + " couldn't be called.");
                 else Send(inv.owner, m, null);
