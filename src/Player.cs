@@ -56,11 +56,11 @@ public class Player : MonoBehaviour
         get { return pickedSomethingUp; }
     }
     /// <summary>
-    /// Swapping for an item of a kind already carried needs the reload button.
+    /// Swapping for an item of a kind already carried needs the reload button, one item a press.
     /// </summary>
     public bool ALLOWPICKUP
     {
-        get { return PlayerControls.ReloadOnDown(); }
+        get { return PlayerControls.ReloadOnDown() && !pickedSomethingUp; }
     }
 
     public Gun gun;

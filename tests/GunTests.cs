@@ -95,20 +95,22 @@ public class GunTests
         Assert.Equal(3, gun.AMMO);
     }
 
-    // With a gun carried, another at the feet is refused (the reload prompt shows) until the reload
-    // key: then they swap, and the dropped one comes to rest by the player.
+    // With a gun carried, others at the feet are refused (the reload prompt shows) until the reload
+    // key: then one is taken in its place, and the dropped one comes to rest by the player.
     [Fact]
     public void AnotherGunIsTakenOnTheReloadKeyAndTheCarriedOneIsDropped()
     {
         Runner r = Carry("rifle");
         Gun rifle = GameControls.player.gun;
         Object.Instantiate(Scenes.Prefabs["shotgun"]).transform.position = new Vector3(-1f, 0.3f, 0f);
+        Object.Instantiate(Scenes.Prefabs["lasergun"]).transform.position = new Vector3(-1f, 0.3f, 0f);
         r.Step(40);
         Assert.Same(rifle, GameControls.player.gun);
         Assert.True(InputPrompt.RELOADSHOWING);
 
         r.Step(1, KeyCode.C);
-        Assert.Equal("shotgun", GameControls.player.gun.name);
+        Assert.Single(Object.FindObjectsOfType<Gun>(), g => g.item.ONPLAYER);
+        Assert.True(GameControls.player.gun.item.ONPLAYER);
         r.Step(120);
         Assert.False(rifle.item.ONPLAYER);
         Assert.InRange(rifle.transform.position.x, -2f, 2f);
