@@ -9,12 +9,11 @@ public class CreditsMenu : MonoBehaviour {
     public GameObject creditsTextPrefab;
     // Language keys, one a line; a key led by # is a title.
     public string[] lines;
-    Canvas canvas;
     float time;
 
     List<CreditsText> texts = new List<CreditsText>();
     void Start() {
-        canvas = FindObjectOfType<Canvas>();
+        Canvas canvas = FindObjectOfType<Canvas>();
         for (int i = 0; i < lines.Length; i++) {
             GameObject go = Instantiate(creditsTextPrefab);
             go.transform.SetParent(canvas.transform);
