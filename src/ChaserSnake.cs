@@ -29,7 +29,7 @@ public class ChaserSnake : MonoBehaviour {
             target.y += height;
         velocity = Vector2.Lerp(velocity, (target - pos).normalized * speed, 2f * Time.deltaTime);
         transform.position = pos + velocity * Time.deltaTime;
-        if (GameControls.OnPlayer(gameObject, 0.5f))
+        if (GameControls.OnPlayer(gameObject, GetComponent<CircleCollider2D>().radius))
             GameControls.player.Hurt(velocity.normalized);
     }
 

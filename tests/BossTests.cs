@@ -109,6 +109,32 @@ public class BossTests
         Assert.Equal(at, ground.position);
     }
 
+    // Released at the bottom and held level three units to the player's left until it runs
+    // straight at the player: its body shoves the player, and that touch wrecks them.
+    [Fact]
+    public void AReleasedSnakeRunIntoAStandingPlayerFromTheSideWrecksIt()
+    {
+        Runner r = Load("DownWorldBoss", 60);
+        ChaserSnake[] snakes = Object.FindObjectsOfType<ChaserSnake>();
+        r.Step(300, KeyCode.RightArrow);
+        GameControls.player.POSITION = r.Find<LevelChunks>().GroundPositions().OrderBy(p => p.y).First();
+        r.Step(60);
+        Kill(snakes[1].GetComponent<LifeShit>());
+        Kill(snakes[2].GetComponent<LifeShit>());
+        foreach (EnemyBrain e in Object.FindObjectsOfType<EnemyBrain>())
+            Object.Destroy(e.gameObject);
+        Vector2 at = GameControls.player.POSITION;
+        for (int i = 0; i < 90; i++)
+        {
+            snakes[0].transform.position = at + Vector2.left * 3f;
+            r.Step(1);
+        }
+        for (int i = 0; i < 120 && !GameControls.player.WRECKED; i++)
+            r.Step(1);
+        Assert.True(GameControls.player.WRECKED);
+        Assert.Equal(at.y, snakes[0].transform.position.y, 0.5f);
+    }
+
     [Fact]
     public void AFallingPlayerBouncesOffAFloatingFlowerBallAndItPops()
     {

@@ -90,7 +90,7 @@ public static partial class Scenes
         life.health = health;
     }
 
-    // Every 10 frames the live bosses' places and health, when changed. Bosses and snakes left,
+    // Every 10 frames the live bosses' and snakes' places and health, when changed. Bosses and snakes left,
     // the snakes chasing and staying above, each exit's state, the time scale.
     class BossTracer : MonoBehaviour
     {
@@ -106,14 +106,15 @@ public static partial class Scenes
                     bosses++;
                     at += " " + b.enemy.POSITION.x.ToString("0.0") + " " + b.enemy.POSITION.y.ToString("0.0") + " (" + b.enemy.life.health + "),";
                 }
-            if (Engine.Frame % 10 == 0 && at != lastAt && at != "") Engine.Trace("bosses at" + at.TrimEnd(','));
-            if (Engine.Frame % 10 == 0) lastAt = at;
             foreach (ChaserSnake s in FindObjectsOfType<ChaserSnake>())
             {
                 snakes++;
                 if (s.chaseStarted) chasing++;
                 if (s.stayAbove) above++;
+                at += " snake " + s.transform.position.x.ToString("0.0") + " " + s.transform.position.y.ToString("0.0") + " (" + s.GetComponent<LifeShit>().health + "),";
             }
+            if (Engine.Frame % 10 == 0 && at != lastAt && at != "") Engine.Trace("bosses at" + at.TrimEnd(','));
+            if (Engine.Frame % 10 == 0) lastAt = at;
             string exits = "";
             foreach (WorldSnakeDoorway d in FindObjectsOfType<WorldSnakeDoorway>())
                 if (!d.isbutt) exits += d.allowEntry ? " open" : " shut";
