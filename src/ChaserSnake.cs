@@ -13,10 +13,12 @@ public class ChaserSnake : MonoBehaviour {
     public float speed = 8f, height = 6f;
 
     LifeShit life;
+    CircleCollider2D body;
     Vector2 velocity;
 
     void Start () {
         life = GetComponent<LifeShit>();
+        body = GetComponent<CircleCollider2D>();
         life.OnDeath += OnDeath;
     }
 
@@ -29,7 +31,7 @@ public class ChaserSnake : MonoBehaviour {
             target.y += height;
         velocity = Vector2.Lerp(velocity, (target - pos).normalized * speed, 2f * Time.deltaTime);
         transform.position = pos + velocity * Time.deltaTime;
-        if (GameControls.OnPlayer(gameObject, GetComponent<CircleCollider2D>().radius))
+        if (GameControls.OnPlayer(gameObject, body.radius))
             GameControls.player.Hurt(velocity.normalized);
     }
 
