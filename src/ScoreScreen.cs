@@ -23,6 +23,7 @@ public class ScoreScreen : MonoBehaviour
 
         // Resets on each scene load, so a new death can open the menu again.
         playerdead = false;
+        gotup = false;
     }
 
 
