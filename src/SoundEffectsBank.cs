@@ -1226,11 +1226,10 @@ public class SoundEffectsBank : MonoBehaviour {
 	}
 
 	public SFX RobotKingAmbience() {
-		// Starts at volume 0, so the caller is expected to raise it. The method returns the bank's
-		// SFX component, not the clip that was just started.
-		sfx
+		// Starts at volume 0, so the caller is expected to raise it, and stop it, through the
+		// returned SFX of the started loop.
+		return sfx
 			.PLAYDETACHED ("amb_machineloop trippy", 0.0f, 1f, true); 
-		return sfx;
 	}
 
 
