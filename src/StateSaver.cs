@@ -351,8 +351,7 @@ public class StateSaver : MonoBehaviour
 			inst.comparedScoreToServers = true;
 		}
 
-		// This line runs even when LBBRAIN is null, in which case it throws.
-		if (!LBBRAIN.HASENTRIES) {
+		if (LBBRAIN != null && !LBBRAIN.HASENTRIES) {
 			LBBRAIN.DownloadEntries (ELeaderboardDataRequest.k_ELeaderboardDataRequestGlobalAroundUser);
 		}
 	}
