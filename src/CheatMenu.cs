@@ -55,7 +55,9 @@ public class CheatMenu : MonoBehaviour {
 		if (gamescombutton != null) {
 			gamescombutton.SetText (s);
 		}
-		unlockbutton.SetText ("Unlock all gear (only works in normal game mode)");
+		if (unlockbutton != null) {
+			unlockbutton.SetText ("Unlock all gear (only works in normal game mode)");
+		}
 
 		string levels = "Cave";
 		if (GameSettings.SETTINGS.showcaselevels >= 2) {
@@ -68,9 +70,9 @@ public class CheatMenu : MonoBehaviour {
 			levels += ", Deathworld";
 		}
 
-		if (GameSettings.SHOWCASING) {
+		if (levelpoolbutton != null && GameSettings.SHOWCASING) {
 			levelpoolbutton.SetText ("Levels pool: "+ levels);
-		} else {
+		} else if (levelpoolbutton != null) {
 			levelpoolbutton.SetText ("Normal gamemode");
 		}
 	}
