@@ -15,9 +15,8 @@ public class ButtonWobble : MonoBehaviour {
 			sr = GetComponent<SoundReaction> () ?? gameObject.AddComponent<SoundReaction> ();
 			sr.ListenToEverything ();
 			rd = GetComponent<RanDir> () ?? gameObject.AddComponent<RanDir> ();
-			// an uses the same RanDir as rd whenever one already exists, and otherwise adds a
-			// second one.
-			an = GetComponent<RanDir> () ?? gameObject.AddComponent<RanDir> ();
+			// an is a second RanDir of its own, so the angle and the offset keep their speeds.
+			an = gameObject.AddComponent<RanDir> ();
 			rd.unscaledByTime = true;
 			an.unscaledByTime = true;
 			addedSR = true;
