@@ -133,8 +133,8 @@ public class ScoreDisplayBehaviour : MonoBehaviour
         {
             ch = ColorSchemeManager.COLLECTIBLE;
             // Between 70% and 100% of the best, the colour moves toward the collectible colour;
-            // with best 1000 and score 800, lerp = 1 - 1000/800 = -0.25.
-            lerp = 1-(lhigh / earnedscore);
+            // with best 1000 and score 800, lerp = 1 - 200/300 = 0.33.
+            lerp = 1-((lhigh - earnedscore) / (lhigh * 0.3f));
         }
         else
         {
