@@ -295,8 +295,8 @@ public class DailyBrain : MonoBehaviour {
 		// Two hours are added to UTC before reading the date, shifting the daily rollover.
 		todaytime += new TimeSpan (2, 0, 0);
 
-		// Dates outside the handled range all return seed 0.
-		if(todaytime.Year!=2016 || todaytime.Month< 10)
+		// Dates before October 2016 all return seed 0.
+		if(todaytime.Year<2016 || (todaytime.Year==2016 && todaytime.Month< 10))
 			return 0;
 		
 

@@ -49,6 +49,17 @@ public class DailyTests
         Assert.NotEqual(level, Build(3, 1));
     }
 
+    // Outside the editor the menu's corner shows the daily seed: today's date, so each day builds its own levels.
+    [Fact]
+    public void TheDailySeedIsTodaysDate()
+    {
+        Runner r = Fresh();
+        r.Load("Menu");
+        string today = System.DateTimeOffset.UtcNow.AddHours(2).ToString("yyMMdd");
+        r.Step(2);
+        Assert.StartsWith(today + "01 ", r.Find("Canvas/MenuMain/Interface/CornerInfo").GetComponent<Text>().text);
+    }
+
     [Fact]
     public void TheIntroStartsAtIndexZeroAndEachDoorRaisesIt()
     {
