@@ -226,18 +226,18 @@ public class DailyBrain : MonoBehaviour {
 			// Past index 2 each extra monster also spawns one of four harder types.
 			if(DIF>2 && i>=m_amount){ //added difficulty
 				m = 0;
-				monster = Random.Range(0, 4);
+				int hard = Random.Range(0, 4);
 
-				if(monster==m)
+				if(hard==m)
 					dress.Spawn(dress.bigCloud, lc.RandomAirPosition(true));
 				m++;
-				if(monster==m)
+				if(hard==m)
 					dress.Spawn(dress.devilball, lc.RandomGroundPosition(true));
 				m++;
-				if(monster==m)
+				if(hard==m)
 					dress.Spawn(dress.mole, lc.RandomGroundPosition(true));
 				m++;
-				if(monster==m)
+				if(hard==m)
 					dress.Spawn(dress.wallcanon, lc.RandomWallPosition(true));
 				m++;
 

@@ -60,6 +60,21 @@ public class DailyTests
         Assert.StartsWith(today + "01 ", r.Find("Canvas/MenuMain/Interface/CornerInfo").GetComponent<Text>().text);
     }
 
+    // With the merchant hurt the seeds are random; this one gives a level of goblins only, past index 2.
+    [Fact]
+    public void AOneKindLevelKeepsItsKindPastIndexTwo()
+    {
+        Runner r = Fresh(30);
+        typeof(DailyBrain).GetField("randomSeed", Private).SetValue(null, true);
+        r.Load("DailyLevel");
+        StateSaver.SetLevelIndex(3);
+        r.Step(2);
+        string[] kinds = { "bat", "dropper", "ghost", "bitefly", "boxbot", "ballerbot", "goblin", "deathTomb", "devilrunner", "slug" };
+        List<string> monsters = r.Trace.FindAll(l => System.Array.Exists(kinds, k => l.Contains(" " + k + "(Clone) at ")));
+        Assert.True(monsters.Count > 6);
+        Assert.All(monsters, l => Assert.Contains(" goblin(Clone) at ", l));
+    }
+
     [Fact]
     public void TheIntroStartsAtIndexZeroAndEachDoorRaisesIt()
     {
