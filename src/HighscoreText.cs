@@ -20,6 +20,7 @@ public class HighscoreText : MonoBehaviour
     private float wobspeed;
     public IndependentFlickerColor flicker;
     private float animscale;
+    private float animflip = 1;
     private float zmod;
     public bool removing;
     private bool toprow;
@@ -79,7 +80,7 @@ public class HighscoreText : MonoBehaviour
         
         if (anim != null)
         {
-            anim.scon.SetScaleTarget(targetscale.x * animscale, targetscale.y * animscale, speed);
+            anim.scon.SetScaleTarget(targetscale.x * animscale * animflip, targetscale.y * animscale, speed);
         }
 
         if (removing)
@@ -134,6 +135,7 @@ public class HighscoreText : MonoBehaviour
         anim.scon.SetScaleFully(0, 0);
 
         animscale = scale;
+        animflip = flip ? -1 : 1;
     }
 
     public void Center()

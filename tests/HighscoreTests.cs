@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -52,6 +53,26 @@ public class HighscoreTests
         Assert.False(brain.HASLEADERBOARD);
         Assert.Null(r.Find<HighscoreText>());
         Assert.False(r.Traced("loading") || r.Traced("no entries") || r.Traced("something went wrong"));
+    }
+
+    // A downloaded row's head and boss icons stay mirrored once grown in; the header's continue skull is not mirrored.
+    [Fact]
+    public void RowIconsStayMirrored()
+    {
+        Runner r = Open();
+        LeaderboardEntry e = new LeaderboardEntry { name = "me", score = 10, levelindex = 250, retries = 1 };
+        e.usedHeads[0] = 0;
+        System.Reflection.BindingFlags Private = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+        typeof(LeaderboardBrain).GetField("entries", Private).SetValue(StateSaver.LBBRAIN, new List<LeaderboardEntry> { e });
+        typeof(LeaderboardBrain).GetField("hasentries", Private).SetValue(StateSaver.LBBRAIN, true);
+        r.Step(60);
+        List<Vector3> icons = new List<Vector3>();
+        foreach (HighscoreText t in Object.FindObjectsOfType<HighscoreText>())
+            if (t.anim != null)
+                icons.Add(t.anim.transform.localScale);
+        Assert.Equal(3, icons.Count);
+        Assert.Equal(2, icons.FindAll(s => s.x < -0.9f && s.y > 0.9f).Count);
+        Assert.Single(icons.FindAll(s => s.x > 0.45f && s.y > 0.45f && s.y < 0.55f));
     }
 
     [Fact]
