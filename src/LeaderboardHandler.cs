@@ -21,6 +21,7 @@ public class LeaderboardHandler : MonoBehaviour
 	private static bool isdownloading;
 
 	private static CallResult<LeaderboardFindResult_t> dl_results = new CallResult<LeaderboardFindResult_t>();
+	private static CallResult<LeaderboardFindResult_t> find_results = new CallResult<LeaderboardFindResult_t>();
 	private static CallResult<LeaderboardScoreUploaded_t> ul_results = new CallResult<LeaderboardScoreUploaded_t>();
 	private static CallResult<LeaderboardScoresDownloaded_t> scores_results = new CallResult<LeaderboardScoresDownloaded_t>();
 
@@ -135,7 +136,12 @@ public class LeaderboardHandler : MonoBehaviour
 	{
 		Debug.Log("STEAM LEADERBOARDS: Found - " + pCallback.m_bLeaderboardFound + " leaderboardID - " +
 		          pCallback.m_hSteamLeaderboard.m_SteamLeaderboard);
-		// The handle is kept without checking failure, and the entry download starts right away.
+		// Without a found board the download is not started and the loading ends as failed.
+		if (failure || pCallback.m_bLeaderboardFound == 0)
+		{
+			cantgetentries = true;
+			return;
+		}
 		lb = pCallback.m_hSteamLeaderboard;
 		int min = -4;
 		int max = 5;
@@ -146,7 +152,7 @@ public class LeaderboardHandler : MonoBehaviour
 		}
 		SteamAPICall_t downloadResult = SteamUserStats.DownloadLeaderboardEntries(lb, requestType, min, max);
 		scores_results.Set(downloadResult, OnScoresDownloaded);
-		// Uploads are refused until a find has completed once, either here or in the short
+		// Uploads are refused until a find has found the board once, either here or in the short
 		// callback.
 		initialized = true;
 	}
@@ -155,6 +161,7 @@ public class LeaderboardHandler : MonoBehaviour
 	{
 		Debug.Log("STEAM LEADERBOARDS: Found - " + pCallback.m_bLeaderboardFound + " leaderboardID - " +
 		          pCallback.m_hSteamLeaderboard.m_SteamLeaderboard);
+		if (failure || pCallback.m_bLeaderboardFound == 0) return;
 		lb = pCallback.m_hSteamLeaderboard;
 		initialized = true;
 	}
@@ -243,6 +250,6 @@ public class LeaderboardHandler : MonoBehaviour
 	{
 		if (!SteamManager.Initialized) return;
 		SteamAPICall_t findResult = SteamUserStats.FindLeaderboard(lbname);
-		dl_results.Set(findResult, OnLeaderboardDownloadedShort);
+		find_results.Set(findResult, OnLeaderboardDownloadedShort);
 	}
 }
