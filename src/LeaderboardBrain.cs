@@ -115,10 +115,10 @@ public class LeaderboardBrain : MonoBehaviour
     private void OnLeaderboardDownloaded(LeaderboardFindResult_t pCallback, bool failure)
     {
 	    print("found  leaderboard ID : " + pCallback.m_hSteamLeaderboard.m_SteamLeaderboard + " failure: " + failure);
-	    // The handle is stored even on failure, but hasleaderboard stays false then.
+	    // The handle is stored even on failure or when no board was found, but hasleaderboard stays false then.
 	    lb = pCallback.m_hSteamLeaderboard;
 	    isdownloadingLeaderboard = false;
-    	if (!failure) hasleaderboard = true;
+    	if (!failure && pCallback.m_bLeaderboardFound != 0) hasleaderboard = true;
     }
 
     public void DownloadEntries(ELeaderboardDataRequest reqtype = ELeaderboardDataRequest.k_ELeaderboardDataRequestGlobalAroundUser)
@@ -156,6 +156,7 @@ public class LeaderboardBrain : MonoBehaviour
 		if (failure)
 		{
 			print("failed to download leaderboard entries");
+			isdownloading = false;
 			cantgetentries = true;
 			return;
 		}
