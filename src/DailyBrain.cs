@@ -226,18 +226,18 @@ public class DailyBrain : MonoBehaviour {
 			// Past index 2 each extra monster also spawns one of four harder types.
 			if(DIF>2 && i>=m_amount){ //added difficulty
 				m = 0;
-				monster = Random.Range(0, 4);
+				int hard = Random.Range(0, 4);
 
-				if(monster==m)
+				if(hard==m)
 					dress.Spawn(dress.bigCloud, lc.RandomAirPosition(true));
 				m++;
-				if(monster==m)
+				if(hard==m)
 					dress.Spawn(dress.devilball, lc.RandomGroundPosition(true));
 				m++;
-				if(monster==m)
+				if(hard==m)
 					dress.Spawn(dress.mole, lc.RandomGroundPosition(true));
 				m++;
-				if(monster==m)
+				if(hard==m)
 					dress.Spawn(dress.wallcanon, lc.RandomWallPosition(true));
 				m++;
 
@@ -295,8 +295,8 @@ public class DailyBrain : MonoBehaviour {
 		// Two hours are added to UTC before reading the date, shifting the daily rollover.
 		todaytime += new TimeSpan (2, 0, 0);
 
-		// Dates outside the handled range all return seed 0.
-		if(todaytime.Year!=2016 || todaytime.Month< 10)
+		// Dates before October 2016 all return seed 0.
+		if(todaytime.Year<2016 || (todaytime.Year==2016 && todaytime.Month< 10))
 			return 0;
 		
 
