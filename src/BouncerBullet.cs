@@ -122,7 +122,7 @@ public class BouncerBullet : MonoBehaviour
             float angle = Mathf.Atan2(-dir.x, dir.y) * Mathf.Rad2Deg;
             angle += Random.Range(-10f, 10f);
 
-            b.velocity = new Vector2(Mathf.Cos(angle), Mathf.Sin(angle)) * -b.movespeed;
+            b.velocity = new Vector2(Mathf.Cos(angle * Mathf.Deg2Rad), Mathf.Sin(angle * Mathf.Deg2Rad)) * -b.movespeed;
 
 
             if (hits > 3)

@@ -143,6 +143,31 @@ public class GunTests
         Assert.Equal(1, enemy.life.health);
     }
 
+    // The bouncer's rebound off the enemy it hits turns its flight by a right angle, give or take
+    // ten degrees, and pushes the enemy that way.
+    [Fact]
+    public void BouncerPushesTheEnemyItHitsAtARightAngleToItsFlight()
+    {
+        Runner r = Carry("bouncer");
+        EnemyBrain enemy = FloatingEnemy(new Vector2(3f, 0.4f));
+        enemy.life.SetHealth(3);
+        enemy.life.health = 3;
+        Rigidbody2D body = enemy.GetComponent<Rigidbody2D>();
+
+        r.Step(1, KeyCode.X);
+        Vector2 flight = Vector2.zero;
+        for (int i = 0; i < 40 && enemy.life.health == 3; i++)
+        {
+            Bullet b = r.Find<Bullet>();
+            if (b != null)
+                flight = b.velocity.normalized;
+            r.Step(1);
+        }
+        Assert.Equal(2, enemy.life.health);
+        Assert.InRange(body.velocity.magnitude, 3.5f, 4.5f);
+        Assert.InRange(Vector2.Dot(body.velocity.normalized, flight), -0.25f, 0.25f);
+    }
+
     [Fact]
     public void LightningGoesToTheNearestEnemyInSight()
     {
