@@ -430,8 +430,8 @@ public class Gun : MonoBehaviour
     }
 
     /// <summary>
-    /// force allows firing without a carrier. An empty shot with no player reaches
-    /// item.player.OnEmptyGun.
+    /// force allows firing without a carrier. An empty shot tells the carrier, when there is one
+    /// (OnEmptyGun).
     /// </summary>
     public void Shoot(bool force = false)
     {
@@ -447,7 +447,10 @@ public class Gun : MonoBehaviour
             {
                 item.sfx.GunShootEmpty();
                 item.scon.SetRotation(new Vector2(1, 0), 180);
-                item.player.OnEmptyGun();
+                if (item.player != null)
+                {
+                    item.player.OnEmptyGun();
+                }
                 if (OnShootEmpty != null)
                 {
                     OnShootEmpty();
