@@ -67,7 +67,7 @@ public class FloorIsLava : MonoBehaviour
 		
 
 		Player p = GameControls.player;
-		if (endDoor != null && endDoor.head != null && !GameControls.CINEMATIC && !p.life.DEAD) {
+		if (endDoor != null && endDoor.head != null && !GameControls.CINEMATIC && p != null && !p.life.DEAD) {
 			
 			Vector2 endDoorPos = endDoor.transform.position;
 			if (p != null) {
