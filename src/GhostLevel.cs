@@ -18,9 +18,8 @@ public class GhostLevel : MonoBehaviour
 		Random.seed = Random.Range (0, 100);
 
 		for (int i = 0; i < 20; i++) {
-			// Range(0, 7) picks 0 to 6. When ThickRise (5) or ThickFall is picked, the inner d++
-			// also shifts later checks; 7 and 8 can never match.
-			int LIKE = Random.Range (0, 7);
+			// Range(0, 9) picks 0 to 8, one of the nine layouts below.
+			int LIKE = Random.Range (0, 9);
 			int d = 0;
 			//Random layouts
 			if (d == LIKE)
@@ -42,13 +41,13 @@ public class GhostLevel : MonoBehaviour
 			if (d == LIKE) {
 
 				lc.ThickRise (1, Random.Range (2, 6), Random.Range (3, 8));
-				d++;
 			}
+			d++;
 			if (d == LIKE) {
 
 				lc.ThickFall (1, Random.Range (2, 6), Random.Range (3, 8));
-				d++;
 			}
+			d++;
 			if (d == LIKE)
 				lc.Climb (-1);
 			d++;
