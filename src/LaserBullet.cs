@@ -122,11 +122,12 @@ public class LaserBullet : MonoBehaviour
         float gunOffset = 0.3f;
         origin -= dir * gunOffset;
 
+        hitSurface = null;
         length = Mathf.Min(
             GetLengthToWall(origin - new Vector2(-dir.y, dir.x) * thicknesstarget * 0.5f, dir),
             GetLengthToWall(origin + new Vector2(-dir.y, dir.x) * thicknesstarget * 0.5f, dir),
             30);
-        // With both rays missing, Min returns -1, so the length is set to the full 30.
+        // A ray that misses counts as the full 30.
         if (length < 0)
         {
             length = 30;
@@ -174,7 +175,7 @@ public class LaserBullet : MonoBehaviour
 
     float GetLengthToWall(Vector2 pos, Vector2 dir)
     {
-        float l = -1;
+        float l = 30;
         RaycastHit2D hitInfo = Physics2D.Raycast(pos, dir, 100, (int)GameSettings.SETTINGS.surfacemask);
         if (hitInfo.collider)
         {
