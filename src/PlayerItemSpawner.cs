@@ -317,10 +317,15 @@ public class PlayerItemSpawner : MonoBehaviour
         {
             int c = inst.heads.Count;
 
-            // The shit head is left out only when it sits in the last slot. With 5 heads and the
-            // shit head last, c is 4, so indices 0 to 3 can be picked.
-            if (inst.heads[inst.heads.Count-1].GetComponent<PlayerHead>().mType == PlayerHead.HeadType.shit)
+            // The shit head, unless spawnShit is set, is moved to the last slot and left out. With
+            // 5 heads, c is then 4, so indices 0 to 3 can be picked.
+            int s = inst.heads.FindIndex(h => h.GetComponent<PlayerHead>().mType == PlayerHead.HeadType.shit);
+            if (s >= 0 && !spawnShit)
+            {
+                inst.heads.Add(inst.heads[s]);
+                inst.heads.RemoveAt(s);
                 c--;
+            }
 
             return inst.heads[UnityEngine.Random.Range(0, c)];
         }
@@ -542,8 +547,8 @@ public class PlayerItemSpawner : MonoBehaviour
         {
             n--;
             // Random.Range with int bounds excludes the maximum, so k covers every slot from 0 to
-            // Count - 1.
-            int k = UnityEngine.Random.Range(0, l.Count);
+            // n, the ones not yet placed.
+            int k = UnityEngine.Random.Range(0, n + 1);
             GameObject value = l[k];
             l[k] = l[n];
             l[n] = value;
