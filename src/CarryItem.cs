@@ -204,10 +204,10 @@ public class CarryItem : MonoBehaviour
         Vector2 pos = locpos;
         // Angle of offset measured from straight up, mirrored by lookdir, then turned by the
         // carrier's rotation. Example: offset (0,1) on an upright carrier gives ang 0 and tang
-        // pi/2, so the item sits 1 unit above the carrier.
+        // pi/2, so the item sits 1 unit above the carrier, moved by its sway (locpos).
         float ang = Mathf.Atan2(-offset.x * lookdir, offset.y);
         float tang = Mathf.Atan2(player.scon.ROTATION.y, player.scon.ROTATION.x);
-        pos = new Vector2(Mathf.Cos(ang + tang), Mathf.Sin(ang + tang)) * offset.magnitude;
+        pos += new Vector2(Mathf.Cos(ang + tang), Mathf.Sin(ang + tang)) * offset.magnitude;
         // Keeps the item on a carrier that is stretched vertically. A y scale of 1.2 raises it by
         // (1.2-1)*0.5 = 0.1.
         Vector2 scale = new Vector2(0, player.scon.Scale.y - 1) * 0.5f;
