@@ -213,7 +213,7 @@ public class SallyMeetingBrain : MonoBehaviour {
             DPrtcls.Spawn(DPrtcls.Type.blood, b.transform.position, sb.GetComponent<FlickeringColor>().GenColor(0), Random.insideUnitCircle);
             DPrtcls.Spawn(DPrtcls.Type.bigblood, b.transform.position, sb.GetComponent<FlickeringColor>().GenColor(0), Random.insideUnitCircle);
         }
-        Destroy(b);
+        Destroy(b.gameObject);
     }
 
     void CheckIfBall() {

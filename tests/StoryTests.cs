@@ -105,6 +105,25 @@ public class StoryTests
         Assert.True(r.Traced("Sally's face"));
     }
 
+    // Reload by Sally with the ball backpack on swaps it for her ball: the backpack is gone.
+    [Fact]
+    public void ReloadBySallyWithTheBallBackpackSwapsItForTheBall()
+    {
+        Runner r = Load("CaveSally");
+        r.Step(2, KeyCode.RightArrow);
+        GameControls.MovePlayer(new Vector2(22f, 12f));
+        GameObject ball = PlayerItemSpawner.Spawn(GameControls.player.POSITION, PlayerItemSpawner.GetLockedBackpack(4), false);
+        r.Step(60);
+        for (int i = 0; i < 120 && !GameControls.player.HASBACKPACK; i++)
+            r.Step(1, KeyCode.RightArrow);
+        r.Step(30);
+        r.Step(1, KeyCode.C);
+        r.Step(2);
+        Assert.False(GameControls.player.HASBACKPACK);
+        Assert.NotNull(r.Find("sallyball(Clone)"));
+        Assert.True(ball == null);
+    }
+
     // Move after seven seconds held in the entry; jump in the pit before the wall; shoot once armed
     // with enemies in view; reload with a backpack and the gun no longer full.
     [Fact]
