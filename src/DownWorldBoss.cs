@@ -155,19 +155,17 @@ public class DownWorldBoss : MonoBehaviour
 				hitBottom = true;
 			}
 		}
-		// This uses the same test as hitBottom, so it fires on the same frame and the camera
-		// offset ends as up times 3.
+		// Past the rise marker the camera looks up the climb to the exit.
 		if (!climbing) {
-			if (GameControls.player.POSITION.y < bottom) {
+			if (GameControls.player.POSITION.x > rise) {
 				cb.cameraOffset = Vector3.up * 3;
 				climbing = true;
 			}
 		}
 		bool b = true;
 		for (int i = 0; i < snakes.Length; i++) {
-			if (!loadedMusic) {
-				// This indexes snakes[i] before the null check below, so the music switch runs
-				// while a snake still exists.
+			if (!loadedMusic && snakes [i] != null) {
+				// The first live snake to come on screen switches the music.
 				if (CAM.ONSCREEN (snakes [i].transform.position, Vector2.one)) {
 					loadedMusic = true;
 					StemHandler.Nothing (-1);
