@@ -116,7 +116,7 @@ public class SallySmallBehaviour : MonoBehaviour {
 
         Vector2 playerToCam = GameControls.player.POSITION - followTarget;
 
-        RaycastHit2D sightline = Physics2D.Raycast(followTarget, playerToCam.normalized, toMag, GameSettings.SETTINGS.surfacemask);
+        RaycastHit2D sightline = Physics2D.Raycast(followTarget, playerToCam.normalized, playerToCam.magnitude, GameSettings.SETTINGS.surfacemask);
       
       
         // With no surface hit between the follow point and the player, the companion heads for 30%
