@@ -136,6 +136,7 @@ public class LeaderboardBrain : MonoBehaviour
 	    }
 
 	    isdownloading = true;
+	    cantgetentries = false;
 	    SteamAPICall_t downloadResult = SteamUserStats.DownloadLeaderboardEntries(lb, reqtype, min, max);
 	    scores_results.Set(downloadResult, OnScoresDownloaded);
     }
