@@ -13,14 +13,14 @@ public class CoinDrop : MonoBehaviour {
 		scon = GetComponentInChildren<SCON>();
 		// Start frame 64 to 69 so coins do not animate in sync.
 		scon.AddAnimation("idle", 64 + Random.Range(0, 6), 6, true);
-		loot.OnPickup += GivePlayerAmmo;
+		loot.OnPickup += GivePlayerRune;
 
 		float cv = 0.5f;
 		scon.SetScale(cv, cv, -1);
 		scon.SetScaleTarget(cv, cv, -1f);
 
 	}
-	void GivePlayerAmmo()
+	void GivePlayerRune()
 	{
 		StateSaver.AddRune();
 		loot.sfx.HeartPickup();
