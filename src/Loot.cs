@@ -229,8 +229,8 @@ public class Loot : MonoBehaviour {
 			}
 			else
 			{
-				Vector2 playerDir = targetitem.transform.position;
-				Vector2 dir = (phys.POSITION - playerDir).normalized;
+				Vector2 targetPos = targetitem.transform.position;
+				Vector2 dir = (phys.POSITION - targetPos).normalized;
 				phys.VELOCITY = Random.insideUnitCircle * 4f + dir * 8f;
 			}
 			sfx.LootTriggerSwoosh();
