@@ -235,9 +235,7 @@ public class PlayerItemSpawner : MonoBehaviour
         if (inside)
             p = GameControls.ClosestInsidePosition(pos, 0.5f);
 
-        GameObject spawn = Instantiate(g, p, Quaternion.identity) as GameObject;
-
-        return spawn;
+        return Instantiate(g, p, Quaternion.identity) as GameObject;
     }
     /// <summary>
     /// Only "CarryFairy" (slot 0) and "GunFairy" (slot 1) are mapped. The new object is renamed to
