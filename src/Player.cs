@@ -206,9 +206,6 @@ public class Player : MonoBehaviour
     }
 
     /// <summary>
-    /// Stands the player back up after being wrecked or brought back to life.
-    /// </summary>
-    /// <summary>
     /// Meeting item while carrying held of its kind: with the reload press held drops and item is
     /// taken, as a gun is; otherwise item stays and the reload prompt shows.
     /// </summary>
@@ -226,6 +223,9 @@ public class Player : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Stands the player back up after being wrecked or brought back to life.
+    /// </summary>
     public void OnYourFeet()
     {
         WRECKED = false;
