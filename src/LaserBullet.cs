@@ -16,7 +16,7 @@ public class LaserBullet : MonoBehaviour
     float thickness;
     float thicknesstarget = 0.1f;
 
-    float damagetime = 0;
+    float beamtimer = 0;
 
     int explosions = 0;
 
@@ -53,7 +53,7 @@ public class LaserBullet : MonoBehaviour
     {
         dir = b.gun.ShootDir;
         
-        damagetime += Time.deltaTime;
+        beamtimer += Time.deltaTime;
 
         b.scon.flicker.alpha = 0.1f; 
         float overCharge = 0.15f;
@@ -64,9 +64,9 @@ public class LaserBullet : MonoBehaviour
         // Follows the gun each frame, so the beam turns with the aim instead of flying.
         b.position = transform.position = b.gun.transform.position;
         b.scon.SetRotationFully(b.gun.ShootDir);
-        if (damagetime < overCharge + damageTime)
+        if (beamtimer < overCharge + damageTime)
         {
-            if (damagetime > overCharge)
+            if (beamtimer > overCharge)
             {
                 // Wall sparks come on every other damage frame to thin out particles.
                 if (explosions % 2 == 0 && hitSurface != null)
