@@ -25,7 +25,7 @@ public class BouncerGun : MonoBehaviour
 
     void Shoot()
     {
-        Bullet b = gun.SpawnBullet(12.5f, 1.5f, "bouncer");
+        gun.SpawnBullet(12.5f, 1.5f, "bouncer");
         gun.PushPlayer(2);
         gun.PushBack(1);
         

@@ -30,7 +30,7 @@ public class GrenadeGun : MonoBehaviour
     void Shoot()
     {
         // Starts at speed 1; the Grenade component adds the acceleration.
-        Bullet b = gun.SpawnBullet(1, 5, "grenade");
+        gun.SpawnBullet(1, 5, "grenade");
         gun.MuzzleFlare();
         gun.PushPlayer(5);
         gun.PushBack(0.5f);

@@ -26,7 +26,7 @@ public class Lasergun : MonoBehaviour
 
     void Shoot()
     {
-        Bullet b = gun.SpawnBullet(1, 1, "laser");
+        gun.SpawnBullet(1, 1, "laser");
         gun.item.sfx.LasergunShoot();
         PlayerControls.Rumble(0.15f, 0.7f);
     }

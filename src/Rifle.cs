@@ -21,7 +21,7 @@ public class Rifle : MonoBehaviour
     // SHOOT BULLET
     void Shoot()
     {
-        Bullet b = gun.SpawnBullet(25f, 15f, "rifle");
+        gun.SpawnBullet(25f, 15f, "rifle");
 
         gun.PushPlayer(1f);
         gun.PushBack(0.5f);

@@ -89,7 +89,7 @@ public class Scythe : MonoBehaviour
         Vector2 originPos = transform.position;
         originPos += gun.shootdir.normalized * 0.5f;
 
-        Bullet b = gun.SpawnBullet(originPos, 0.5f, 0.75f, "scythe", false);
+        gun.SpawnBullet(originPos, 0.5f, 0.75f, "scythe", false);
 
         gun.PushBack(-1f);
 

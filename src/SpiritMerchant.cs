@@ -64,7 +64,6 @@ public class SpiritMerchant : MonoBehaviour {
 				Sell();
 			}
 		}
-		float oldspeed = 2f;
 		if (enemy.life.STUNNED)
 		{
 			scon.LoadAnimation("hurt", true);
@@ -78,7 +77,6 @@ public class SpiritMerchant : MonoBehaviour {
 			{
 				scon.LoadAnimation("idle", true);
 			}
-			float dmp;
 			float scap = scon.Scale.y - 1f;
 			float sc = scap * 1f;
 			scon.SetSpritePositions(new Vector2(0f, 0.56f + sc));
