@@ -118,7 +118,7 @@ public class DeathEffect : MonoBehaviour {
 
     void OnDeath()
     {
-        if(!DebugControls.debugGodMode && !DebugControls.debugGodMode)
+        if(!DebugControls.debugGodMode)
         {
             activated = true;
             StateSaver.AddDeath();   
