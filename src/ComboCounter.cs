@@ -10,15 +10,7 @@ public class ComboCounter : MonoBehaviour
 	{
 		get
 		{
-			return string.Concat(new object[]
-			{
-				"COMBO: ",
-				this.counter,
-				" ( ",
-				this.highscore,
-				" ) , ",
-				Mathf.Round((1f - this.cooldown.VAL) * 100f)
-			});
+			return "COMBO: " + this.counter + " ( " + this.highscore + " ) , " + Mathf.Round((1f - this.cooldown.VAL) * 100f);
 		}
 	}
 
