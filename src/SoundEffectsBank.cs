@@ -104,7 +104,7 @@ public class SoundEffectsBank : MonoBehaviour {
 			.PLAYDETACHED ("sfx_hard_fu"+r, vol, UnityEngine.Random.Range (0.5f,1.0f),false);
 		r = UnityEngine.Random.Range (1,5);
 		sfx
-			.PLAYDETACHED ("sfx_BLiNKiNG "+r, (float)vol*0.75f, UnityEngine.Random.Range (0.8f,1.2f),false).HighPrio();
+			.PLAYDETACHED ("sfx_BLiNKiNG "+r, vol*0.75f, UnityEngine.Random.Range (0.8f,1.2f),false).HighPrio();
 	}
 
 	public void LoseCombo(float tier){
@@ -1556,8 +1556,8 @@ public class SoundEffectsBank : MonoBehaviour {
 
 	public void ExplosionPerc(float scale) {
 		// Scale 1 gives volume 0.65 and pitch 0.7 + 0.2 = 0.9. Scale 2 gives 1.3 and 1.1.
-		float vol = ((float)scale * 0.65f);
-		float pitch = ((float)merchantVolume) + scale * 0.2f;
+		float vol = (scale * 0.65f);
+		float pitch = merchantVolume + scale * 0.2f;
 		sfx.PLAYDETACHED ("sfx_wu perc", vol, pitch);
 	}
 
