@@ -9,8 +9,7 @@ using UnityEngine.SceneManagement;
 public class SoundEffectsBank : MonoBehaviour {
 
 	/// <summary>
-	/// Used as a volume and also as a pitch (for example, as the lower bound of random pitch
-	/// ranges). Changing it shifts both.
+	/// The volume of the merchant's own clips.
 	/// </summary>
 	private const float merchantVolume = 0.7f;
 
@@ -179,9 +178,9 @@ public class SoundEffectsBank : MonoBehaviour {
 
 	public void PlayerHurt() {
 		sfx
-			.PLAYRANDOMDETACHED ("sfx_player_hurt_", 3, 0.5f, merchantVolume); 
+			.PLAYRANDOMDETACHED ("sfx_player_hurt_", 3, 0.5f, 0.7f); 
 		sfx
-			.PLAYDETACHED ("sfx_beat", rand(0.8f, 1.2f), rand(merchantVolume,1.0f), false); 
+			.PLAYDETACHED ("sfx_beat", rand(0.8f, 1.2f), rand(0.7f,1.0f), false); 
 		// Ducking is skipped when this hit killed the player.
 		if (!GameControls.player.life.DEAD)
 			StemHandler.Duck (0.5f);
@@ -272,7 +271,7 @@ public class SoundEffectsBank : MonoBehaviour {
 
 	public void BackpackDrop() {
 		sfx
-			.PLAYDETACHED ("sfx_throw backpack", 1.0f, merchantVolume); 
+			.PLAYDETACHED ("sfx_throw backpack", 1.0f, 0.7f); 
 	}
 
 	public void BackpackPickup(Backpack.Type t) {
@@ -370,7 +369,7 @@ public class SoundEffectsBank : MonoBehaviour {
 		Invoke( "PlayUnlockedGear", 1f  );
 	}
 	void PlayUnlockedGear(){
-		sfx.PLAYDETACHED ( "test_04", merchantVolume, 1f ).HighPrio();
+		sfx.PLAYDETACHED ( "test_04", 0.7f, 1f ).HighPrio();
 	}
 
 	#endregion
@@ -383,12 +382,12 @@ public class SoundEffectsBank : MonoBehaviour {
 	/// </summary>
 	private void EnemyHurtBase(float vol = 1f) { 
 		sfx
-			.PLAYDETACHED ("sfx_beat", rand (0.8f, 1.2f)*vol, rand (merchantVolume, 1.0f), false).HighPrio(); 
+			.PLAYDETACHED ("sfx_beat", rand (0.8f, 1.2f)*vol, rand (0.7f, 1.0f), false).HighPrio(); 
 	}
 	
 	private void enemyDeathBase() {
 		sfx
-			.PLAYDETACHED ("sfx_enemy_death_01", rand (0.8f, 1.2f), rand (merchantVolume, 1.0f), false).HighPrio();
+			.PLAYDETACHED ("sfx_enemy_death_01", rand (0.8f, 1.2f), rand (0.7f, 1.0f), false).HighPrio();
 		// Every death that uses this base ducks the music.
 		StemHandler.Duck (0.5f);
 	}
@@ -417,7 +416,7 @@ public class SoundEffectsBank : MonoBehaviour {
 
 	private void CaveEnemyDeathBase(float vol = 1f) {
 		sfx
-			.PLAYDETACHED ("sfx_enemy_death_02", rand (0.8f, 1.2f)*vol, rand(merchantVolume, 1.0f), false).HighPrio(); 
+			.PLAYDETACHED ("sfx_enemy_death_02", rand (0.8f, 1.2f)*vol, rand(0.7f, 1.0f), false).HighPrio(); 
 	}
 
 	public void GoblinHurt() {
@@ -444,7 +443,7 @@ public class SoundEffectsBank : MonoBehaviour {
 	}
 	public void MoleHitOnShield() {
 		sfx
-			.PLAYRANDOMDETACHED ("sfx_bullet_hit_shield_", 8, 1f, merchantVolume); 
+			.PLAYRANDOMDETACHED ("sfx_bullet_hit_shield_", 8, 1f, 0.7f); 
 	}
 
 	public void MoleDeath() {
@@ -476,7 +475,7 @@ public class SoundEffectsBank : MonoBehaviour {
 	public void BatHurt() {
 		EnemyHurtBase ();
 		sfx
-			.PLAYRANDOMDETACHED ("sfx_bat_hurt_", 4, 1f, merchantVolume); 
+			.PLAYRANDOMDETACHED ("sfx_bat_hurt_", 4, 1f, 0.7f); 
 	}
 
 	public void BatDeath() {
@@ -512,7 +511,7 @@ public class SoundEffectsBank : MonoBehaviour {
 	public void DropperHurt() {
 		EnemyHurtBase ();
 		sfx
-			.PLAYRANDOMDETACHED ("sfx_bat_hurt_", 4, 1f, merchantVolume); 
+			.PLAYRANDOMDETACHED ("sfx_bat_hurt_", 4, 1f, 0.7f); 
 	}
 
 	public void DropperDeath() {
@@ -625,7 +624,7 @@ public class SoundEffectsBank : MonoBehaviour {
 		if (PLAYERALIVE){
 			// Appends 2 to 4 to "sfx_down_test1", giving sfx_down_test12 to _14.
 			string s = "sfx_down_test1" + rand(2,5);
-			sfx.PLAYDETACHED (s, 1f, merchantVolume);
+			sfx.PLAYDETACHED (s, 1f, 0.7f);
 		}
 	}
 
@@ -872,7 +871,7 @@ public class SoundEffectsBank : MonoBehaviour {
 	}
 
 	public void BoxBotLoseAggro() {
-		sfx.PLAYDETACHED ("machine4", 1.0f, merchantVolume);
+		sfx.PLAYDETACHED ("machine4", 1.0f, 0.7f);
 	}
 
 	public void BoxBotDeath() {
@@ -918,8 +917,8 @@ public class SoundEffectsBank : MonoBehaviour {
 		// Coin flip between sfx_dw_Darkboom and sfx_dw_Darkboom2.
 		if (halfchance())
 			s += "2";
-		sfx.PLAYDETACHED (s, rand (0.8f, 1.2f)*vol, rand (merchantVolume, 1.0f), false).HighPrio();
-		sfx.PLAYDETACHED ("sfx_enemy_death_01", rand (0.8f, 1.2f)*vol, rand (merchantVolume, 1.0f), false).HighPrio();
+		sfx.PLAYDETACHED (s, rand (0.8f, 1.2f)*vol, rand (0.7f, 1.0f), false).HighPrio();
+		sfx.PLAYDETACHED ("sfx_enemy_death_01", rand (0.8f, 1.2f)*vol, rand (0.7f, 1.0f), false).HighPrio();
 
 		s = "enemydeath_02 deathworld4";
 		sfx.PLAYDETACHED (s,1.0f, rand(1.1f, 1.3f), false);
@@ -929,7 +928,7 @@ public class SoundEffectsBank : MonoBehaviour {
 	
 	void FartEnemyHurtBase() {
 		// rand(1, 3) gives _01 or _02.
-		sfx.PLAYDETACHED ("sfx_dw_thumpspinnershot_0"+rand(1,3), rand (0.8f, 1.2f), rand (merchantVolume, 1.0f), false).HighPrio();
+		sfx.PLAYDETACHED ("sfx_dw_thumpspinnershot_0"+rand(1,3), rand (0.8f, 1.2f), rand (0.7f, 1.0f), false).HighPrio();
 		sfx.PLAYDETACHED ("sfx_dw_dakkka", rand (0.8f, 1.2f), rand (0.9f, 1.1f), false).HighPrio();
 	}
 	
@@ -947,7 +946,7 @@ public class SoundEffectsBank : MonoBehaviour {
 	public void GhostHurt() {
 		FartEnemyHurtBase ();
 		sfx
-			.PLAYRANDOMDETACHED ("sfx_bat_hurt_",4, 1f, merchantVolume); 
+			.PLAYRANDOMDETACHED ("sfx_bat_hurt_",4, 1f, 0.7f); 
 	}
 	
 	public void GhostDeath() {
@@ -1254,9 +1253,9 @@ public class SoundEffectsBank : MonoBehaviour {
 
 	public void RobotKingDeath() {
 		sfx
-			.PLAYDETACHED ("sfx_hard_robot boss10", merchantVolume); 
+			.PLAYDETACHED ("sfx_hard_robot boss10", 0.7f); 
 		sfx
-			.PLAYDETACHED ("sfx_hard_robot deat_", merchantVolume); 
+			.PLAYDETACHED ("sfx_hard_robot deat_", 0.7f); 
 	}
 
 	public void RobotKingEmote() {
@@ -1348,7 +1347,7 @@ public class SoundEffectsBank : MonoBehaviour {
 	#endregion
 	
 	public void DeathTalk() {
-		sfx.PLAYDETACHED ("sfx_death_speak_01", merchantVolume, rand(0.8f, 1f));
+		sfx.PLAYDETACHED ("sfx_death_speak_01", 0.7f, rand(0.8f, 1f));
 	}
 	
 	public void DeathPickupHead() {
@@ -1375,7 +1374,7 @@ public class SoundEffectsBank : MonoBehaviour {
 			sfx
 				.PLAYDETACHED ("sfx_heavy_impact", 0.3f, 1.0f).HighPrio(); 
 			sfx
-				.PLAYRANDOMDETACHED ("sfx_bullet_", 11, 0.4f, rand(0.4f, merchantVolume)).HighPrio(); 
+				.PLAYRANDOMDETACHED ("sfx_bullet_", 11, 0.4f, rand(0.4f, 0.7f)).HighPrio(); 
 		}
 	}
 	
@@ -1388,7 +1387,7 @@ public class SoundEffectsBank : MonoBehaviour {
 			sfx
 				.PLAYDETACHED ("sfx_heavy_impact", 0.3f, 1.0f).HighPrio(); 
 			sfx
-				.PLAYRANDOMDETACHED ("sfx_bullet_", 11, 0.4f, rand(0.4f, merchantVolume)).HighPrio(); 
+				.PLAYRANDOMDETACHED ("sfx_bullet_", 11, 0.4f, rand(0.4f, 0.7f)).HighPrio(); 
 		}
 	}
 	public void LasergunShoot() {
@@ -1419,7 +1418,7 @@ public class SoundEffectsBank : MonoBehaviour {
 			if (IS_DOWNWORLD) {
 				sfx.PLAYRANDOMDETACHED ("sfx_xplosion_", 5, 0.4f, rand (0.75f, 1f));
 				// rand(2, 9) gives sfx_downworld_good_02 to _08.
-				sfx.PLAYDETACHED ("sfx_downworld_good_0" + rand (2, 9), merchantVolume, rand (0.75f, 1f));
+				sfx.PLAYDETACHED ("sfx_downworld_good_0" + rand (2, 9), 0.7f, rand (0.75f, 1f));
 			} else {
 				sfx.PLAYRANDOMDETACHED ("sfx_xplosion_", 5, 0.4f, rand (0.75f, 1f));
 				sfx.PLAYRANDOMDETACHED ("sfx_bullet_", 11, 0.4f, rand (0.6f, 1f));
@@ -1442,9 +1441,9 @@ public class SoundEffectsBank : MonoBehaviour {
 			// The extra layer plays only when sharkfinned is false. The default is true.
 			if (!sharkfinned)
 				sfx
-					.PLAYDETACHED ("schyte 03", merchantVolume, rand(merchantVolume, 0.9f)).HighPrio(); 
+					.PLAYDETACHED ("schyte 03", 0.7f, rand(0.7f, 0.9f)).HighPrio(); 
 			SFX s = sfx
-					.PLAYDETACHED ("sfx_dw_wire slap_fixed", merchantVolume, rand(0.9f, 1.1f));
+					.PLAYDETACHED ("sfx_dw_wire slap_fixed", 0.7f, rand(0.9f, 1.1f));
 			s.HighPrio();
 			return s;
 		}
@@ -1453,7 +1452,7 @@ public class SoundEffectsBank : MonoBehaviour {
 	
 	public void ScytheHit() {
 		sfx
-			.PLAYDETACHED ("schyte impact", merchantVolume, rand(0.8f, 1.1f)).HighPrio(); 
+			.PLAYDETACHED ("schyte impact", 0.7f, rand(0.8f, 1.1f)).HighPrio(); 
 	}
 	#endregion
 
@@ -1488,7 +1487,7 @@ public class SoundEffectsBank : MonoBehaviour {
 	}
 
 	public void GunInstantReload() {
-		sfx.PLAYDETACHED ("sfx_new deathv2", merchantVolume, 1f);
+		sfx.PLAYDETACHED ("sfx_new deathv2", 0.7f, 1f);
 	}
 	
 	public void GunShootEmpty() {
@@ -1505,9 +1504,9 @@ public class SoundEffectsBank : MonoBehaviour {
 		else if (gun == "lasergun")
 			sfx.PLAYDETACHED ("sfx_head_pickup_02", 1f, 1f);
 		else if (gun == "shotgun")
-			sfx.PLAYDETACHED ("sfx_head_pickup_05", 1f, merchantVolume);
+			sfx.PLAYDETACHED ("sfx_head_pickup_05", 1f, 0.7f);
 		else if (gun == "scythe")
-			sfx.PLAYDETACHED ("schyte throw", merchantVolume, merchantVolume);
+			sfx.PLAYDETACHED ("schyte throw", 0.7f, 0.7f);
 		else
 			sfx
 				.PLAYDETACHED ("sfx_toggle", 1.0f, 2f);
@@ -1520,7 +1519,7 @@ public class SoundEffectsBank : MonoBehaviour {
 
 	public void LightningGunShoot() {
 		sfx
-			.PLAYRANDOMDETACHED ("sfx_powerful energy gun_", 11, merchantVolume, 1f); 
+			.PLAYRANDOMDETACHED ("sfx_powerful energy gun_", 11, 0.7f, 1f); 
 		sfx
 			.PLAYDETACHED ("sfx_juice", 1f, 1f); 
 	}
@@ -1557,7 +1556,7 @@ public class SoundEffectsBank : MonoBehaviour {
 	public void ExplosionPerc(float scale) {
 		// Scale 1 gives volume 0.65 and pitch 0.7 + 0.2 = 0.9. Scale 2 gives 1.3 and 1.1.
 		float vol = (scale * 0.65f);
-		float pitch = merchantVolume + scale * 0.2f;
+		float pitch = 0.7f + scale * 0.2f;
 		sfx.PLAYDETACHED ("sfx_wu perc", vol, pitch);
 	}
 
@@ -1572,13 +1571,13 @@ public class SoundEffectsBank : MonoBehaviour {
 	#region CHEST
 
 	public void ChestOpened() {
-		sfx.PLAYDETACHED ("sfx_chestpop", merchantVolume); 
+		sfx.PLAYDETACHED ("sfx_chestpop", 0.7f); 
 		sfx.PLAYDETACHED ("mip", 0.2f, 1.25f); 
 	}
 
 	public void ChestBopped() {
 		EnemyHurtBase ();
-		sfx.PLAYDETACHED ("sfx_chestjump", merchantVolume); 
+		sfx.PLAYDETACHED ("sfx_chestjump", 0.7f); 
 	}
 
 	#endregion
@@ -1604,7 +1603,7 @@ public class SoundEffectsBank : MonoBehaviour {
 
 	public void TutorialPopup() {
 		sfx
-			.PLAYDETACHED ("test_02", 0.4f, merchantVolume).HighPrio(); 
+			.PLAYDETACHED ("test_02", 0.4f, 0.7f).HighPrio(); 
 	}
 	
 	public void TutorialHide() {
@@ -1653,7 +1652,7 @@ public class SoundEffectsBank : MonoBehaviour {
 	
 	public void HeartHUDPopup() { 
 		sfx
-			.PLAYDETACHED ("sfx_chargeup", 0.4f, merchantVolume).LowPrio(); 
+			.PLAYDETACHED ("sfx_chargeup", 0.4f, 0.7f).LowPrio(); 
 	}
 	
 	#endregion
@@ -1687,12 +1686,12 @@ public class SoundEffectsBank : MonoBehaviour {
 
 	public void LootTriggerSwoosh() {
 		sfx
-			.PLAYDETACHED ("sfx_bullet whoosh", 0.2f, merchantVolume); 
+			.PLAYDETACHED ("sfx_bullet whoosh", 0.2f, 0.7f); 
 	}
 	
 	public void LootPickupSwoosh() {
 		sfx
-			.PLAYDETACHED ("sfx_bullet whoosh2", 0.05f, merchantVolume); 
+			.PLAYDETACHED ("sfx_bullet whoosh2", 0.05f, 0.7f); 
 	}
 	#endregion
 
@@ -1872,11 +1871,11 @@ public class SoundEffectsBank : MonoBehaviour {
 	/// </summary>
 	public void DeathWorldSting(int index) { 
 		if (index == 0)
-			sfx.PLAYDETACHED ("Mus_caveworld_sting deathworld", merchantVolume).HighPrio();
+			sfx.PLAYDETACHED ("Mus_caveworld_sting deathworld", 0.7f).HighPrio();
 		if (index == 1)
-			sfx.PLAYDETACHED ("Mus_robotworld_sting deathworld", merchantVolume).HighPrio();
+			sfx.PLAYDETACHED ("Mus_robotworld_sting deathworld", 0.7f).HighPrio();
 		if (index == 2)
-			sfx.PLAYDETACHED ("Mus_downworld_sting deathworld", merchantVolume).HighPrio();
+			sfx.PLAYDETACHED ("Mus_downworld_sting deathworld", 0.7f).HighPrio();
 
 	}
 
@@ -1885,13 +1884,13 @@ public class SoundEffectsBank : MonoBehaviour {
 	#region TREE
 
 	public void SpecialSnakeAppear() {
-		sfx.PLAYDETACHED("sfx_downworld_long", merchantVolume); 
+		sfx.PLAYDETACHED("sfx_downworld_long", 0.7f); 
 	}
 	public void TreeFeathersStartGrowing() {
-		sfx.PLAYDETACHED("sfx_death skull tree sounds", merchantVolume, 0.8f); 
+		sfx.PLAYDETACHED("sfx_death skull tree sounds", 0.7f, 0.8f); 
 	}
 	public void TreeFeatherGrow() {
-		sfx.PLAYDETACHED("bubbles02", UnityEngine.Random.Range(0.05f, 0.1f), UnityEngine.Random.Range(merchantVolume, 1.2f)); 
+		sfx.PLAYDETACHED("bubbles02", UnityEngine.Random.Range(0.05f, 0.1f), UnityEngine.Random.Range(0.7f, 1.2f)); 
 	}
 	public void TreeFeatherShake() {
 		sfx.PLAYDETACHED("sfx_back", UnityEngine.Random.Range(0.1f, 0.5f), UnityEngine.Random.Range(0.25f, 0.6f)); 
@@ -1937,7 +1936,7 @@ public class SoundEffectsBank : MonoBehaviour {
 
 	public void SallyBallSallyBounce() {
 		sfx.PLAYDETACHED("sfx_hard_kick", 1f, 1.0f);
-		sfx.PLAYDETACHED("sfx_perc_15", 1f, merchantVolume);
+		sfx.PLAYDETACHED("sfx_perc_15", 1f, 0.7f);
 	}
 	
 	public void SallyBallHitGround(float vol = 1f) {
