@@ -1541,11 +1541,11 @@ public class SoundEffectsBank : MonoBehaviour {
 	/// Static and shared by all banks. It holds the latest explosion tail so that the next
 	/// explosion pauses it instead of stacking tails.
 	/// </summary>
-	private static SFX explosionTail2 = null;
+	private static SFX explosionTail = null;
 	public void Explosion() {
-		if (explosionTail2 != null)
-			explosionTail2.PAUSE();
-		explosionTail2 = sfx.PLAYDETACHED ("sfx_chargeup3_fire _iterated", 1.0f, 1.0f);	
+		if (explosionTail != null)
+			explosionTail.PAUSE();
+		explosionTail = sfx.PLAYDETACHED ("sfx_chargeup3_fire _iterated", 1.0f, 1.0f);	
 	}
 
 	public void GrammoExploding() {
