@@ -347,7 +347,7 @@ public class ScoreMenu : MonoBehaviour
             int h = Mathf.FloorToInt(i / 6);
 
             glyphs[i].transform.position = waymid + Vector2.right * diam *l
-                + Vector2.down * diam * h + (Vector2)grd[i].Dir(1f, 2f) * wigglepower;
+                + Vector2.down * diam * h + grd[i].Dir(1f, 2f) * wigglepower;
         }
 
         if (!continueSkull.DECIDED)
