@@ -21,7 +21,7 @@ public class CheatBrain : MonoBehaviour {
 	}
 
 	bool pajjamamode = false;
-	public static bool PAJJAMMAMODE {
+	public static bool PAJJAMAMODE {
 		get { return instance.pajjamamode; }
 	}
 

@@ -122,7 +122,7 @@ public class CheatTests
         cheats.ActivateCode("PAJJAMA MODE");
         cheats.ActivateCode("@INFINITE_AMMO");
         cheats.ActivateCode("SKIP LEVEL");
-        Assert.False(CheatBrain.PAJJAMMAMODE);
+        Assert.False(CheatBrain.PAJJAMAMODE);
         Assert.True(GameSettings.SETTINGS.screenshake);
         Assert.Equal(at, p.POSITION);
         Assert.Equal(0, Captions());
@@ -132,13 +132,13 @@ public class CheatTests
         cheats = r.Find<CheatCodes>();
         cheats.ActivateCode("PAJJAMA MODE");
         cheats.ActivateCode("@INFINITE_AMMO");
-        Assert.False(CheatBrain.PAJJAMMAMODE);
+        Assert.False(CheatBrain.PAJJAMAMODE);
         Assert.Equal(0, Captions());
         PutOn(r, "skullhead");
         PutOn(r, "rifle");
         cheats.ActivateCode("PAJJAMA MODE");
         cheats.ActivateCode("@INFINITE_AMMO");
-        Assert.True(CheatBrain.PAJJAMMAMODE);
+        Assert.True(CheatBrain.PAJJAMAMODE);
         Assert.False(GameSettings.SETTINGS.screenshake);
         int ammo = p.gun.AMMO;
         r.Step(20);
