@@ -111,10 +111,10 @@ public class ColorSchemeManager : MonoBehaviour {
 		}
 
 		//random camera color(not too dark or too bright)
-		float s = UnityEngine.Random.Range(0.05f, 0.1f);
-		float b = UnityEngine.Random.Range(0.3f, 0.7f);
+		float b = UnityEngine.Random.Range(0.05f, 0.1f);
+		float s = UnityEngine.Random.Range(0.3f, 0.7f);
 
-		Color c = COLBOT.GENCOLOR(inst.colors[UnityEngine.Random.Range(0, inst.colors.Length)], b, s, 1);
+		Color c = COLBOT.GENCOLOR(inst.colors[UnityEngine.Random.Range(0, inst.colors.Length)], s, b, 1);
 		GameControls.god.SetCamColor(c);
 
 		// Marks the background as changed so AllowBGChange reports false until the default theme
