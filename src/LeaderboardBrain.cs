@@ -169,12 +169,12 @@ public class LeaderboardBrain : MonoBehaviour
 		// At most 10 entries are read however many Steam returned.
 		for (i = 0; i < Mathf.Min(t.m_cEntryCount, 10); i++)
 		{
-			int[] details = new int[64];
+			int[] details = new int[StateSaver.SCOREDEETCOUNT];
 			// 666 marks a detail slot as unset, so slots the uploader left out are told apart from
 			// real zeros.
-			for (int j = 0; j < 64; j++) details[j] = 666;
+			for (int j = 0; j < StateSaver.SCOREDEETCOUNT; j++) details[j] = 666;
 
-			SteamUserStats.GetDownloadedLeaderboardEntry(t.m_hSteamLeaderboardEntries, i, out entry, details, 64);
+			SteamUserStats.GetDownloadedLeaderboardEntry(t.m_hSteamLeaderboardEntries, i, out entry, details, StateSaver.SCOREDEETCOUNT);
 
 			CSteamID id = entry.m_steamIDUser;
 			string n = SteamFriends.GetFriendPersonaName(id);
@@ -276,7 +276,7 @@ public class LeaderboardBrain : MonoBehaviour
         
 	    PopupText.Set("uploading " + score + " score to " + lbname + " leaderboards");
 
-        SteamAPICall_t uploadResult = SteamUserStats.UploadLeaderboardScore(lb, method, score, details, 64);
+        SteamAPICall_t uploadResult = SteamUserStats.UploadLeaderboardScore(lb, method, score, details, StateSaver.SCOREDEETCOUNT);
         ul_results.Set(uploadResult, OnUploaded);
     }
 

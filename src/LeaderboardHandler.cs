@@ -74,10 +74,10 @@ public class LeaderboardHandler : MonoBehaviour
 		LeaderboardEntry_t entry = new LeaderboardEntry_t();
 		for (i = 0; i < Mathf.Min(t.m_cEntryCount, 10); i++)
 		{
-			int[] details = new int[64];
-			for (int j = 0; j < 64; j++) details[j] = 666;
+			int[] details = new int[StateSaver.SCOREDEETCOUNT];
+			for (int j = 0; j < StateSaver.SCOREDEETCOUNT; j++) details[j] = 666;
 
-			SteamUserStats.GetDownloadedLeaderboardEntry(t.m_hSteamLeaderboardEntries, i, out entry, details, 64);
+			SteamUserStats.GetDownloadedLeaderboardEntry(t.m_hSteamLeaderboardEntries, i, out entry, details, StateSaver.SCOREDEETCOUNT);
 
 			CSteamID id = entry.m_steamIDUser;
 			string n = SteamFriends.GetFriendPersonaName(id);
@@ -209,7 +209,7 @@ public class LeaderboardHandler : MonoBehaviour
         }
 		Debug.Log("Uploading score: " + score + "( " + details[(int)ScoreDeet.TIME] + "seconds ) to 'global_highscore', h: "+ details[(int)ScoreDeet.HEAD] + ", g: " + details[(int)ScoreDeet.GUN] + ", b: " + details[(int)ScoreDeet.BACK] + ", li: "+ details[(int)ScoreDeet.LEVELINDEX]);
 		SteamAPICall_t uploadResult =
-			SteamUserStats.UploadLeaderboardScore(lb, ELeaderboardUploadScoreMethod.k_ELeaderboardUploadScoreMethodKeepBest, score, details, 64);
+			SteamUserStats.UploadLeaderboardScore(lb, ELeaderboardUploadScoreMethod.k_ELeaderboardUploadScoreMethodKeepBest, score, details, StateSaver.SCOREDEETCOUNT);
 		ul_results.Set(uploadResult, OnUploaded);
 	}
 
