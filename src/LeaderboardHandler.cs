@@ -209,7 +209,7 @@ public class LeaderboardHandler : MonoBehaviour
         }
 		Debug.Log("Uploading score: " + score + "( " + details[(int)ScoreDeet.TIME] + "seconds ) to 'global_highscore', h: "+ details[(int)ScoreDeet.HEAD] + ", g: " + details[(int)ScoreDeet.GUN] + ", b: " + details[(int)ScoreDeet.BACK] + ", li: "+ details[(int)ScoreDeet.LEVELINDEX]);
 		SteamAPICall_t uploadResult =
-			SteamUserStats.UploadLeaderboardScore(lb, ELeaderboardUploadScoreMethod.k_ELeaderboardUploadScoreMethodKeepBest, score, details, StateSaver.SCOREDEETCOUNT);
+			SteamUserStats.UploadLeaderboardScore(lb, lbmethod, score, details, StateSaver.SCOREDEETCOUNT);
 		ul_results.Set(uploadResult, OnUploaded);
 	}
 
