@@ -326,7 +326,7 @@ public class DailyBrain : MonoBehaviour {
 					e = item;
 		}
 
-		WorldSnakeDoorway snek = dress.SpawnEndDoor(e,"DailyLevel",0,5);
+		dress.SpawnEndDoor(e,"DailyLevel",0,5);
 		dress.SpawnButthole(s,0,5);
 
 	}

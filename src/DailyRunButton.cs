@@ -32,12 +32,9 @@ public class DailyRunButton : MonoBehaviour {
                 int hh = 0;
                 int mm = 0;
                 int ss = 0;
-                int all = 0;
                 hh = (24 - timedate.Hour - 1);
                 mm = (60 - timedate.Minute - 1);
                 ss = (60 - timedate.Second - 1);
-                // all is computed but not read below.
-                all = ss + mm * 60 + hh * 3600;
 
                 string advance = Language.Get("not ranked") + " Daily challenge";
                 string numbers = string.Empty;
