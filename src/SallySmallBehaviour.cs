@@ -114,9 +114,9 @@ public class SallySmallBehaviour : MonoBehaviour {
         Vector2 toTarget = followTarget - phys.POSITION;
         float toMag = toTarget.magnitude;
 
-        Vector2 playerToCam = GameControls.player.POSITION - followTarget;
+        Vector2 toPlayer = GameControls.player.POSITION - followTarget;
 
-        RaycastHit2D sightline = Physics2D.Raycast(followTarget, playerToCam.normalized, playerToCam.magnitude, GameSettings.SETTINGS.surfacemask);
+        RaycastHit2D sightline = Physics2D.Raycast(followTarget, toPlayer.normalized, toPlayer.magnitude, GameSettings.SETTINGS.surfacemask);
       
       
         // With no surface hit between the follow point and the player, the companion heads for 30%
