@@ -37,18 +37,18 @@ public class CaveSecret : MonoBehaviour {
 			completed[j] = false;
 			for (int i = 2; i < 8; i++) {
 				// Rows are offset by 10 per room, so room j covers rows 7+10j to 12+10j.
-				int ay = 5+j*10+i;
+				int x = 5+j*10+i;
 				// Chained 30 percent rolls favour earlier types; a row can get no enemy at all.
 				if(Like(30))
-					Ugh(dress.bat, lc.RandomPositionOnXAxis(ay),j,i);
+					Ugh(dress.bat, lc.RandomPositionOnXAxis(x),j,i);
 				else if(Like(30))
-					Ugh(dress.dropper, lc.RandomPositionOnXAxis(ay),j,i);
+					Ugh(dress.dropper, lc.RandomPositionOnXAxis(x),j,i);
 				else if(Like(30))
-					Ugh(dress.mole, lc.GroundPositionOnXAxis(ay,-1),j,i);
+					Ugh(dress.mole, lc.GroundPositionOnXAxis(x,-1),j,i);
 				else if(Like(30))
-					Ugh(dress.devilball, lc.GroundPositionOnXAxis(ay,-1),j,i);
+					Ugh(dress.devilball, lc.GroundPositionOnXAxis(x,-1),j,i);
 				else if(Like(70))
-					Ugh(dress.goblin, lc.GroundPositionOnXAxis(ay,-1),j,i);	
+					Ugh(dress.goblin, lc.GroundPositionOnXAxis(x,-1),j,i);	
 			}
 		}
 
