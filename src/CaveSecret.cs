@@ -36,9 +36,9 @@ public class CaveSecret : MonoBehaviour {
 		for (int j = 0; j < 3; j++) {
 			completed[j] = false;
 			for (int i = 2; i < 8; i++) {
-				// Rows are offset by 10 per room, so room j covers rows 7+10j to 12+10j.
+				// Columns are offset by 10 per room, so room j covers columns 7+10j to 12+10j.
 				int x = 5+j*10+i;
-				// Chained 30 percent rolls favour earlier types; a row can get no enemy at all.
+				// Chained 30 percent rolls favour earlier types; a column can get no enemy at all.
 				if(Like(30))
 					Ugh(dress.bat, lc.RandomPositionOnXAxis(x),j,i);
 				else if(Like(30))
@@ -63,7 +63,7 @@ public class CaveSecret : MonoBehaviour {
 			if(count == 0){
 				if(!completed[j]){
 					completed[j] = true;
-					// Reward lands at row 11 of room j, with even odds of a gun or a head.
+					// Reward lands at column 11 of room j, with even odds of a gun or a head.
 					Vector2 pos = lc.GroundPositionOnXAxis(j*10+11, -1);
 						if(Random.Range(0,100)<50)
 							dress.Spawn(PlayerItemSpawner.RandomGun(true, false), pos + Vector2.up);
