@@ -330,12 +330,12 @@ public class FriendLand : MonoBehaviour
     }
 
     /// <summary>
-    /// Despite its name, end is the step offset from start, not an end point.
+    /// step is the offset from start to the segment's end, not an end point.
     /// </summary>
-    void Line(Vector2 start, Vector2 end, bool twinkle = true)
+    void Line(Vector2 start, Vector2 step, bool twinkle = true)
     {
-        lb.CreateGround(start + end, start, true);
-        Vector2 twinklepos = start + (end * 0.5f) + new Vector2(0, 1);
+        lb.CreateGround(start + step, start, true);
+        Vector2 twinklepos = start + (step * 0.5f) + new Vector2(0, 1);
 
         if (twinkle)
         {
@@ -371,7 +371,7 @@ public class FriendLand : MonoBehaviour
 
         // Stores start plus half of (offset minus start), which differs from the segment midpoint
         // whenever start is not zero.
-        overlayPoints.Add(start + (end - start) * 0.5f);
+        overlayPoints.Add(start + (step - start) * 0.5f);
     }
 
     void Walk(ref Vector2 start, int n, int x=1, int y=0, bool twinkle = true)

@@ -147,10 +147,10 @@ public class SallyTutorialLevel : MonoBehaviour
     float inbuttholetimer;
     bool hadhead;
 
-    void Line(Vector2 start, Vector2 end, bool twinkle = true)
+    void Line(Vector2 start, Vector2 step, bool twinkle = true)
     {
-        lb.CreateGround(start + end, start, true);
-        Vector2 twinklepos = start + (end * 0.5f) + new Vector2(0, 1);
+        lb.CreateGround(start + step, start, true);
+        Vector2 twinklepos = start + (step * 0.5f) + new Vector2(0, 1);
 
         if (twinkle)
         {
