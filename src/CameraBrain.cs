@@ -117,7 +117,7 @@ public class CameraBrain : MonoBehaviour {
 			// Only rooms within 40% of the camera width horizontally count toward the vertical
 			// centre.
 			if(Mathf.Abs(p.x - center.x) < CAM.WIDTH * 0.4f){
-				targ += new Vector2(p.x, p.y);
+				targ += p;
 				q++;
 			}
 		}
