@@ -110,8 +110,6 @@ public class DevLevel : MonoBehaviour
 
 	void Update ()
 	{
-		Vector2 fpoint = Input.mousePosition;
-		Vector2 wMP = Camera.main.ScreenToWorldPoint (fpoint);
 		List<Vector2> pts = lc.AirPositions ();
 		foreach (Vector2 p in pts) {
 			GameControls.DrawCross (p, Color.yellow, 0.05f, 0.1f);

@@ -26,8 +26,6 @@ public class DownWorldSpecial : MonoBehaviour
 
 		dress.SpawnEndDoor (lc.LastCellPosition, "none", 0.075f, 5f);
 		dress.SpawnButthole (lc.FirstCellPosition, 0.075f, 5f);
-		// This value is computed here but not used later.
-		int endX = Mathf.RoundToInt (lc.LastCellPosition.x);
 
 		for (int c = 0; c < 5; c++) {
 			dress.Spawn (dress.wallcanon, lc.RandomAirPosition (false));

@@ -66,7 +66,6 @@ public class GhostLevel : MonoBehaviour
 		// One random enemy is placed every 2 cells of width, at a position that matches its spawn
 		// type.
 		for (int i = 8; i < lc.LevelWidth; i += 2) {
-			int loopsss = 0;
 			int pick = Random.Range (0, pool.Count);
 			Vector2 pos = Vector2.zero;
 			if (pool [pick].t == EnemySpawnMem.SpawnType.ground)

@@ -18,7 +18,6 @@ public class IntroDropLevel : MonoBehaviour
 		sally = FindObjectOfType<SallySmallBehaviour> ();
 		gen = GetComponent<LevelGenHelper> ();
 
-		int wide = 30;
 		int height = 30;
 
 		gen.CHUNK.Room (10, height, false);

@@ -70,7 +70,6 @@ public class SallySmallBehaviour : MonoBehaviour {
         playerRekt = GameControls.player.WRECKED;
         angle += Time.deltaTime;
 
-        Vector2 bodyPos = new Vector2(Mathf.Cos(angle), Mathf.Sin(angle));
         Movement();
     }
 
