@@ -9,7 +9,6 @@ public class SallySmallBehaviour : MonoBehaviour {
     IntroLevel intro;
     public PhysicsObject phys;
     public SCON scon;
-    float angle;
     int lookdir;
     SoundEffectsBank sfx;
     float flapsoundtimer;
@@ -68,7 +67,6 @@ public class SallySmallBehaviour : MonoBehaviour {
             sfx.SallySpeak();
         }
         playerRekt = GameControls.player.WRECKED;
-        angle += Time.deltaTime;
 
         Movement();
     }
