@@ -127,11 +127,6 @@ public class LaserBullet : MonoBehaviour
             GetLengthToWall(origin - new Vector2(-dir.y, dir.x) * thicknesstarget * 0.5f, dir),
             GetLengthToWall(origin + new Vector2(-dir.y, dir.x) * thicknesstarget * 0.5f, dir),
             30);
-        // A ray that misses counts as the full 30.
-        if (length < 0)
-        {
-            length = 30;
-        }
     }
 
     void Enemy(GameObject s)
@@ -175,6 +170,7 @@ public class LaserBullet : MonoBehaviour
 
     float GetLengthToWall(Vector2 pos, Vector2 dir)
     {
+        // A ray that misses counts as the full 30.
         float l = 30;
         RaycastHit2D hitInfo = Physics2D.Raycast(pos, dir, 100, (int)GameSettings.SETTINGS.surfacemask);
         if (hitInfo.collider)
