@@ -70,18 +70,16 @@ public class FloorIsLava : MonoBehaviour
 		if (endDoor != null && endDoor.head != null && !GameControls.CINEMATIC && p != null && !p.life.DEAD) {
 			
 			Vector2 endDoorPos = endDoor.transform.position;
-			if (p != null) {
-				float scoot = p.POSITION.x;
-				// While the player is below the door, the floor head is pushed up to 6 ahead. When
-				// above, it snaps back quickly.
-				if (p.POSITION.y < endDoorPos.y) {
-					floorx = Mathf.Lerp (floorx, 6, 2f * Time.deltaTime);
-				} else {
-					floorx = Mathf.Lerp (floorx, 0, 12f * Time.deltaTime);
-				}
-				scoot += floorx;
-				endDoor.head.POSITIONTARGET = new Vector3 (scoot, -14f);
+			float scoot = p.POSITION.x;
+			// While the player is below the door, the floor head is pushed up to 6 ahead. When
+			// above, it snaps back quickly.
+			if (p.POSITION.y < endDoorPos.y) {
+				floorx = Mathf.Lerp (floorx, 6, 2f * Time.deltaTime);
+			} else {
+				floorx = Mathf.Lerp (floorx, 0, 12f * Time.deltaTime);
 			}
+			scoot += floorx;
+			endDoor.head.POSITIONTARGET = new Vector3 (scoot, -14f);
 		}
 	}
 }
