@@ -70,10 +70,12 @@ public class CheatMenu : MonoBehaviour {
 			levels += ", Deathworld";
 		}
 
-		if (levelpoolbutton != null && GameSettings.SHOWCASING) {
-			levelpoolbutton.SetText ("Levels pool: "+ levels);
-		} else if (levelpoolbutton != null) {
-			levelpoolbutton.SetText ("Normal gamemode");
+		if (levelpoolbutton != null) {
+			if (GameSettings.SHOWCASING) {
+				levelpoolbutton.SetText ("Levels pool: "+ levels);
+			} else {
+				levelpoolbutton.SetText ("Normal gamemode");
+			}
 		}
 	}
 
