@@ -5,6 +5,8 @@ using Xunit;
 
 public class HighscoreTests
 {
+    const System.Reflection.BindingFlags Private = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+
     static Runner Open()
     {
         Runner r = new Runner(TestSetup.NewDataDir());
@@ -62,7 +64,6 @@ public class HighscoreTests
         Runner r = Open();
         LeaderboardEntry e = new LeaderboardEntry { name = "me", score = 10, levelindex = 250, retries = 1 };
         e.usedHeads[0] = 0;
-        System.Reflection.BindingFlags Private = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
         typeof(LeaderboardBrain).GetField("entries", Private).SetValue(StateSaver.LBBRAIN, new List<LeaderboardEntry> { e });
         typeof(LeaderboardBrain).GetField("hasentries", Private).SetValue(StateSaver.LBBRAIN, true);
         r.Step(60);
@@ -84,7 +85,7 @@ public class HighscoreTests
         r.Step(2);
         r.Step(2, KeyCode.Tab, KeyCode.L);
         Assert.True(DebugControls.CHEATING);
-        typeof(SteamHandler).GetField("offlineonly", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(r.Find<SteamHandler>(), false);
+        typeof(SteamHandler).GetField("offlineonly", Private).SetValue(r.Find<SteamHandler>(), false);
         StateSaver.LBBRAIN.UploadScore(100, LeaderboardBrain.GLOBAL);
         r.Step(2);
         Assert.True(r.Traced("not uploading cheater scores... :)"));
