@@ -109,10 +109,10 @@ public class BossTests
         Assert.Equal(at, ground.position);
     }
 
-    // Released at the bottom and held level three units to the player's left until it runs
-    // straight at the player: its body shoves the player, and that touch wrecks them.
-    [Fact]
-    public void AReleasedSnakeRunIntoAStandingPlayerFromTheSideWrecksIt()
+    // The snakes released with the player on the bottom floor, all but one of them and the level's
+    // enemies gone, and that one held at the player's place plus offset for 90 frames, so that it
+    // then comes straight at the player.
+    static Runner SnakeReleasedAtTheBottom(Vector2 offset, out ChaserSnake snake, out Vector2 at)
     {
         Runner r = Load("DownWorldBoss", 60);
         ChaserSnake[] snakes = Object.FindObjectsOfType<ChaserSnake>();
@@ -123,16 +123,42 @@ public class BossTests
         Kill(snakes[2].GetComponent<LifeShit>());
         foreach (EnemyBrain e in Object.FindObjectsOfType<EnemyBrain>())
             Object.Destroy(e.gameObject);
-        Vector2 at = GameControls.player.POSITION;
+        snake = snakes[0];
+        at = GameControls.player.POSITION;
         for (int i = 0; i < 90; i++)
         {
-            snakes[0].transform.position = at + Vector2.left * 3f;
+            snake.transform.position = at + offset;
             r.Step(1);
         }
+        return r;
+    }
+
+    // A snake that runs at a standing player from three units to its left wrecks them by its touch.
+    [Fact]
+    public void AReleasedSnakeRunIntoAStandingPlayerFromTheSideWrecksIt()
+    {
+        ChaserSnake snake;
+        Vector2 at;
+        Runner r = SnakeReleasedAtTheBottom(Vector2.left * 3f, out snake, out at);
         for (int i = 0; i < 120 && !GameControls.player.WRECKED; i++)
             r.Step(1);
         Assert.True(GameControls.player.WRECKED);
-        Assert.Equal(at.y, snakes[0].transform.position.y, 0.5f);
+        Assert.Equal(at.y, snake.transform.position.y, 0.5f);
+    }
+
+    // A snake that comes down on a standing player from three units above leaves them on the floor.
+    [Fact]
+    public void AReleasedSnakeComingDownOnAStandingPlayerLeavesItOnTheFloor()
+    {
+        ChaserSnake snake;
+        Vector2 at;
+        Runner r = SnakeReleasedAtTheBottom(Vector2.up * 3f, out snake, out at);
+        for (int i = 0; i < 120; i++)
+        {
+            r.Step(1);
+            Assert.True(GameControls.player.POSITION.y > at.y - 0.5f);
+        }
+        Assert.True(GameControls.player.WRECKED);
     }
 
     [Fact]

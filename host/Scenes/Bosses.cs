@@ -2,7 +2,8 @@
 // "CaveBossLevel": the generated level's scene (GeneratedLevel) with CaveBossLevel, its boss prefab
 // ("CaveBoss": a big floating enemy of eight hits) and the EnemySpawnBrain it feeds as bosses fall.
 // "DownWorldBoss": the same with DownWorldBoss, the scene's three ChaserSnakes waiting above the
-// start, out of view (no level code places them: the level finds them), and SnakeBossAmbience.
+// start, out of view (no level code places them: the level finds them), and SnakeBossAmbience. A
+// snake's body is a trigger: it hurts by touch and takes shots, but shoves nothing.
 // The prefab "flowerball" (FlowerBall on a PhysicsObject, with its lights), which the levels'
 // dressing hands out. Scene "flowers": the plain ground with the player and an IntroLevel whose
 // flower field holds a row of flower balls.
@@ -41,6 +42,7 @@ public static partial class Scenes
             s.transform.position = new Vector3(-6f + i * 6f, 30f + i * 4f, 0f);
             s.GetComponent<Rigidbody2D>().isKinematic = true;
             s.GetComponent<CircleCollider2D>().radius = 0.8f;
+            s.GetComponent<CircleCollider2D>().isTrigger = true;
             Health(s.GetComponent<LifeShit>(), 10);
             Obj("Sprite", s.transform, typeof(SpriteRenderer), typeof(SCON));
         }
